@@ -1,0 +1,59 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+
+namespace mivetia.CGGL.CaiGouMx
+{
+	public partial class CaiGouMx_show : System.Web.UI.Page
+	{
+		
+		protected void Page_Load(object sender, EventArgs e)
+		{
+            list = new ixvetro.Public.BindDrowDownList(List);
+			if(Session["username"]==null)
+			{
+				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+			}
+			else
+			{
+				if(!Page.IsPostBack)
+				{    
+					
+					string strQuery="select * from qp_crm_CaiGouMx where id='"+List.GetFormatStr(Request.QueryString["id"])+"'";
+					SqlDataReader dr=List.GetList(strQuery);
+					if(dr!=null&&dr.Read())
+					{
+						CgName.Text=List.TypeCodecrm("Zhuti","qp_crm_CaiGou",dr["CgId"].ToString());
+						CgId.Text=dr["CgId"].ToString();
+						CpName.Text=List.TypeCodecrm("Mingcheng","qp_crm_ChangPin",dr["CpId"].ToString());
+						CpId.Text=dr["CpId"].ToString();
+						ShijianJh.Text=DateTime.Parse(dr["ShijianJh"].ToString()).ToShortDateString();
+						Danjia.Text=dr["Danjia"].ToString();
+						Shuliang.Text=dr["Shuliang"].ToString();
+						Zhekou.Text=dr["Zhekou"].ToString();
+						Zongjia.Text=dr["Zongjia"].ToString();
+						Beizhu.Text=dr["Beizhu"].ToString();
+						JfJL.Text=dr["JfJL"].ToString().Replace("1","未交付").Replace("2","已交付").Replace("3","不提醒").Replace("4","意外终止");
+						Realname.Text=dr["Realname"].ToString();
+						NowTimes.Text=DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
+					}
+					
+					if(dr!=null)
+					{
+						dr.Close();
+					}
+					
+				}
+				
+				
+			}
+		}
+        private ixvetro.Public.Db List = new ixvetro.Public.Db();
+        private ixvetro.Public.BindDrowDownList list = null;
+	}
+}

@@ -1,0 +1,20 @@
+namespace mivetia.CGGL.Fapiao
+{
+    public partial class AddFapiao
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox CgName;
+        protected global::System.Web.UI.WebControls.TextBox Neirong;
+        protected global::System.Web.UI.WebControls.DropDownList Leixing;
+        protected global::System.Web.UI.WebControls.TextBox Jine;
+        protected global::System.Web.UI.WebControls.TextBox Haoma;
+        protected global::System.Web.UI.WebControls.TextBox Riqi;
+        protected global::System.Web.UI.WebControls.DropDownList Qici;
+        protected global::System.Web.UI.WebControls.TextBox JingShouren;
+        protected global::System.Web.UI.WebControls.RadioButtonList Huikuan;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.TextBox CgId;
+    }
+}

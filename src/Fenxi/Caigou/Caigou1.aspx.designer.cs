@@ -1,0 +1,8 @@
+namespace mivetia.Fenxi.Caigou
+{
+    public partial class Caigou1
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,8 @@
+namespace mivetia.Fenxi.Customer
+{
+    public partial class Laiyuan
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using ixvetro.Public;
+
+
+namespace mivetia.HTDD.HeTong
+{
+	public partial class KaiPiao_add : System.Web.UI.Page
+	{
+		Db List=new Db();
+	    BindDrowDownList list = null;
+	  protected void Page_Load(object sender, EventArgs e)
+	    {
+		    list=new BindDrowDownList(List);
+	        if(Session["username"]==null)                       //判断用户是否已经登陆
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+		     else
+		    {
+		       if(!this.Page.IsPostBack)
+			        {
+			            BindAttribute();
+			         string sql="select KhId,Zhuti from qp_crm_HeTong where id='"+ List.GetFormatStr(Request.QueryString["id"]) +"'";
+			         SqlDataReader dr=List.GetList(sql);
+			         if(dr!=null&&dr.Read())
+			              {
+			                  HtDdName.Text = dr["Zhuti"].ToString();
+			              }
+			          if (dr != null)  //判断DataReader 是否为空
+                        { 
+                             dr.Close();
+                        }
+			         
+			          string sql1 = "select * from qp_crm_DataFile where type=19 and ifdel=0";
+			          list.Bind_DropDownList_kong(Leixing, sql1, "id", "Name");
+			    }
+		    }
+	    }
+	    public void BindAttribute()
+	    {
+	        HtDdName.Attributes.Add("readonly", "readonly");
+	        Riqi.Attributes.Add("readonly", "readonly");
+	        Button1.Attributes["onclick"] = "javascript:return chknull();";
+	    }
+
+	    protected void Button1_Click(object sender, EventArgs e)
+	    {
+		    string sql="insert into qp_crm_KaiPiao (Username,Realname,NowTimes,HtDd,Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"]))+ "','" + List.GetFormatStr(Convert.ToString(Session["Realname"]))+ "'," +
+                          "'" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Request.QueryString["id"]) + "','" + List.GetFormatStr(Neirong.Text) + "','" + List.GetFormatStr(Leixing.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(Haoma.Text) + "'," +
+                          "'" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(Qici.Text) + "','" + List.GetFormatStr(JingShouren.Text) + "','" + List.GetFormatStr(Huikuan.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";  
+                   		      
+                   List.ExeSql(sql);
+		    List.InsertLog("新增开票记录"+List.GetFormatStr(Neirong.Text) + "", "开票记录");
+                   Response.Write("<script language=javascript>alert('提交成功！');window.close()</script>");
+	    }
+	}
+}

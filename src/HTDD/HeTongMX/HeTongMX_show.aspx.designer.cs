@@ -1,0 +1,22 @@
+namespace mivetia.HTDD.HeTongMX {
+    
+    
+    public partial class HeTongMX_show {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label HtDdName;
+        protected global::System.Web.UI.WebControls.Label CpName;
+        protected global::System.Web.UI.WebControls.Label ShijianJh;
+        protected global::System.Web.UI.WebControls.Label JfJL;
+        protected global::System.Web.UI.WebControls.Label Danjia;
+        protected global::System.Web.UI.WebControls.Label Shuliang;
+        protected global::System.Web.UI.WebControls.Label Zhekou;
+        protected global::System.Web.UI.WebControls.Label Zongjia;
+        protected global::System.Web.UI.WebControls.Label Beizhu;
+        protected global::System.Web.UI.WebControls.Label Realname;
+        protected global::System.Web.UI.WebControls.Label NowTimes;
+        protected global::System.Web.UI.WebControls.TextBox HtDd;
+        protected global::System.Web.UI.WebControls.TextBox CpId;
+        protected global::System.Web.UI.WebControls.TextBox CpIdS;
+    }
+}

@@ -1,0 +1,9 @@
+namespace mivetia.KHFW.Kongzhitai
+{
+    public partial class khlist
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

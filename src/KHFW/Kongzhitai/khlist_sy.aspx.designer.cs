@@ -1,0 +1,21 @@
+namespace mivetia.KHFW.Kongzhitai
+{
+    public partial class khlist_sy
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox Zhuti;
+        protected global::System.Web.UI.WebControls.Label KhName;
+        protected global::System.Web.UI.WebControls.TextBox Lxr;
+        protected global::System.Web.UI.WebControls.DropDownList Leixing;
+        protected global::System.Web.UI.WebControls.TextBox Shijian;
+        protected global::System.Web.UI.WebControls.TextBox CyName;
+        protected global::System.Web.UI.WebControls.RadioButtonList Zhuangtai;
+        protected global::System.Web.UI.WebControls.TextBox Miaoshu;
+        protected global::System.Web.UI.HtmlControls.HtmlImage IMG1;
+        protected global::System.Web.UI.WebControls.CheckBox CheckBox2;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.TextBox KhId;
+        protected global::System.Web.UI.WebControls.TextBox CyUser;
+    }
+}

@@ -1,0 +1,19 @@
+namespace mivetia.KHFW.QA
+{
+    public partial class QA_update
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox Number;
+        protected global::System.Web.UI.WebControls.TextBox Wenti;
+        protected global::FredCK.FCKeditorV2.FCKeditor Content;
+        protected global::System.Web.UI.WebControls.TextBox Neirong;
+        protected global::System.Web.UI.WebControls.DropDownList Feilei;
+        protected global::System.Web.UI.WebControls.RadioButtonList Zhuangtai;
+        protected global::System.Web.UI.WebControls.Label Dianjilv;
+        protected global::System.Web.UI.WebControls.Label Realname;
+        protected global::System.Web.UI.WebControls.Label NowTimes;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Button Button2;
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+
+namespace mivetia.KHGZ.RenWu
+{
+    public partial class RenWu_update : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+        ixvetro.Public.BindDrowDownList list = null;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            list = new ixvetro.Public.BindDrowDownList(List);
+            //验证用户是否登录
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else if (!Page.IsPostBack)
+            {
+                BindDroList();
+                BindAttribute();
+                string ssql = "select * from qp_crm_RenWu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + Session["username"] + "'";
+                SqlDataReader reader = List.GetList(ssql);
+                if (reader != null && reader.Read())
+                {
+                    KhName.Text = List.TypeCode("qp_crm_Customer", reader["KhId"].ToString());
+                    KhId.Text = reader["KhId"].ToString();
+                    Zhuti.Text = reader["Zhuti"].ToString();
+                    Lxr.Text = reader["Lxr"].ToString();
+                    Shijian.Text = reader["Shijian"].ToString();
+                    Zhuangtai.SelectedValue = reader["Zhuangtai"].ToString();
+                    Leixing.SelectedValue = reader["Leixing"].ToString();
+                    Miaoshu.Text = reader["Miaoshu"].ToString();
+                    CyUser.Text = reader["CyUser"].ToString();
+                    CyName.Text = reader["CyName"].ToString();
+                }
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+            }
+        }
+        #region 绑定下拉列表
+        public void BindDroList()
+        {
+            string sql_123 = "select * from qp_crm_DataFile where type=11 and ifdel=0";
+            list.Bind_DropDownList_kong(Leixing, sql_123, "id", "Name");
+        }
+        #endregion
+        #region 绑定属性
+        public void BindAttribute()
+        {
+            KhName.Attributes.Add("readonly", "readonly");
+            Shijian.Attributes.Add("readonly", "readonly");
+            CyName.Attributes.Add("readonly", "readonly");
+            Button1.Attributes["onclick"] = "javascript:return chknull();";
+        }
+        #endregion
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            string myStrSql = "Update qp_crm_RenWu   Set KhId='" + List.GetFormatStr(KhId.Text) + "',Lxr='" + List.GetFormatStr(Lxr.Text) + "',Zhuti='" + List.GetFormatStr(Zhuti.Text) + "',Shijian='" + List.GetFormatStr(Shijian.Text) + "',Zhuangtai='" + List.GetFormatStr(Zhuangtai.SelectedValue) + "',Leixing='" + List.GetFormatStr(Leixing.SelectedValue) + "',Miaoshu='" + List.GetFormatStr(Miaoshu.Text) + "',CyUser='" + List.GetFormatStr(CyUser.Text) + "',CyName='" + List.GetFormatStr(CyName.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
+            List.ExeSql(myStrSql);
+            if (CheckBox2.Checked == true)
+            {
+                string userSql = null;
+                string users = null;
+                users = "" + CyUser.Text + "";
+                String[] strArray = users.Split(',');
+                for (int i = 0; i < strArray.Length; i++)
+                {
+                    userSql = userSql + "'" + List.GetFormatStr(strArray[i]) + "',";
+                }
+                userSql = userSql + "'0'";
+                string s_kk = "select MoveTel from qp_crm_Username where  username in (" + userSql + ") ";
+                SqlDataReader reader_kk = List.GetList(s_kk);
+                while (reader_kk.Read())
+                {
+                    List.InsertSmsSj(reader_kk["MoveTel"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text, Shijian.Text);
+                }
+                reader_kk.Close();
+            }
+                List.InsertLog( "修改待办事宜[" + Zhuti.Text + "]", "销售平台");
+                Response.Write("<script language=javascript>alert('提交成功！');window.location.href='RenWu.aspx'</script>");
+           
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace mivetia.PublicPage
+{
+    public partial class GysLxr_show
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Button UpdateData;
+        protected global::System.Web.UI.WebControls.Button DelData;
+        protected global::System.Web.UI.WebControls.Label KhName;
+        protected global::System.Web.UI.WebControls.Label XingMing;
+        protected global::System.Web.UI.WebControls.Label XingBie;
+        protected global::System.Web.UI.WebControls.Label FenLei;
+        protected global::System.Web.UI.WebControls.Label Yewu;
+        protected global::System.Web.UI.WebControls.Label Chengwei;
+        protected global::System.Web.UI.WebControls.Label Leixing;
+        protected global::System.Web.UI.WebControls.Label Buwen;
+        protected global::System.Web.UI.WebControls.Label Zhiwu;
+        protected global::System.Web.UI.WebControls.Label Dianhu;
+        protected global::System.Web.UI.WebControls.Label Youjian;
+        protected global::System.Web.UI.WebControls.Label YidongDH;
+        protected global::System.Web.UI.WebControls.Label JiatingDH;
+        protected global::System.Web.UI.WebControls.Label qq;
+        protected global::System.Web.UI.WebControls.Label msn;
+        protected global::System.Web.UI.WebControls.Label Chuanzhen;
+        protected global::System.Web.UI.WebControls.Label YouBian;
+        protected global::System.Web.UI.WebControls.Label JiatingDz;
+        protected global::System.Web.UI.WebControls.Label Shengri;
+        protected global::System.Web.UI.WebControls.Label AiHao;
+        protected global::System.Web.UI.WebControls.Label ZhengJianLx;
+        protected global::System.Web.UI.WebControls.Label ZhengJianHm;
+        protected global::System.Web.UI.WebControls.Label Beizhu;
+        protected global::System.Web.UI.WebControls.TextBox KhId;
+    }
+}
