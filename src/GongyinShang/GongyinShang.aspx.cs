@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using AjaxControlToolkit;
 using Microsoft.Practices.EnterpriseLibrary;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;

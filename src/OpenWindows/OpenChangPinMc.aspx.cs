@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using ixvetro.Logistics;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;

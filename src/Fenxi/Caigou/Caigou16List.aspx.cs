@@ -66,7 +66,7 @@ namespace mivetia.Fenxi.Caigou
                             string sqlcjjhlist;
                             sqlcjjhlist = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + SqlText(Session["username"]) + "')+',') > 0 and Year(HuikuanRq)='" + RyList["ProYear"] + "' and  Month(HuikuanRq)='" + RyList["ProMonth"] + "' ";
                             
-                            System.Data.SqlClient.SqlDataReader RydrShuliang = List.GetList(sqlcjjhlist);
+                            RydrShuliang = List.GetList(sqlcjjhlist);
                             if (RydrShuliang.Read())
                             {
                                 if (RydrShuliang["AllShuliang"].ToString() == "")

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 
 
-using mivetia.Empower;
 using System.Data.SqlTypes;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;

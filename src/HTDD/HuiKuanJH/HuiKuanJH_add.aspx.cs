@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ixvetro.Public;
-using qpcrmdaochu;
 using System.Data.SqlClient;
 
 namespace mivetia.HTDD.HuiKuanJH

@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 
 using System.Data;
 
-using mivetia.Empower;
 using System.Data.SqlTypes;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
