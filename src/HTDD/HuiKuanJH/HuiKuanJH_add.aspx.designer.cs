@@ -1,0 +1,16 @@
+namespace mivetia.HTDD.HuiKuanJH
+{
+    public partial class HuiKuanJH_add
+    {
+        protected global::System.Web.UI.WebControls.TextBox HtDdName;
+        protected global::System.Web.UI.WebControls.TextBox HuikuanRq;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Button Button2;
+        protected global::System.Web.UI.WebControls.TextBox HtDd;
+        protected global::System.Web.UI.WebControls.DropDownList Qici;
+        protected global::System.Web.UI.WebControls.TextBox Jine;
+        protected global::System.Web.UI.WebControls.TextBox WbBeizhu;
+        protected global::System.Web.UI.WebControls.RadioButtonList Huikuan;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+    }
+}

@@ -1,0 +1,11 @@
+namespace mivetia.KCGL.RuKuZhiJie
+{
+    public partial class RuKuZhiJieMx_update
+    {
+        protected global::System.Web.UI.WebControls.TextBox CpId;
+        protected global::System.Web.UI.WebControls.TextBox CpName;
+        protected global::System.Web.UI.WebControls.TextBox ShuLiang;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+        protected global::System.Web.UI.WebControls.Button Button1;
+    }
+}

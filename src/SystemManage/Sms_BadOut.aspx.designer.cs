@@ -1,0 +1,21 @@
+namespace mivetia.SystemManage
+{
+    public partial class Sms_BadOut
+    {
+        protected global::System.Web.UI.WebControls.TextBox Realname;
+        protected global::System.Web.UI.WebControls.TextBox Settimes;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden SortText;
+        protected global::System.Web.UI.WebControls.Button SearchData;
+        protected global::System.Web.UI.WebControls.Button DelData;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label CountsLabel;
+        protected global::System.Web.UI.WebControls.Label AllPageLabel;
+        protected global::System.Web.UI.WebControls.Label CurrentlyPageLabel;
+        protected global::System.Web.UI.WebControls.TextBox GoPage;
+    }
+}
