@@ -242,7 +242,7 @@ namespace ixvetro.Public
             using (SqlDataReader dr = NewCommand(conn, "select Name,NewName from qp_crm_fileupload where KeyField=@key order by id asc", "@key", keyField).ExecuteReader())
             {
                 while (dr.Read())
-                    links.Append("<a href=\"/" + HttpUtility.HtmlAttributeEncode(dr["NewName"].ToString()) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</a>&nbsp;&nbsp;");
+                    links.Append("<a href=\"/" + HttpUtility.HtmlAttributeEncode(dr["NewName"].ToString().TrimStart('/')) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(dr["Name"].ToString()) + "</a>&nbsp;&nbsp;");
             }
             label.Text = links.ToString();
         }
