@@ -194,3 +194,63 @@ create table qp_crm_Customer (
     cfzhen nvarchar(200)
 )
 GO
+-- 产品分类（树形，ParentNodesID=0 为顶级）
+create table qp_crm_ChangPinLx (
+    id int identity(1,1) primary key,
+    Name nvarchar(100),
+    ParentNodesID int default 0
+)
+GO
+-- 产品
+create table qp_crm_ChangPin (
+    id int identity(1,1) primary key,
+    typeid int default 0,
+    BianHao nvarchar(100),
+    Mingcheng nvarchar(200),
+    Guige nvarchar(200),
+    Xinghao nvarchar(200),
+    Danwei nvarchar(50),
+    ZhuangTai nvarchar(20),
+    JSKucun int default 1,
+    KuCun decimal(18,2) default 0,
+    Jiage decimal(18,2) default 0,
+    CbJiage decimal(18,2) default 0,
+    CeLueLS nvarchar(100),
+    CeLueJT nvarchar(100),
+    CeLueZF nvarchar(100),
+    CeLueVIP nvarchar(100),
+    TuPian nvarchar(300),
+    ZheKou nvarchar(max),
+    ShuoMing nvarchar(max),
+    JiShu nvarchar(max),
+    ChangJian nvarchar(max),
+    BeiZhu nvarchar(max),
+    ifdel int default 0
+)
+GO
+-- 数据字典：各类下拉选项，type 为类型（见 Db.CRMsType），type=4 客户行业按 suos 归属地区
+create table qp_crm_DataFile (
+    id int identity(1,1) primary key,
+    Name nvarchar(100),
+    type int,
+    suos int,
+    ifdel int default 0
+)
+GO
+-- 地区：主键是 did，没有 id 列（数据字典的 select * ... inner join qp_crm_Didianyi on suos=did ... order by id 要求 id 不重名）
+create table qp_crm_Didianyi (
+    did int identity(1,1) primary key,
+    Names nvarchar(100),
+    daihao nvarchar(50),
+    remark nvarchar(500)
+)
+GO
+-- 监控设置：主管 ZgUsername 监控的人员，RyUsername 为逗号分隔的用户名 'u1,u2'
+create table qp_crm_JianKong (
+    id int identity(1,1) primary key,
+    ZgUsername nvarchar(50),
+    ZgRealname nvarchar(50),
+    RyUsername nvarchar(max),
+    RyRealname nvarchar(max)
+)
+GO

@@ -107,3 +107,40 @@ GO
 insert into qp_crm_username (Username,Password,Realname,UnitId,ResponId,PostId,Email,ShouJi,Iflogin,Sex,Remark,settime,ResponQx,lasttime,Sid)
 values ('admin','21232F297A57A5A743894A0E4A801FC3',N'管理员',1,1,1,'','',1,N'男','',getdate(),'|kkkk1a|kkkk1b|kkkk1c|kkkk1d|kkkk1e|kkkk2a|kkkk2b|kkkk2c|kkkk2d|kkkk2e|aaaa1a|aaaa1b|aaaa1c|aaaa1d|aaaa1e|aaaa2a|aaaa2b|aaaa2c|aaaa2d|aaaa2e|aaaa3a|aaaa3b|aaaa3c|aaaa3d|aaaa3e|aaaa6a|aaaa6b|aaaa6c|aaaa6d|aaaa6e|aaaa7a|aaaa7b|aaaa7c|aaaa7d|aaaa7e|aaaa8a|aaaa8b|aaaa8c|aaaa8d|aaaa8e|bbbb1a|bbbb1b|bbbb1c|bbbb1d|bbbb1e|bbbb2a|bbbb2b|bbbb2c|bbbb2d|bbbb2e|bbbb3a|bbbb3b|bbbb3c|bbbb3d|bbbb3e|bbbb4a|bbbb4b|bbbb4c|bbbb4d|bbbb4e|bbbb5a|bbbb5b|bbbb5c|bbbb5d|bbbb5e|bbbb6a|bbbb6b|bbbb6c|bbbb6d|bbbb6e|bbbb7a|bbbb7b|bbbb7c|bbbb7d|bbbb7e|bbbb8a|bbbb8b|bbbb8c|bbbb8d|bbbb8e|bbbb9a|bbbb9b|bbbb9c|bbbb9d|bbbb9e|cccc1a|cccc1b|cccc1c|cccc1d|cccc1e|cccc2a|cccc2b|cccc2c|cccc2d|cccc2e|cccc3a|cccc3b|cccc3c|cccc3d|cccc3e|cccc4a|cccc4b|cccc4c|cccc4d|cccc4e|cccc5a|cccc5b|cccc5c|cccc5d|cccc5e|cccc6a|cccc6b|cccc6c|cccc6d|cccc6e|cccc7a|cccc7b|cccc7c|cccc7d|cccc7e|cccc8a|cccc8b|cccc8c|cccc8d|cccc8e|cccc9a|cccc9b|cccc9c|cccc9d|cccc9e|dddd1a|dddd1b|dddd1c|dddd1d|dddd1e|dddd2a|dddd2b|dddd2c|dddd2d|dddd2e|dddd3a|dddd3b|dddd3c|dddd3d|dddd3e|dddd4a|dddd4b|dddd4c|dddd4d|dddd4e|dddd5a|dddd5b|dddd5c|dddd5d|dddd5e|eeee1a|eeee1b|eeee1c|eeee1d|eeee1e|eeee2a|eeee2b|eeee2c|eeee2d|eeee2e|eeee3a|eeee3b|eeee3c|eeee3d|eeee3e|eeee4a|eeee4b|eeee4c|eeee4d|eeee4e|eeee5a|eeee5b|eeee5c|eeee5d|eeee5e|eeee6a|eeee6b|eeee6c|eeee6d|eeee6e|eeee7a|eeee7b|eeee7c|eeee7d|eeee7e|ffff1a|ffff1b|ffff1c|ffff1d|ffff1e|ffff2a|ffff2b|ffff2c|ffff2d|ffff2e|ffff3a|ffff3b|ffff3c|ffff3d|ffff3e|ffff4a|ffff4b|ffff4c|ffff4d|ffff4e|ffff5a|ffff5b|ffff5c|ffff5d|ffff5e|ffff6a|ffff6b|ffff6c|ffff6d|ffff6e|ffff7a|ffff7b|ffff7c|ffff7d|ffff7e|ffff8a|ffff8b|ffff8c|ffff8d|ffff8e|ffff9a|ffff9b|ffff9c|ffff9d|ffff9e|ffffaa|ffffab|ffffac|ffffad|ffffae|ffffba|ffffbb|ffffbc|ffffbd|ffffbe|hhhh1a|hhhh1b|hhhh1c|hhhh1d|hhhh1e|hhhh2a|hhhh2b|hhhh2c|hhhh2d|hhhh2e|iiii1a|iiii1b|iiii1c|iiii1d|iiii1e|iiii2a|iiii2b|iiii2c|iiii2d|iiii2e|iiii5a|iiii5b|iiii5c|iiii5d|iiii5e|iiii6a|iiii6b|iiii6c|iiii6d|iiii6e|jjjj1a|jjjj1b|jjjj1c|jjjj1d|jjjj1e|jjjj2a|jjjj2b|jjjj2c|jjjj2d|jjjj2e|jjjj3aa|jjjj3ab|jjjj3ac|jjjj3ad|jjjj3ae|jjjj3ba|jjjj3bb|jjjj3bc|jjjj3bd|jjjj3be|jjjj4aa|jjjj4ab|jjjj4ac|jjjj4ad|jjjj4ae|jjjj4ba|jjjj4bb|jjjj4bc|jjjj4bd|jjjj4be|gggg1a|gggg1b|gggg1c|gggg1d|gggg1e|gggg2a|gggg2b|gggg2c|gggg2d|gggg2e|gggg3a|gggg3b|gggg3c|gggg3d|gggg3e|gggg4a|gggg4b|gggg4c|gggg4d|gggg4e|gggg5a|gggg5b|gggg5c|gggg5d|gggg5e|gggg6a|gggg6b|gggg6c|gggg6d|gggg6e|gggg7a|gggg7b|gggg7c|gggg7d|gggg7e|gggg8a|gggg8b|gggg8c|gggg8d|gggg8e|llll1a|llll1b|llll1c|llll1d|llll1e|llll2a|llll2b|llll2c|llll2d|llll2e|llll3a|llll3b|llll3c|llll3d|llll3e|llll4a|llll4b|llll4c|llll4d|llll4e|llll5a|llll5b|llll5c|llll5d|llll5e|llll6a|llll6b|llll6c|llll6d|llll6e|llll7a|llll7b|llll7c|llll7d|llll7e|llll8a|llll8b|llll8c|llll8d|llll8e|llll9a|llll9b|llll9c|llll9d|llll9e|iiii9a|iiii9b|iiii9c|iiii9d|iiii9e|aaaa4a|aaaa4b|aaaa4c|aaaa4d|aaaa4e|aaaa5a|aaaa5b|aaaa5c|aaaa5d|aaaa5e|ffff5ac|ffff5ad|ffff5ba|ffff5ca|ffff5da|ffff5ga|ffff5ha',getdate(),0)
 GO
+-- 地区，数据字典各类型的选项（客户行业 type=4 按 suos 归属地区）
+insert into qp_crm_Didianyi (Names,daihao,remark) values (N'华东','HD',''),(N'华北','HB',''),(N'华南','HN','')
+GO
+insert into qp_crm_DataFile (Name,type,suos,ifdel) values
+(N'普通客户',3,0,0),(N'重点客户',3,0,0),
+(N'制造业',4,1,0),(N'服务业',4,2,0),(N'贸易',4,3,0),
+(N'一级',5,0,0),(N'二级',5,0,0),
+(N'小型',6,0,0),(N'大型',6,0,0),
+(N'电话营销',7,0,0),(N'网络推广',7,0,0),
+(N'初次接触',8,0,0),(N'意向客户',8,0,0),
+(N'决策人',9,0,0),(N'经办人',9,0,0),
+(N'节日问候',10,0,0),(N'生日关怀',10,0,0),
+(N'电话回访',11,0,0),(N'上门拜访',11,0,0),
+(N'电话',12,0,0),(N'面谈',12,0,0),
+(N'老客户介绍',13,0,0),(N'展会',13,0,0),
+(N'初步洽谈',14,0,0),(N'需求确定',14,0,0),
+(N'强',15,0,0),(N'弱',15,0,0),
+(N'差旅费',16,0,0),(N'招待费',16,0,0),
+(N'销售合同',17,0,0),(N'服务合同',17,0,0),
+(N'预付款',18,0,0),(N'尾款',18,0,0),
+(N'增值税专用发票',19,0,0),(N'普通发票',19,0,0),
+(N'产品问题',20,0,0),(N'使用问题',20,0,0),
+(N'质量投诉',21,0,0),(N'服务投诉',21,0,0),
+(N'咨询',23,0,0),(N'报修',23,0,0),
+(N'电话',24,0,0),(N'上门',24,0,0),
+(N'促销活动',27,0,0),(N'产品发布会',27,0,0),
+(N'网络广告',28,0,0),(N'平面广告',28,0,0),
+(N'原材料',29,0,0),(N'设备',29,0,0),
+(N'一级',30,0,0),(N'二级',30,0,0),
+(N'现金',31,0,0),(N'银行转账',31,0,0),
+(N'采购入库',32,0,0),(N'退货入库',32,0,0),
+(N'销售出库',33,0,0),(N'领用出库',33,0,0),
+(N'原材料采购',34,0,0),(N'办公用品采购',34,0,0)
+GO
+-- 部门的顶级权限串（Bumen_add 按顺序取下一个未用的）
+insert into qp_crm_UnitNameKey (name) values ('aaaaa'),('aaaab'),('aaaac'),('aaaad'),('aaaae'),('aaaaf'),('aaaag'),('aaaah'),('aaaai'),('aaaaj'),('aaaak'),('aaaal'),('aaaam'),('aaaan'),('aaaao'),('aaaap'),('aaaaq'),('aaaar'),('aaaas'),('aaaat'),('aaaau'),('aaaav'),('aaaaw'),('aaaax'),('aaaay'),('aaaaz')
+GO

@@ -1,0 +1,146 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI.WebControls;
+
+namespace mivetia.SystemManage
+{
+    /// <summary>
+    /// 修改产品：产品列表的“修改”按钮打开（?id=产品id&amp;typeid=分类id），字段同新增产品页。
+    /// 不上传新图片时保留原图片。
+    /// </summary>
+    public partial class ChangPinMain_list_update : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+
+        private int ProductId
+        {
+            get
+            {
+                int id;
+                int.TryParse(Request.QueryString["id"], out id);
+                return id;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else if (!IsPostBack)
+            {
+                using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                {
+                    conn.Open();
+                    SqlCommand cmd = new SqlCommand("select * from qp_crm_ChangPin where id=@id", conn);
+                    cmd.Parameters.AddWithValue("@id", ProductId);
+                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    {
+                        if (dr.Read())
+                        {
+                            Mingcheng.Text = dr["Mingcheng"].ToString();
+                            typeid.Text = dr["typeid"].ToString();
+                            BianHao.Text = dr["BianHao"].ToString();
+                            Guige.Text = dr["Guige"].ToString();
+                            Xinghao.Text = dr["Xinghao"].ToString();
+                            Danwei.Text = dr["Danwei"].ToString();
+                            Jiage.Text = dr["Jiage"].ToString();
+                            CbJiage.Text = dr["CbJiage"].ToString();
+                            CeLueLS.Text = dr["CeLueLS"].ToString();
+                            CeLueJT.Text = dr["CeLueJT"].ToString();
+                            CeLueZF.Text = dr["CeLueZF"].ToString();
+                            CeLueVIP.Text = dr["CeLueVIP"].ToString();
+                            ZheKou.Text = dr["ZheKou"].ToString();
+                            ShuoMing.Text = dr["ShuoMing"].ToString();
+                            JiShu.Text = dr["JiShu"].ToString();
+                            ChangJian.Text = dr["ChangJian"].ToString();
+                            BeiZhu.Text = dr["BeiZhu"].ToString();
+                            Select(ZhuangTai, dr["ZhuangTai"].ToString());
+                            Select(JSKucun, dr["JSKucun"].ToString());
+                        }
+                    }
+                }
+                typename.Text = List.TypeCode("qp_crm_ChangPinLx", typeid.Text);
+                BindAttribute();
+            }
+        }
+
+        private static void Select(ListControl control, string value)
+        {
+            if (control.Items.FindByValue(value) != null)
+                control.SelectedValue = value;
+        }
+
+        private static decimal ToDecimal(string text)
+        {
+            decimal value;
+            decimal.TryParse(text, out value);
+            return value;
+        }
+
+        public void BindAttribute()
+        {
+            this.typename.Attributes.Add("readonly", "readonly");
+            this.Button2.Attributes["onclick"] = "javascript:return chknull();";
+        }
+
+        //提交：修改产品，上传了图片时换成新图片
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            string tupian = null;
+            if (uploadFile.PostedFile != null && uploadFile.PostedFile.ContentLength != 0)
+            {
+                string FileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
+                string pFileType = System.IO.Path.GetExtension(FileName);
+                if (string.IsNullOrEmpty(pFileType) || !MimeMapping.GetMimeMapping(FileName).StartsWith("image/", StringComparison.OrdinalIgnoreCase))
+                {
+                    Response.Write("<script language=javascript>alert('请上传图片文件！');</script>");
+                    return;
+                }
+                string xx = DateTime.Now.ToString("yyyyMMddHHmmssfff") + new Random().Next(10000).ToString();
+                uploadFile.PostedFile.SaveAs(Server.MapPath("TuPian/") + xx + pFileType);
+                tupian = "SystemManage/TuPian/" + xx + pFileType;
+            }
+            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            {
+                conn.Open();
+                SqlCommand cmd = new SqlCommand("update qp_crm_ChangPin set Mingcheng=@Mingcheng,BianHao=@BianHao,Guige=@Guige,Xinghao=@Xinghao,Danwei=@Danwei,"
+                    + "Jiage=@Jiage,CbJiage=@CbJiage,ZhuangTai=@ZhuangTai,JSKucun=@JSKucun,CeLueLS=@CeLueLS,CeLueJT=@CeLueJT,CeLueZF=@CeLueZF,CeLueVIP=@CeLueVIP,"
+                    + "ZheKou=@ZheKou,ShuoMing=@ShuoMing,JiShu=@JiShu,ChangJian=@ChangJian,BeiZhu=@BeiZhu"
+                    + (tupian == null ? "" : ",TuPian=@TuPian") + " where id=@id", conn);
+                cmd.Parameters.AddWithValue("@Mingcheng", Mingcheng.Text);
+                cmd.Parameters.AddWithValue("@BianHao", BianHao.Text);
+                cmd.Parameters.AddWithValue("@Guige", Guige.Text);
+                cmd.Parameters.AddWithValue("@Xinghao", Xinghao.Text);
+                cmd.Parameters.AddWithValue("@Danwei", Danwei.Text);
+                cmd.Parameters.AddWithValue("@Jiage", ToDecimal(Jiage.Text));
+                cmd.Parameters.AddWithValue("@CbJiage", ToDecimal(CbJiage.Text));
+                cmd.Parameters.AddWithValue("@ZhuangTai", ZhuangTai.SelectedValue);
+                cmd.Parameters.AddWithValue("@JSKucun", JSKucun.SelectedValue == "2" ? 2 : 1);
+                cmd.Parameters.AddWithValue("@CeLueLS", CeLueLS.Text);
+                cmd.Parameters.AddWithValue("@CeLueJT", CeLueJT.Text);
+                cmd.Parameters.AddWithValue("@CeLueZF", CeLueZF.Text);
+                cmd.Parameters.AddWithValue("@CeLueVIP", CeLueVIP.Text);
+                cmd.Parameters.AddWithValue("@ZheKou", ZheKou.Text);
+                cmd.Parameters.AddWithValue("@ShuoMing", ShuoMing.Text);
+                cmd.Parameters.AddWithValue("@JiShu", JiShu.Text);
+                cmd.Parameters.AddWithValue("@ChangJian", ChangJian.Text);
+                cmd.Parameters.AddWithValue("@BeiZhu", BeiZhu.Text);
+                if (tupian != null)
+                    cmd.Parameters.AddWithValue("@TuPian", tupian);
+                cmd.Parameters.AddWithValue("@id", ProductId);
+                cmd.ExecuteNonQuery();
+            }
+            List.InsertLog("修改" + Mingcheng.Text, "产品基本信息");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ChangPinMain_list.aspx?typeid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(typeid.Text)) + "'</script>");
+        }
+
+        //返回按钮
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("ChangPinMain_list.aspx?typeid=" + HttpUtility.UrlEncode(Request.QueryString["typeid"]));
+        }
+    }
+}
