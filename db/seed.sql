@@ -144,3 +144,17 @@ GO
 -- 部门的顶级权限串（Bumen_add 按顺序取下一个未用的）
 insert into qp_crm_UnitNameKey (name) values ('aaaaa'),('aaaab'),('aaaac'),('aaaad'),('aaaae'),('aaaaf'),('aaaag'),('aaaah'),('aaaai'),('aaaaj'),('aaaak'),('aaaal'),('aaaam'),('aaaan'),('aaaao'),('aaaap'),('aaaaq'),('aaaar'),('aaaas'),('aaaat'),('aaaau'),('aaaav'),('aaaaw'),('aaaax'),('aaaay'),('aaaaz')
 GO
+-- 病种（客户资料的病种下拉，第一项为默认）
+insert into qp_crm_Bing (did,Name) values (0,N'常规'),(8,N'化验'),(60,N'受孕过程')
+GO
+-- 库存流水帐的类型（Db.Insertlsz/Updatelsz 的 leixing）
+insert into qp_crm_KuFangLSType (name) values (N'期初库存'),(N'采购入库'),(N'销售出库'),(N'直接入库'),(N'直接出库'),(N'库存盘点'),(N'采购退货'),(N'销售退货'),(N'调拨入库'),(N'调拨出库'),(N'其他出入库'),(N'库存清零'),(N'库存报损'),(N'库存报溢')
+GO
+-- 客服数据显示方案（一行）；市场活动负责人候选用户
+insert into qp_crm_Fangan (Content) values ('1,2,3,4,5,6')
+GO
+insert into qp_crm_SaleUser (contentuser) values ('admin')
+GO
+-- 省份（qp_crm_DataFile type=70：库房、用户的省份下拉）
+insert into qp_crm_DataFile (Name,type,suos,ifdel) values (N'北京',70,0,0),(N'上海',70,0,0),(N'广东',70,0,0)
+GO

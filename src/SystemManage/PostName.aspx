@@ -16,6 +16,7 @@
                     职位名称：<asp:TextBox ID="Name" runat="server"></asp:TextBox>
                     <asp:Button ID="SearchData" runat="server" Text="查询" OnClick="SearchData_Click" />
                     <asp:Button ID="AddData" runat="server" Text="新增" OnClick="AddData_Click" />
+                    <asp:Button ID="ShowData" runat="server" Text="查看" OnClick="ShowData_Click" OnClientClick="return updatecheck();" />
                     <asp:Button ID="UpdateData" runat="server" Text="修改" OnClick="UpdateData_Click" />
                     <asp:Button ID="DelData" runat="server" Text="删除" OnClick="DelData_Click" />
                     <asp:Button ID="Button2" runat="server" Text="刷新" OnClick="Button2_Click" />

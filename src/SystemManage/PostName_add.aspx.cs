@@ -1,0 +1,59 @@
+namespace mivetia.SystemManage
+{
+    using System;
+    using System.Data.SqlClient;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+
+    /// <summary>
+    /// 新增职位
+    /// </summary>
+    public partial class PostName_add : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else
+            {
+                if (!this.Page.IsPostBack)
+                {
+                    BindAttribute();
+                }
+            }
+        }
+
+        public void BindAttribute()//绑定属性
+        {
+            Button2.Attributes["onclick"] = "javascript:return showwait();";
+            Button1.Attributes["onclick"] = "javascript:return chknull();";
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("PostName.aspx");
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                return;
+            }
+            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            {
+                conn.Open();
+                SqlCommand cmd = new SqlCommand("insert into qp_crm_PostName (Name,remark) values (@name,@remark)", conn);
+                cmd.Parameters.AddWithValue("@name", Name.Text);
+                cmd.Parameters.AddWithValue("@remark", remark.Text);
+                cmd.ExecuteNonQuery();
+            }
+            List.InsertLog("新增职位[" + Name.Text + "]", "职位管理");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='PostName.aspx'</script>");
+        }
+    }
+}

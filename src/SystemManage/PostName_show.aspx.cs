@@ -1,0 +1,53 @@
+namespace mivetia.SystemManage
+{
+    using System;
+    using System.Data.SqlClient;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+
+    /// <summary>
+    /// 查看职位
+    /// </summary>
+    public partial class PostName_show : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else
+            {
+                if (!this.Page.IsPostBack)
+                {
+                    Button2.Attributes["onclick"] = "javascript:return showwait();";
+                    int id;
+                    if (int.TryParse(Request.QueryString["id"], out id))
+                    {
+                        using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                        {
+                            conn.Open();
+                            SqlCommand cmd = new SqlCommand("select Name,remark from qp_crm_PostName where id=@id", conn);
+                            cmd.Parameters.AddWithValue("@id", id);
+                            using (SqlDataReader dr = cmd.ExecuteReader())
+                            {
+                                if (dr.Read())
+                                {
+                                    Name.Text = HttpUtility.HtmlEncode(dr["Name"].ToString());
+                                    remark.Text = List.TbToLb(dr["remark"].ToString());
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("PostName.aspx");
+        }
+    }
+}
