@@ -55,7 +55,7 @@ namespace mivetia.KCGL.KuFang
         public void DataBindToGridview(string Sqlsort)
         {
             string pagecount = "select count(id) from  qp_crm_KuFang where Ifdel=0";
-            string strsql = "select * from qp_crm_KuFang " + Sqlsort + "";
+            string strsql = "select * from qp_crm_KuFang where Ifdel=0 " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(strsql);
             GridView1.DataBind();
             //下面是分页显示

@@ -1,0 +1,86 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BaoYi.aspx.cs" Inherits="mivetia.KCGL.BaoYi.BaoYi" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>库存报溢</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+    <script type="text/javascript">
+        // 日期框只读：日期以 yyyy-MM-dd 输入。
+        function pickdate(box) {
+            var d = prompt("请输入日期（yyyy-MM-dd）：", box.value);
+            if (d != null) box.value = d;
+        }
+        // 产品在产品选择窗口中选取，选中的产品 id 与名称填入 idBox 与 nameBox。
+        function pickcp(idBox, nameBox) {
+            window.open("/OpenWindows/OpenChangPin.aspx?requeststr=" + encodeURIComponent(document.getElementById(idBox).value) + "&idbox=" + idBox + "&namebox=" + nameBox,
+                "changpin", "width=700,height=500,scrollbars=yes");
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr>
+                <td class="newtd1">库存报溢</td>
+                <td class="newtd1" align="right">
+                    库房：<asp:DropDownList ID="CkId" runat="server"></asp:DropDownList>
+                    产品：<asp:TextBox ID="CpName" runat="server" Width="120" onclick="pickcp('CpId', 'CpName')"></asp:TextBox><asp:TextBox ID="CpId" runat="server" style="display:none"></asp:TextBox>
+                    日期：<asp:TextBox ID="Starttime" runat="server" Width="80" onclick="pickdate(this)"></asp:TextBox>至<asp:TextBox ID="Endtime" runat="server" Width="80" onclick="pickdate(this)"></asp:TextBox>
+                    <asp:Button ID="SearchData" runat="server" Text="查询" OnClick="SearchData_Click" />
+                    <asp:Button ID="AddData" runat="server" Text="新增" OnClick="AddData_Click" />
+                    <asp:Button ID="ShowData" runat="server" Text="查看" OnClick="ShowData_Click" OnClientClick="return updatecheck();" />
+                    <asp:Button ID="Button2" runat="server" Text="刷新" OnClick="Button2_Click" />
+                </td>
+            </tr>
+        </table>
+        <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False" Width="100%" OnRowDataBound="GridView1_RowDataBound" AllowPaging="True" PageSize="15" AllowSorting="True" PagerSettings-Visible="false" OnSorting="GridView1_Sorting" OnRowCommand="GridView1_RowCommand">
+            <Columns>
+                <asp:TemplateField HeaderText="选择">
+                    <ItemTemplate>
+                        <asp:CheckBox ID="CheckSelect" runat="server" />
+                        <asp:Label ID="LabVisible" runat="server" Text='<%# Eval("id") %>' Visible="false"></asp:Label>
+                        <asp:Label ID="LabNameVisible" runat="server" Text='<%# Eval("CpName") %>' Visible="false"></asp:Label>
+                        <asp:Label ID="Lid" runat="server" Text='<%# Eval("id") %>' Visible="false"></asp:Label>
+                        <asp:Label ID="Lzt" runat="server" Text='<%# Eval("Zhuangtai") %>' Visible="false"></asp:Label>
+                    </ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="CpName" HeaderText="产品" SortExpression="B.Mingcheng" />
+                <asp:BoundField DataField="CkName" HeaderText="库房" SortExpression="C.Name" />
+                <asp:BoundField DataField="Shuliang" HeaderText="报溢数量" SortExpression="A.Shuliang" />
+                <asp:BoundField DataField="Riqi" HeaderText="日期" SortExpression="A.Riqi" DataFormatString="{0:yyyy-MM-dd}" HtmlEncode="false" />
+                <asp:BoundField DataField="Realname" HeaderText="经办人" SortExpression="A.Realname" />
+                <asp:TemplateField HeaderText="状态" SortExpression="A.Zhuangtai">
+                    <ItemTemplate><%# Eval("Zhuangtai").ToString().Replace("1", "正常").Replace("2", "撤消") %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField HeaderText="操作">
+                    <ItemTemplate>
+                        <a href='BaoYi_shhow.aspx?id=<%# Eval("id") %>'>查看</a>
+                        <asp:Label ID="Label2" runat="server"></asp:Label>
+                        <asp:LinkButton ID="CheXiao" runat="server" CommandName="CheXiao" CommandArgument='<%# Eval("id") %>'>撤消</asp:LinkButton>
+                        <asp:LinkButton ID="ShanChu" runat="server" CommandName="ShanChu" CommandArgument='<%# Eval("id") %>'>删除</asp:LinkButton>
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+            <EmptyDataTemplate>没有数据</EmptyDataTemplate>
+        </asp:GridView>
+        <div class="newtd2">合计报溢数量：<asp:Label ID="AllMoney" runat="server"></asp:Label></div>
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr>
+                <td class="newtd2">
+                    共<asp:Label ID="CountsLabel" runat="server"></asp:Label>条记录
+                    第<asp:Label ID="CurrentlyPageLabel" runat="server"></asp:Label>/<asp:Label ID="AllPageLabel" runat="server"></asp:Label>页
+                    <asp:LinkButton ID="btnFirst" runat="server" OnClick="PagerButtonClick">首页</asp:LinkButton>
+                    <asp:LinkButton ID="btnPrev" runat="server" OnClick="PagerButtonClick">上一页</asp:LinkButton>
+                    <asp:LinkButton ID="btnNext" runat="server" OnClick="PagerButtonClick">下一页</asp:LinkButton>
+                    <asp:LinkButton ID="btnLast" runat="server" OnClick="PagerButtonClick">尾页</asp:LinkButton>
+                    转到<asp:TextBox ID="GoPage" runat="server" Width="30"></asp:TextBox>页
+                    <asp:Button ID="Button1" runat="server" Text="跳转" OnClick="Button1_Click1" />
+                    <input type="hidden" id="SortText" runat="server" />
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>

@@ -1,0 +1,29 @@
+namespace mivetia.KCGL.BaoYi
+{
+    public partial class BaoYi
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.DropDownList CkId;
+        protected global::System.Web.UI.WebControls.TextBox CpId;
+        protected global::System.Web.UI.WebControls.TextBox CpName;
+        protected global::System.Web.UI.WebControls.TextBox Starttime;
+        protected global::System.Web.UI.WebControls.TextBox Endtime;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden SortText;
+        protected global::System.Web.UI.WebControls.Button SearchData;
+        protected global::System.Web.UI.WebControls.Button AddData;
+        protected global::System.Web.UI.WebControls.Button ShowData;
+        protected global::System.Web.UI.WebControls.Button Button2;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Label AllMoney;
+        protected global::System.Web.UI.WebControls.Label CountsLabel;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label AllPageLabel;
+        protected global::System.Web.UI.WebControls.Label CurrentlyPageLabel;
+        protected global::System.Web.UI.WebControls.TextBox GoPage;
+    }
+}

@@ -1,0 +1,13 @@
+namespace mivetia.KCGL.Pandian
+{
+    public partial class PandianMx_add
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox CpName;
+        protected global::System.Web.UI.WebControls.TextBox CpId;
+        protected global::System.Web.UI.WebControls.TextBox Shiji;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+        protected global::System.Web.UI.WebControls.Button Button1;
+    }
+}
