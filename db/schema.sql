@@ -1054,3 +1054,16 @@ create table qp_crm_LiPinLy (
     Nowtimes datetime
 )
 GO
+-- 统计分析图表的颜色（页面按 id 取：第 n 个分类/月份用 id n+1 的颜色）
+create table qp_crm_Fenxi (
+    id int identity(1,1) primary key,
+    color nvarchar(20)
+)
+GO
+-- 统计分析可选的年月（ProYear/ProMonth 不补零；id 按年月顺序递增，页面按 id 区间走月份）
+create table qp_crm_FenxiMonth (
+    id int identity(1,1) primary key,
+    ProYear int,
+    ProMonth int
+)
+GO

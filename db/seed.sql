@@ -158,3 +158,34 @@ GO
 -- 省份（qp_crm_DataFile type=70：库房、用户的省份下拉）
 insert into qp_crm_DataFile (Name,type,suos,ifdel) values (N'北京',70,0,0),(N'上海',70,0,0),(N'广东',70,0,0)
 GO
+-- 统计分析的年月：2020-01 .. 2030-12，id 按顺序
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2020,1),(2020,2),(2020,3),(2020,4),(2020,5),(2020,6),(2020,7),(2020,8),(2020,9),(2020,10),(2020,11),(2020,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2021,1),(2021,2),(2021,3),(2021,4),(2021,5),(2021,6),(2021,7),(2021,8),(2021,9),(2021,10),(2021,11),(2021,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2022,1),(2022,2),(2022,3),(2022,4),(2022,5),(2022,6),(2022,7),(2022,8),(2022,9),(2022,10),(2022,11),(2022,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2023,1),(2023,2),(2023,3),(2023,4),(2023,5),(2023,6),(2023,7),(2023,8),(2023,9),(2023,10),(2023,11),(2023,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2024,1),(2024,2),(2024,3),(2024,4),(2024,5),(2024,6),(2024,7),(2024,8),(2024,9),(2024,10),(2024,11),(2024,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2025,1),(2025,2),(2025,3),(2025,4),(2025,5),(2025,6),(2025,7),(2025,8),(2025,9),(2025,10),(2025,11),(2025,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2026,1),(2026,2),(2026,3),(2026,4),(2026,5),(2026,6),(2026,7),(2026,8),(2026,9),(2026,10),(2026,11),(2026,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2027,1),(2027,2),(2027,3),(2027,4),(2027,5),(2027,6),(2027,7),(2027,8),(2027,9),(2027,10),(2027,11),(2027,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2028,1),(2028,2),(2028,3),(2028,4),(2028,5),(2028,6),(2028,7),(2028,8),(2028,9),(2028,10),(2028,11),(2028,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2029,1),(2029,2),(2029,3),(2029,4),(2029,5),(2029,6),(2029,7),(2029,8),(2029,9),(2029,10),(2029,11),(2029,12)
+insert into qp_crm_FenxiMonth (ProYear,ProMonth) values (2030,1),(2030,2),(2030,3),(2030,4),(2030,5),(2030,6),(2030,7),(2030,8),(2030,9),(2030,10),(2030,11),(2030,12)
+GO
+-- 统计分析图表的颜色（id 1..144，12 色循环）
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+insert into qp_crm_Fenxi (color) values ('AFD8F8'),('F6BD0F'),('8BBA00'),('FF8E46'),('008E8E'),('D64646'),('8E468E'),('588526'),('B3AA00'),('008ED6'),('9D080D'),('A186BE')
+GO
+-- qp_crm_AllDataFile 的名称：type 1 客户价值评估（客户资料 JiaZhiPg 1..3），2 信用等级（XinYongDj 1..3），
+-- 3 销售机会状态，4 机会可能性（Keneng 1..10），7 客户服务状态（与各录入页的取值一致）
+insert into qp_crm_AllDataFile (id,type,name) values (1,1,N'正常'),(2,1,N'停机'),(3,1,N'空号'),(1,2,N'认可'),(2,2,N'一般'),(3,2,N'不认可'),(1,3,N'跟踪'),(2,3,N'成功'),(3,3,N'失败'),(4,3,N'搁置'),(5,3,N'失效'),(1,4,N'10%'),(2,4,N'20%'),(3,4,N'30%'),(4,4,N'40%'),(5,4,N'50%'),(6,4,N'60%'),(7,4,N'70%'),(8,4,N'80%'),(9,4,N'90%'),(10,4,N'100%'),(1,7,N'无需处理'),(2,7,N'未处理'),(3,7,N'处理中'),(4,7,N'处理完成')
+GO

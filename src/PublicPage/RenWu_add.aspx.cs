@@ -80,11 +80,11 @@ namespace mivetia.PublicPage
                     a += "'" + List.GetFormatStr(patArray[i]) + "',";
                 }
                 a += "'0'";
-                string sql11 = "select MoveTel from qp_crm_Username where  username in (" + a + ") ";
+                string sql11 = "select ShouJi from qp_crm_Username where  username in (" + a + ") ";
                 SqlDataReader dr = List.GetList(sql11);
                 while (dr.Read())
                 {
-                    List.InsertSmsSj(dr["MoveTel"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
+                    List.InsertSmsSj(dr["ShouJi"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
                 }
                 dr.Close();
                 //发送短信

@@ -118,11 +118,11 @@ namespace mivetia.PublicPage {
                     TelNum = TelNum + "'" + List.GetFormatStr(data[i]) + "',";
                 }
                 TelNum = TelNum + "'0'";
-                string Str3 = "select MoveTel from qp_crm_Username where  username in (" + TelNum + ") ";
+                string Str3 = "select ShouJi from qp_crm_Username where  username in (" + TelNum + ") ";
                 System.Data.SqlClient.SqlDataReader Dr3 = List.GetList(Str3);
                 while (Dr3.Read())
                 {
-                    List.InsertSmsSj(Dr3["MoveTel"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
+                    List.InsertSmsSj(Dr3["ShouJi"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
                 }
                 Dr3.Close();
             }

@@ -11,7 +11,7 @@
         <asp:TreeView ID="TreeView9" runat="server" ShowLines="true" ExpandDepth="1">
             <Nodes>
                 <asp:TreeNode Text="客户跟踪" Value="bbbb" SelectAction="Expand">
-                    <asp:TreeNode Text="待办事宜" Value="bbbb1" NavigateUrl="/KHGZ/Jiankong/RenWu.aspx" Target="rform" />
+                    <asp:TreeNode Text="待办事宜" Value="bbbb1" NavigateUrl="/KHGZ/RenWu/RenWu.aspx" Target="rform" />
                     <asp:TreeNode Text="交往记录" Value="bbbb2" NavigateUrl="/KHGZ/JiaoWang/JiaoWang.aspx" Target="rform" />
                     <asp:TreeNode Text="销售机会" Value="bbbb3" NavigateUrl="/KHGZ/JiHui/JiHui.aspx" Target="rform" />
                     <asp:TreeNode Text="报价记录" Value="bbbb4" NavigateUrl="/KHGZ/BaoJia/BaoJia.aspx" Target="rform" />

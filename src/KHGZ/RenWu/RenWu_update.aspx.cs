@@ -78,11 +78,11 @@ namespace mivetia.KHGZ.RenWu
                     userSql = userSql + "'" + List.GetFormatStr(strArray[i]) + "',";
                 }
                 userSql = userSql + "'0'";
-                string s_kk = "select MoveTel from qp_crm_Username where  username in (" + userSql + ") ";
+                string s_kk = "select ShouJi from qp_crm_Username where  username in (" + userSql + ") ";
                 SqlDataReader reader_kk = List.GetList(s_kk);
                 while (reader_kk.Read())
                 {
-                    List.InsertSmsSj(reader_kk["MoveTel"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text, Shijian.Text);
+                    List.InsertSmsSj(reader_kk["ShouJi"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text, Shijian.Text);
                 }
                 reader_kk.Close();
             }
