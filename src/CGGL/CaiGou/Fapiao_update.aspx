@@ -1,0 +1,65 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="mivetia.CGGL.Fapiao.Fapiao_update" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>修改收票记录</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+    <script type="text/javascript">
+        function pickdate(box) {
+            var d = prompt("请输入日期（yyyy-MM-dd）：", box.value);
+            if (d != null) box.value = d;
+        }
+        function opencg() {
+            window.open("/OpenWindows/OpenCaiGouJk.aspx?requeststr=CgId,CgName", "pick", "width=700,height=500,scrollbars=yes");
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr><td colspan="4" class="newtd1">修改收票记录</td></tr>
+            <tr>
+                <td class="newtd2" width="15%">采购单：</td>
+                <td class="newtd2" width="35%"><asp:TextBox ID="CgName" runat="server" CssClass="required" ToolTip="采购单" Width="200" onclick="opencg()"></asp:TextBox> *</td>
+                <td class="newtd2" width="15%">发票内容：</td>
+                <td class="newtd2"><asp:TextBox ID="Neirong" runat="server" CssClass="required" ToolTip="发票内容" Width="200"></asp:TextBox> *</td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">发票类型：</td>
+                <td class="newtd2" width="35%"><asp:DropDownList ID="Leixing" runat="server"></asp:DropDownList></td>
+                <td class="newtd2" width="15%">金额：</td>
+                <td class="newtd2"><asp:TextBox ID="Jine" runat="server" CssClass="required" ToolTip="金额" Width="100"></asp:TextBox> *</td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">发票号码：</td>
+                <td class="newtd2" width="35%"><asp:TextBox ID="Haoma" runat="server" Width="150"></asp:TextBox></td>
+                <td class="newtd2" width="15%">开票日期：</td>
+                <td class="newtd2"><asp:TextBox ID="Riqi" runat="server" CssClass="required" ToolTip="开票日期" Width="120" onclick="pickdate(this)"></asp:TextBox> *</td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">期次：</td>
+                <td class="newtd2" width="35%"><asp:DropDownList ID="Qici" runat="server"><asp:ListItem Value="1">第1期</asp:ListItem><asp:ListItem Value="2">第2期</asp:ListItem><asp:ListItem Value="3">第3期</asp:ListItem><asp:ListItem Value="4">第4期</asp:ListItem><asp:ListItem Value="5">第5期</asp:ListItem><asp:ListItem Value="6">第6期</asp:ListItem><asp:ListItem Value="7">第7期</asp:ListItem><asp:ListItem Value="8">第8期</asp:ListItem><asp:ListItem Value="9">第9期</asp:ListItem><asp:ListItem Value="10">第10期</asp:ListItem><asp:ListItem Value="11">第11期</asp:ListItem><asp:ListItem Value="12">第12期</asp:ListItem></asp:DropDownList></td>
+                <td class="newtd2" width="15%">经手人：</td>
+                <td class="newtd2"><asp:TextBox ID="JingShouren" runat="server" Width="100"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">付款状态：</td>
+                <td class="newtd2" colspan="3"><asp:RadioButtonList ID="Huikuan" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow"><asp:ListItem Value="1" Selected="True">未付款</asp:ListItem><asp:ListItem Value="2">已付款</asp:ListItem></asp:RadioButtonList></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">备注：</td>
+                <td class="newtd2" colspan="3"><asp:TextBox ID="Beizhu" runat="server" TextMode="MultiLine" Rows="4" Columns="60"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td colspan="4" class="newtd2" align="center">
+                    <asp:Button ID="Button1" runat="server" Text="提交" OnClick="Button1_Click" />
+                    <asp:Button ID="Button2" runat="server" Text="返回" OnClick="Button2_Click" />
+                    <asp:TextBox ID="CgId" runat="server" style="display:none"></asp:TextBox>
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>

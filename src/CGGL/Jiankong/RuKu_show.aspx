@@ -1,0 +1,45 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="RuKu_show.aspx.cs" Inherits="mivetia.CGGL.Jiankong.RuKu_show" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>采购入库</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr><td colspan="4" class="newtd1">采购入库</td></tr>
+            <tr>
+                <td class="newtd2" width="15%">入库标题：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="Biaoti" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">采购单：</td>
+                <td class="newtd2"><asp:Label ID="CgName" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">仓库：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="CkId" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">入库日期：</td>
+                <td class="newtd2"><asp:Label ID="Riqi" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">状态：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="Zhuangtai" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">备注：</td>
+                <td class="newtd2"><asp:Label ID="Beizhu" runat="server"></asp:Label></td>
+            </tr>
+        </table>
+        <table width="100%" cellpadding="0" cellspacing="0"><tr><td class="newtd1">入库产品</td><td class="newtd1" align="right"></td></tr></table>
+        <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False" Width="100%" OnRowDataBound="GridView1_RowDataBound">
+            <Columns>
+                <asp:BoundField DataField="Mingcheng" HeaderText="产品" />
+                <asp:BoundField DataField="ShuLiang" HeaderText="数量" />
+                <asp:BoundField DataField="Beizhu" HeaderText="备注" />
+            </Columns>
+            <EmptyDataTemplate>没有数据</EmptyDataTemplate>
+        </asp:GridView>
+        <div align="center"><input type="button" value="关闭" onclick="window.close()" /> <asp:TextBox ID="CgId" runat="server" style="display:none"></asp:TextBox></div>
+    </form>
+</body>
+</html>
