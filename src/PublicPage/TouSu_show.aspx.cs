@@ -52,7 +52,6 @@ namespace mivetia.PublicPage
                     KhId.Text = dr["KhId"].ToString();
                     Zhuti.Text = dr["Zhuti"].ToString();
                     Jiedai.Text = dr["Jiedai"].ToString();
-                    Fenlei.Text = dr["Fenlei"].ToString();
                     Miaoshu.Text = dr["Miaoshu"].ToString();
                     Miaoshu.Text = dr["Miaoshu"].ToString();
                     Toushuren.Text = dr["Toushuren"].ToString();
@@ -63,8 +62,8 @@ namespace mivetia.PublicPage
                     Huifang.Text = List.TbToLb(dr["Huifang"].ToString());
                     Beizhu.Text = List.TbToLb(dr["Beizhu"].ToString());
                     Shijian.Text = dr["Shijian"].ToString();
-                    JieshuSj.Text = dr["JieshuSj"].ToString().Replace("1900-1-1 0:00:00", "未完成");
-                    if (dr["JieshuSj"].ToString() != "1900-1-1 0:00:00")
+                    JieshuSj.Text = dr["JieshuSj"].ToString().Replace("1900/1/1 0:00:00", "未完成");
+                    if (dr["JieshuSj"].ToString() != "1900/1/1 0:00:00")
                     {
                         TimeSpan ts10 = DateTime.Parse(dr["JieshuSj"].ToString()) - DateTime.Parse(dr["Shijian"].ToString());
 

@@ -42,8 +42,8 @@ namespace mivetia.PublicPage
                     Huifang.Text = List.TbToLb(dr["Huifang"].ToString());
                     Beizhu.Text = List.TbToLb(dr["Beizhu"].ToString());
                     Shijian.Text = dr["Shijian"].ToString();
-                    JieshuSj.Text = dr["JieshuSj"].ToString().Replace("1900-1-1 0:00:00", "未完成");
-                    if (dr["JieshuSj"].ToString() != "1900-1-1 0:00:00")
+                    JieshuSj.Text = dr["JieshuSj"].ToString().Replace("1900/1/1 0:00:00", "未完成");
+                    if (dr["JieshuSj"].ToString() != "1900/1/1 0:00:00")
                     {
                         TimeSpan time = DateTime.Parse(dr["JieshuSj"].ToString()) - DateTime.Parse(dr["Shijian"].ToString());
                         Yongshi.Text = List.ShowDateTime(time.TotalSeconds);

@@ -91,8 +91,8 @@ namespace mivetia.PublicPage
                     this.Huifang.Text = reader["Huifang"].ToString();
                     this.Beizhu.Text = reader["Beizhu"].ToString();
                     this.Shijian.Text = reader["Shijian"].ToString();
-                    this.JieshuSj.Text = reader["JieshuSj"].ToString().Replace("1900-1-1 0:00:00", "未完成");
-                    if (reader["JieshuSj"].ToString() != "1900-1-1 0:00:00")
+                    this.JieshuSj.Text = reader["JieshuSj"].ToString().Replace("1900/1/1 0:00:00", "未完成");
+                    if (reader["JieshuSj"].ToString() != "1900/1/1 0:00:00")
                     {
                         TimeSpan span = DateTime.Parse(reader["JieshuSj"].ToString()) - DateTime.Parse(reader["Shijian"].ToString());
                         this.Yongshi.Text = this.List.ShowDateTime(span.TotalSeconds);

@@ -57,9 +57,9 @@ namespace mivetia.KHFW.TouSu
                         Beizhu.Text = List.TbToLb(sdr["Beizhu"].ToString());
                         Shijian.Text= sdr["Shijian"].ToString();
 
-                        JieshuSj.Text = sdr["JieshuSj"].ToString().Replace("1900-1-1 0:00:00", "未完成");
+                        JieshuSj.Text = sdr["JieshuSj"].ToString().Replace("1900/1/1 0:00:00", "未完成");
 
-                        if (sdr["JieshuSj"].ToString() != "1900-1-1 0:00:00")
+                        if (sdr["JieshuSj"].ToString() != "1900/1/1 0:00:00")
                         { 
                             TimeSpan dSec = DateTime.Parse(sdr["JieshuSj"].ToString()) - DateTime.Parse(sdr["Shijian"].ToString());
                             Yongshi.Text = List.ShowDateTime(dSec.TotalSeconds);

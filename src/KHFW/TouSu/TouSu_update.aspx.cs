@@ -45,8 +45,8 @@ namespace mivetia.KHFW.TouSu
                     Huifang.Text = myreader["Huifang"].ToString();
                     Beizhu.Text = myreader["Beizhu"].ToString();
                     Shijian.Text= myreader["Shijian"].ToString();
-                    JieshuSj.Text = myreader["JieshuSj"].ToString().Replace("1900-1-1 0:00:00","未完成");
-                    if (myreader["JieshuSj"].ToString() != "1900-1-1 0:00:00")//如果解决时间不为空
+                    JieshuSj.Text = myreader["JieshuSj"].ToString().Replace("1900/1/1 0:00:00","未完成");
+                    if (myreader["JieshuSj"].ToString() != "1900/1/1 0:00:00")//如果解决时间不为空
                     {
                         TimeSpan ts = DateTime.Parse(myreader["JieshuSj"].ToString()) - DateTime.Parse(myreader["Shijian"].ToString());
                         Yongshi.Text =List.ShowDateTime(ts.TotalSeconds);//调用格式化函数

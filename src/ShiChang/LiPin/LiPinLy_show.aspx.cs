@@ -29,7 +29,7 @@ namespace mivetia.ShiChang.LiPin {
                     if (READER != null && READER.Read()) {
                         YinShuaID.Text = List.TypeCodecrm("Mingcheng", "qp_crm_LiPin",READER["YinShuaID"].ToString());
                         LingYong.Text = READER["LingYong"].ToString();
-                        Shijian.Text = DateTime.Parse(READER["Shijian"].ToString()).ToShortDateString().Replace("1900-1-1", "");
+                        Shijian.Text = DateTime.Parse(READER["Shijian"].ToString()).ToShortDateString().Replace("1900/1/1", "");
                         Shuliang.Text = READER["Shuliang"].ToString();
                         Shuliangs.Text = READER["Shuliang"].ToString();
                         Yongyu.Text = List.TbToLb(READER["Yongyu"].ToString());

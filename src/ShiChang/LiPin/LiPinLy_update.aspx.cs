@@ -52,7 +52,7 @@ namespace mivetia.ShiChang.LiPin
                     {
                         YinShuaID.SelectedValue = dr["YinShuaID"].ToString();
                         LingYong.Text = dr["LingYong"].ToString();
-                        Shijian.Text = DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString().Replace("1900-1-1", "");
+                        Shijian.Text = DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString().Replace("1900/1/1", "");
                         Shuliang.Text = dr["Shuliang"].ToString();
                         Shuliangs.Text = dr["Shuliang"].ToString();
                         Yongyu.Text = dr["Yongyu"].ToString();

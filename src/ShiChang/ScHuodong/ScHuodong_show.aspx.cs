@@ -48,7 +48,7 @@ namespace mivetia.ShiChang.ScHuodong
                             Fuzeren.Text = dr["Fuzeren"].ToString();
                             Feiyong.Text = dr["Feiyong"].ToString();
                             Didian.Text = dr["Didian"].ToString();
-                            Shijian.Text = System.DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString().Replace("1900-1-1", "");
+                            Shijian.Text = System.DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString().Replace("1900/1/1", "");
                             Jihua.Text = List.TbToLb(dr["Jihua"].ToString());
                             QingKuan.Text = List.TbToLb(dr["QingKuan"].ToString());
                             Zongjie.Text = List.TbToLb(dr["Zongjie"].ToString());

@@ -33,7 +33,7 @@ namespace mivetia.ShiChang.YinShuaPin
 
                             LingYong.Text = mylist["LingYong"].ToString();
 
-                            Shijian.Text = DateTime.Parse(mylist["Shijian"].ToString()).ToShortDateString().Replace("1900-1-1", "");
+                            Shijian.Text = DateTime.Parse(mylist["Shijian"].ToString()).ToShortDateString().Replace("1900/1/1", "");
 
                             Shuliang.Text = mylist["Shuliang"].ToString();
                             Shuliangs.Text = mylist["Shuliang"].ToString();

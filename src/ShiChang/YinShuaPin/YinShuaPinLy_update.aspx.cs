@@ -46,7 +46,7 @@ namespace mivetia.ShiChang.YinShuaPin
                     {
                         YinShuaID.SelectedValue = SqlReader["YinShuaID"].ToString();
                         LingYong.Text = SqlReader["LingYong"].ToString();
-                        Shijian.Text = DateTime.Parse(SqlReader["Shijian"].ToString()).ToShortDateString().Replace("1900-1-1", "");
+                        Shijian.Text = DateTime.Parse(SqlReader["Shijian"].ToString()).ToShortDateString().Replace("1900/1/1", "");
                         Shuliang.Text = SqlReader["Shuliang"].ToString();
                         Shuliangs.Text = SqlReader["Shuliang"].ToString();
                         Yongyu.Text = SqlReader["Yongyu"].ToString();

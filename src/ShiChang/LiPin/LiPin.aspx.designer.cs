@@ -1,0 +1,29 @@
+namespace mivetia.ShiChang.LiPin
+{
+    public partial class LiPin
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Button AddData;
+        protected global::System.Web.UI.WebControls.Button ShowData;
+        protected global::System.Web.UI.WebControls.Button UpdateData;
+        protected global::System.Web.UI.WebControls.Button DelData;
+        protected global::System.Web.UI.WebControls.TextBox Mingcheng;
+        protected global::System.Web.UI.WebControls.Button SearchData;
+        protected global::System.Web.UI.WebControls.Button Button2;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label ShuLiang;
+        protected global::System.Web.UI.WebControls.Label Kucun;
+        protected global::System.Web.UI.WebControls.Label Zongjia;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.TextBox GoPage;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Label CountsLabel;
+        protected global::System.Web.UI.WebControls.Label CurrentlyPageLabel;
+        protected global::System.Web.UI.WebControls.Label AllPageLabel;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden SortText;
+    }
+}
