@@ -11,7 +11,6 @@ create table qp_crm_username (
     PostId int default 0,
     Email nvarchar(100),
     ShouJi nvarchar(50),
-    MoveTel nvarchar(50),
     Iflogin int default 1,
     Sex nvarchar(10),
     Remark nvarchar(500),

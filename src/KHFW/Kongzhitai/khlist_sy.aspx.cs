@@ -77,11 +77,11 @@ namespace mivetia.KHFW.Kongzhitai
 
                 }
                 strusername += "'0'";
-                string strSql = "select MoveTel from qp_crm_Username where  username in (" + strusername + ") ";
+                string strSql = "select ShouJi from qp_crm_Username where  username in (" + strusername + ") ";
                 System.Data.SqlClient.SqlDataReader dr = List.GetList(strSql);
                 while (dr.Read())
                 {
-                    List.InsertSmsSj(dr["MoveTel"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
+                    List.InsertSmsSj(dr["ShouJi"].ToString(), "待办事宜：" + Zhuti.Text + "，事务时间：" + Shijian.Text + "", Shijian.Text);
                 }
                 dr.Close();
             }
