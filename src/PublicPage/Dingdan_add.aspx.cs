@@ -118,7 +118,7 @@ namespace mivetia.PublicPage
 
 		protected void Button6_Click(object sender, EventArgs e)
 		{
-            string insertsql = "insert into qp_crm_CaiGou (Username,Realname,Number,Zhuti,GysId,Riqi,Danhao,Jine,Fenlei,QianYueKH,QianYueWF,Beizhu,Zhuangtai,IfDel) values ('" + Session["username"] + "','" + Session["realname"] + "','" + List.GetFormatStr(Number.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(GysId.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(Danhao.Text) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(QianYueKH.Text) + "','" + List.GetFormatStr(QianYueWF.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Zhuangtai.SelectedValue) + "','0')";
+            string insertsql = "insert into qp_crm_CaiGou (Username,Realname,NowTimes,Number,Zhuti,GysId,Riqi,Danhao,Jine,Fenlei,QianYueKH,QianYueWF,Beizhu,Zhuangtai,IfDel) values ('" + Session["username"] + "','" + Session["realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Number.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(GysId.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(Danhao.Text) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(QianYueKH.Text) + "','" + List.GetFormatStr(QianYueWF.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Zhuangtai.SelectedValue) + "','0')";
 			List.ExeSql(insertsql);
 
 			List.InsertLog("新增采购管理["+Zhuti.Text+"]","采购管理");

@@ -18,7 +18,9 @@
                     <asp:TreeNode Text="回款记录" Value="cccc5" NavigateUrl="/HTDD/HuiKuanJL/HuiKuanJL.aspx" Target="rform" />
                     <asp:TreeNode Text="开票记录" Value="cccc6" NavigateUrl="/HTDD/KaiPiao/KaiPiao.aspx" Target="rform" />
                     <asp:TreeNode Text="出库单" Value="cccc7" NavigateUrl="/HTDD/Chuku/Chuku.aspx" Target="rform" />
-                    <asp:TreeNode Text="合同监控" Value="cccc8" NavigateUrl="/HTDD/Jiankong/HeTongST.aspx" Target="rform" />
+                    <asp:TreeNode Text="交付计划监控" Value="cccc8" NavigateUrl="/HTDD/Jiankong/HeTongJF.aspx" Target="rform" />
+                    <asp:TreeNode Text="回款计划监控" Value="cccc8" NavigateUrl="/HTDD/Jiankong/HuiKuanJH.aspx" Target="rform" />
+                    <asp:TreeNode Text="回款记录监控" Value="cccc8" NavigateUrl="/HTDD/Jiankong/HuiKuanJL.aspx" Target="rform" />
                     <asp:TreeNode Text="合同明细监控" Value="cccc9" NavigateUrl="/HTDD/Jiankong/HeTongMX.aspx" Target="rform" />
                 </asp:TreeNode>
             </Nodes>

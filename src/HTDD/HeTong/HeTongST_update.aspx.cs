@@ -89,7 +89,7 @@ namespace mivetia.HTDD.HeTong
                 uploadFile.PostedFile.SaveAs(tofiledir + rename + lastname);
                 new_name = rename + lastname;
 
-                List.Insertfile(name, "Customer/File/" + new_name + "", Number.Text);
+                List.Insertfile(name, "HTDD/HeTong/File/" + new_name + "", Number.Text);
                 BindFjlbList();
             }
         }

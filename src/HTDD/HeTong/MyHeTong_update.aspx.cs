@@ -70,7 +70,7 @@ namespace mivetia.HTDD.HeTong
             string sql2 = "select * from qp_crm_DataFile where type=17 and ifdel=0";
             list.Bind_DropDownList_kong(Fenlei, sql2, "id", "Name");
         //签约地点
-            string sql3 = "select * from qp_crm_DataFile where type=4 and ifdel=0";
+            string sql3 = "select * from qp_crm_KuFang where ifdel=0";
             list.Bind_DropDownList_kong(DropDidian, sql3, "id", "Name");
         }
 	    public void BindAttribute()
@@ -102,7 +102,7 @@ namespace mivetia.HTDD.HeTong
                         + System.DateTime.Now.Millisecond.ToString() + ran1;
                 uploadFile.PostedFile.SaveAs(SavePath + NewName + City);
                 FileName = NewName + City; 
-                List.Insertfile(Name,"Customer/File/"+FileName+"",Number.Text);
+                List.Insertfile(Name,"HTDD/HeTong/File/"+FileName+"",Number.Text);
 	            BindFjlbList();
             }
         }

@@ -92,10 +92,10 @@ namespace mivetia.HTDD.HuiKuanJH
         /// </summary>    
         public void Bindquanxian()
         {
-            this.List.QuanXianVis(this.AddData, "cccc3b", Session["perstr"].ToString());
-            this.List.QuanXianVis(this.UpdateData, "cccc3d", Session["perstr"].ToString());
-            this.List.QuanXianVis(this.ShowData, "cccc3c", Session["perstr"].ToString());
-            this.List.QuanXianVis(this.DelData, "cccc3e", Session["perstr"].ToString());
+            this.List.QuanXianVis(this.AddData, "cccc4b", Session["perstr"].ToString());
+            this.List.QuanXianVis(this.UpdateData, "cccc4d", Session["perstr"].ToString());
+            this.List.QuanXianVis(this.ShowData, "cccc4c", Session["perstr"].ToString());
+            this.List.QuanXianVis(this.DelData, "cccc4e", Session["perstr"].ToString());
         }
         public void BindAttribute()
         {

@@ -1,0 +1,71 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="KaiPiao_show1.aspx.cs" Inherits="mivetia.HTDD.HeTong.KaiPiao_show1" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>查看开票记录</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr><td colspan="2" class="newtd1">查看开票记录</td></tr>
+            <tr>
+                <td class="newtd2" width="20%">合同：</td>
+                <td class="newtd2"><asp:Label ID="HtDdName" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">开票内容：</td>
+                <td class="newtd2"><asp:Label ID="Neirong" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">发票类型：</td>
+                <td class="newtd2"><asp:Label ID="Leixing" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">金额：</td>
+                <td class="newtd2"><asp:Label ID="Jine" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">发票号码：</td>
+                <td class="newtd2"><asp:Label ID="Haoma" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">开票日期：</td>
+                <td class="newtd2"><asp:Label ID="Riqi" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">期次：</td>
+                <td class="newtd2"><asp:Label ID="Qici" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">经手人：</td>
+                <td class="newtd2"><asp:Label ID="JingShouren" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">回款：</td>
+                <td class="newtd2"><asp:Label ID="Huikuan" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">备注：</td>
+                <td class="newtd2"><asp:Label ID="Beizhu" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">录入人：</td>
+                <td class="newtd2"><asp:Label ID="Realname" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">录入时间：</td>
+                <td class="newtd2"><asp:Label ID="NowTimes" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td colspan="2" class="newtd2" align="center">
+                    <input type="button" value="关闭" onclick="window.close()" />
+                    <asp:TextBox ID="HtDd" runat="server" Visible="false"></asp:TextBox>
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>

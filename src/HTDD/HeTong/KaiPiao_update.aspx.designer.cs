@@ -1,0 +1,20 @@
+namespace mivetia.HTDD.HeTong
+{
+    public partial class KaiPiao_update
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label HtDdName;
+        protected global::System.Web.UI.WebControls.TextBox Neirong;
+        protected global::System.Web.UI.WebControls.DropDownList Leixing;
+        protected global::System.Web.UI.WebControls.TextBox Jine;
+        protected global::System.Web.UI.WebControls.TextBox Haoma;
+        protected global::System.Web.UI.WebControls.TextBox Riqi;
+        protected global::System.Web.UI.WebControls.DropDownList Qici;
+        protected global::System.Web.UI.WebControls.TextBox JingShouren;
+        protected global::System.Web.UI.WebControls.RadioButtonList Huikuan;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.TextBox HtDd;
+    }
+}

@@ -1,0 +1,59 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="../Jiankong/HuiKuanJH_show.aspx.cs" Inherits="mivetia.HTDD.Jiankong.HuiKuanJH_show" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>查看回款计划</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr><td colspan="2" class="newtd1">查看回款计划</td></tr>
+            <tr>
+                <td class="newtd2" width="20%">合同：</td>
+                <td class="newtd2"><asp:Label ID="HtDdName" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">计划回款日期：</td>
+                <td class="newtd2"><asp:Label ID="HuikuanRq" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">期次：</td>
+                <td class="newtd2"><asp:Label ID="Qici" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">金额：</td>
+                <td class="newtd2"><asp:Label ID="Jine" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">外部备注：</td>
+                <td class="newtd2"><asp:Label ID="WbBeizhu" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">回款：</td>
+                <td class="newtd2"><asp:Label ID="Huikuan" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">备注：</td>
+                <td class="newtd2"><asp:Label ID="Beizhu" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">录入人：</td>
+                <td class="newtd2"><asp:Label ID="Realname" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="20%">录入时间：</td>
+                <td class="newtd2"><asp:Label ID="NowTimes" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td colspan="2" class="newtd2" align="center">
+                    <input type="button" value="返回" onclick="window.location.href='HuiKuanJH.aspx'" />
+                    <asp:TextBox ID="HtDd" runat="server" Visible="false"></asp:TextBox>
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>

@@ -1,0 +1,86 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HeTongMX.aspx.cs" Inherits="mivetia.HTDD.Jiankong.HeTongMX" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>合同明细监控</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+    <script type="text/javascript">
+        // 日期框只读：按 yyyy-MM-dd 输入日期
+        function pickdate(box) {
+            var d = prompt("请输入日期（yyyy-MM-dd）：", box.value);
+            if (d != null) box.value = d;
+        }
+        // 选择合同（被监控人员的合同）：填写 HtDd 和 HtDdName
+        function openht() {
+            window.open("/OpenWindows/OpenHeTongJk.aspx?requeststr=HtDd,HtDdName", "ht", "width=650,height=450,scrollbars=yes");
+        }
+        // 选择产品：产品窗口填写 CpId 和 CpName
+        function opencp() {
+            window.open("/OpenWindows/OpenChangPin.aspx?type=&requeststr=CpId,CpName", "cp", "width=760,height=500,scrollbars=yes");
+        }
+        // 清除某个查询条件（只读的名称框和它的 id 框）
+        function clearbox(nameId, idId) {
+            document.getElementById(nameId).value = "";
+            document.getElementById(idId).value = "";
+            return false;
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr>
+                <td class="newtd1">合同明细监控</td>
+                <td class="newtd1" align="right">
+                </td>
+            </tr>
+            <tr>
+                <td class="newtd2" colspan="2">
+                    合同：<asp:TextBox ID="HtDdName" runat="server" Width="120" onclick="openht()"></asp:TextBox><asp:TextBox ID="HtDd" runat="server" style="display:none"></asp:TextBox><a href="#" onclick="return clearbox('HtDdName','HtDd')">清除</a>
+                    客户：<asp:TextBox ID="KhName" runat="server" Width="100"></asp:TextBox><asp:TextBox ID="KhId" runat="server" style="display:none"></asp:TextBox><a href="#" onclick="return clearbox('KhName','KhId')">清除</a>
+                    产品：<asp:TextBox ID="CpName" runat="server" Width="100" onclick="opencp()"></asp:TextBox><asp:TextBox ID="CpId" runat="server" style="display:none"></asp:TextBox><a href="#" onclick="return clearbox('CpName','CpId')">清除</a>
+                    交付：<asp:DropDownList ID="JfJL" runat="server"><asp:ListItem Value="">全部</asp:ListItem><asp:ListItem Value="1">未交付</asp:ListItem><asp:ListItem Value="2">已交付</asp:ListItem><asp:ListItem Value="3">不提醒</asp:ListItem><asp:ListItem Value="4">意外终止</asp:ListItem></asp:DropDownList>
+                    计划交付日期：<asp:TextBox ID="Starttime" runat="server" Width="80" onclick="pickdate(this)"></asp:TextBox>至<asp:TextBox ID="Endtime" runat="server" Width="80" onclick="pickdate(this)"></asp:TextBox>
+                    <asp:Button ID="SearchData" runat="server" Text="查询" OnClick="SearchData_Click" />
+                    <asp:Button ID="Button2" runat="server" Text="显示全部" OnClick="Button2_Click" />
+                </td>
+            </tr>
+        </table>
+        <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False" Width="100%" AllowPaging="True" PageSize="15" PagerSettings-Visible="false" AllowSorting="True" OnSorting="GridView1_Sorting" OnRowDataBound="GridView1_RowDataBound">
+            <Columns>
+                <asp:TemplateField HeaderText="合同" SortExpression="D.Zhuti">
+                    <ItemTemplate><a href="HeTongMX_show.aspx?id=<%# Eval("id") %>" target="_blank"><%# HttpUtility.HtmlEncode(Eval("HtDdName").ToString()) %></a></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="KhName" HeaderText="客户" SortExpression="C.ZhuJiJc" />
+                <asp:BoundField DataField="CpName" HeaderText="产品" SortExpression="B.Mingcheng" />
+                <asp:BoundField DataField="ShijianJh" HeaderText="计划交付日期" SortExpression="A.ShijianJh" DataFormatString="{0:yyyy-MM-dd}" HtmlEncode="false" />
+                <asp:BoundField DataField="Danjia" HeaderText="单价" SortExpression="A.Danjia" />
+                <asp:BoundField DataField="Shuliang" HeaderText="数量" SortExpression="A.Shuliang" />
+                <asp:BoundField DataField="Zongjia" HeaderText="总价" SortExpression="A.Zongjia" />
+                <asp:TemplateField HeaderText="交付" SortExpression="A.JfJL">
+                    <ItemTemplate><%# Eval("JfJL").ToString() == "1" ? "未交付" : Eval("JfJL").ToString() == "2" ? "已交付" : Eval("JfJL").ToString() == "3" ? "不提醒" : Eval("JfJL").ToString() == "4" ? "意外终止" : "" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="ARealname" HeaderText="录入人" SortExpression="A.Realname" />
+            </Columns>
+            <EmptyDataTemplate>没有数据</EmptyDataTemplate>
+        </asp:GridView>
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr>
+                <td class="newtd2">
+                    共<asp:Label ID="CountsLabel" runat="server"></asp:Label>条记录
+                    第<asp:Label ID="CurrentlyPageLabel" runat="server"></asp:Label>/<asp:Label ID="AllPageLabel" runat="server"></asp:Label>页
+                    <asp:LinkButton ID="btnFirst" runat="server" OnClick="PagerButtonClick">首页</asp:LinkButton>
+                    <asp:LinkButton ID="btnPrev" runat="server" OnClick="PagerButtonClick">上一页</asp:LinkButton>
+                    <asp:LinkButton ID="btnNext" runat="server" OnClick="PagerButtonClick">下一页</asp:LinkButton>
+                    <asp:LinkButton ID="btnLast" runat="server" OnClick="PagerButtonClick">尾页</asp:LinkButton>
+                    转到<asp:TextBox ID="GoPage" runat="server" Width="30"></asp:TextBox>页
+                    <asp:Button ID="Button1" runat="server" Text="跳转" OnClick="Button1_Click1" />
+                    <input type="hidden" id="SortText" runat="server" />
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>

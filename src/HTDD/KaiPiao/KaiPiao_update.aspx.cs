@@ -1,0 +1,116 @@
+using System;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using ixvetro.Public;
+
+namespace mivetia.HTDD.KaiPiao
+{
+    /// <summary>
+    /// 修改开票记录（开票记录列表的“修改”）。
+    /// </summary>
+    public partial class KaiPiao_update : System.Web.UI.Page
+    {
+        Db List = new Db();
+        BindDrowDownList list = null;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            list = new BindDrowDownList(List);
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else
+            {
+                if (!this.Page.IsPostBack)
+                {
+                    BindAttribute();
+                    //发票类型
+                    list.Bind_DropDownList_kong(Leixing, "select * from qp_crm_DataFile where type=19 and ifdel=0", "id", "Name");
+                    using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                    {
+                        conn.Open();
+                        SqlCommand cmd = new SqlCommand("select * from qp_crm_KaiPiao where id=@id", conn);
+                        cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
+                        using (SqlDataReader dr = cmd.ExecuteReader())
+                        {
+                            if (dr.Read())
+                            {
+                                HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
+                                HtDd.Text = dr["HtDd"].ToString();
+                                Neirong.Text = dr["Neirong"].ToString();
+                                if (Leixing.Items.FindByValue(dr["Leixing"].ToString()) != null) Leixing.SelectedValue = dr["Leixing"].ToString();
+                                Jine.Text = dr["Jine"].ToString();
+                                Haoma.Text = dr["Haoma"].ToString();
+                                Riqi.Text = DateTime.Parse(dr["Riqi"].ToString()).ToShortDateString();
+                                if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null) Qici.SelectedValue = dr["Qici"].ToString();
+                                JingShouren.Text = dr["JingShouren"].ToString();
+                                if (Huikuan.Items.FindByValue(dr["Huikuan"].ToString()) != null) Huikuan.SelectedValue = dr["Huikuan"].ToString();
+                                Beizhu.Text = dr["Beizhu"].ToString();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public void BindAttribute()
+        {
+            HtDdName.Attributes.Add("readonly", "readonly");
+            Riqi.Attributes.Add("readonly", "readonly");
+            Button1.Attributes["onclick"] = "javascript:return chknull();";
+            Button2.Attributes["onclick"] = "javascript:return showwait();";
+        }
+
+        private static int ToInt(string value)
+        {
+            int number;
+            int.TryParse(value, out number);
+            return number;
+        }
+
+        private static decimal ToDecimal(string value)
+        {
+            decimal number;
+            decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out number);
+            return number;
+        }
+
+        private static object ToDate(string value)
+        {
+            DateTime date;
+            return DateTime.TryParse(value, out date) ? date : new DateTime(1900, 1, 1);
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            {
+                conn.Open();
+                SqlCommand cmd = new SqlCommand("update qp_crm_KaiPiao set HtDd=@HtDd,Neirong=@Neirong,Leixing=@Leixing,Jine=@Jine,Haoma=@Haoma,Riqi=@Riqi,Qici=@Qici,JingShouren=@JingShouren,Huikuan=@Huikuan,Beizhu=@Beizhu where id=@id", conn);
+                cmd.Parameters.AddWithValue("@HtDd", ToInt(HtDd.Text));
+                cmd.Parameters.AddWithValue("@Neirong", Neirong.Text);
+                cmd.Parameters.AddWithValue("@Leixing", ToInt(Leixing.SelectedValue));
+                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
+                cmd.Parameters.AddWithValue("@Haoma", Haoma.Text);
+                cmd.Parameters.AddWithValue("@Riqi", ToDate(Riqi.Text));
+                cmd.Parameters.AddWithValue("@Qici", Qici.SelectedValue);
+                cmd.Parameters.AddWithValue("@JingShouren", JingShouren.Text);
+                cmd.Parameters.AddWithValue("@Huikuan", ToInt(Huikuan.SelectedValue));
+                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
+                cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
+                cmd.ExecuteNonQuery();
+            }
+            List.InsertLog("修改开票记录", "合同/订单");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='KaiPiao.aspx'</script>");
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("KaiPiao.aspx");
+        }
+    }
+}

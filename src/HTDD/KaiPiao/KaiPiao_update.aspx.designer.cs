@@ -1,0 +1,21 @@
+namespace mivetia.HTDD.KaiPiao
+{
+    public partial class KaiPiao_update
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox HtDdName;
+        protected global::System.Web.UI.WebControls.TextBox Neirong;
+        protected global::System.Web.UI.WebControls.DropDownList Leixing;
+        protected global::System.Web.UI.WebControls.TextBox Jine;
+        protected global::System.Web.UI.WebControls.TextBox Haoma;
+        protected global::System.Web.UI.WebControls.TextBox Riqi;
+        protected global::System.Web.UI.WebControls.DropDownList Qici;
+        protected global::System.Web.UI.WebControls.TextBox JingShouren;
+        protected global::System.Web.UI.WebControls.RadioButtonList Huikuan;
+        protected global::System.Web.UI.WebControls.TextBox Beizhu;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Button Button2;
+        protected global::System.Web.UI.WebControls.TextBox HtDd;
+    }
+}
