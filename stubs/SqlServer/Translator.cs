@@ -77,7 +77,8 @@ public static class Translator
                     }
                     sb.Append(s[i++]);
                 }
-                r.Add(new Tok(c == '\'' ? 's' : 'q', sb.ToString()));
+                // SQL Server ignores trailing blanks of a delimited name: [qp_crm_HeTong ] is qp_crm_HeTong.
+                r.Add(new Tok(c == '\'' ? 's' : 'q', c == '\'' ? sb.ToString() : sb.ToString().TrimEnd()));
                 continue;
             }
             if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
