@@ -244,7 +244,9 @@ def test_notes_added_shown_updated_and_deleted(admin):
 
 def test_reports_added_listed_replied_updated_and_deleted(admin):
     title = unique("周报")
-    page = menu_page(admin, "客户报告")
+    menu_page(admin, "客户报告")
+    assert admin.url.endswith("/Customer/BaoGao.aspx")
+    admin.post("AddData")
     assert admin.url.endswith("/Customer/BaoGao_add.aspx")
     admin.post("Button1", Titles="")
     assert alerts(admin.text) == ["报告标题不能为空！"]
