@@ -223,7 +223,8 @@ namespace mivetia.Customer
                 Response.Write("<script language=javascript>alert('请选择要删除的记录！');</script>");
                 return;
             }
-            List.ExeSql("delete from qp_crm_CustomerLxr where id in (" + ids + ")");
+            foreach (string id in ids.Split(','))
+                List.ExeSql("delete from qp_crm_CustomerLxr where id=@id", "@id", int.Parse(id));
             List.InsertLog("删除客户联系人[" + CheckCbxName() + "]", "客户联系人");
             DataBindToGridview(SortText.Value);
         }

@@ -46,8 +46,8 @@ namespace mivetia.HTDD.HeTong
             //客户：管理员看全部客户，其他人看自己的客户（与合同列表相同）
             string khSql = "select id,Name from qp_crm_Customer where IfDel=0";
             if (!"admin".Equals(Session["username"]))
-                khSql += " and Username='" + List.GetFormatStr(Session["username"].ToString()) + "'";
-            list.Bind_DropDownList_kong(KhId, khSql + " order by id desc", "id", "Name");
+                khSql += " and Username=@username";
+            list.Bind_DropDownList_kong(KhId, khSql + " order by id desc", "id", "Name", "@username", Session["username"].ToString());
             //签约我方
             list.Bind_DropDownList_kong(normalcontent, "select realname from qp_crm_Username where  1=1", "realname", "realname");
             //付款方式
@@ -85,8 +85,7 @@ namespace mivetia.HTDD.HeTong
 
         public void BindFjlbList()
         {
-            string sql = "select * from qp_crm_fileupload where KeyField='" + List.GetFormatStr(Number.Text) + "'";
-            list.Bind_DropDownList_nothing(fjlb, sql, "NewName", "Name");
+            list.Bind_DropDownList_nothing(fjlb, "select * from qp_crm_fileupload where KeyField=@key", "NewName", "Name", "@key", Number.Text);
         }
 
         protected void Button2_Click(object sender, EventArgs e)

@@ -29,7 +29,7 @@ namespace mivetia.KCGL.BaoShun
                 Riqi.Attributes.Add("readonly", "readonly");
                 Button1.Attributes["onclick"] = "javascript:return chknull();";
                 Button2.Attributes["onclick"] = "javascript:return showwait();";
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Session["username"].ToString()) + ",',KcUsername) > 0)", "id", "Name");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", Session["username"].ToString() + ",");
                 DataRow dr = Data.Row("select * from qp_crm_BaoShun where id=@id", "@id", KcData.Id(Request.QueryString["id"]));
                 if (dr != null)
                 {

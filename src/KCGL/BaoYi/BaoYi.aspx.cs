@@ -52,7 +52,7 @@ namespace mivetia.KCGL.BaoYi
             }
             else if (!IsPostBack)
             {
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Session["username"].ToString()) + ",',KcUsername) > 0)", "id", "Name");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", Session["username"].ToString() + ",");
                 BindAttribute();
                 DataBindToGridview(SortText.Value);
                 List.QuanXianVis(AddData, "ffff7", Session["perstr"].ToString());

@@ -69,7 +69,7 @@ namespace mivetia.KCGL.ChuKu
                 for (int i = 1; i <= 4; i++)
                     ViewState["linkcss" + i] = (zt == "" ? 1 : int.Parse(zt) + 1) == i ? "btn4on" : "btn4off";
 
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX('," + List.GetFormatStr(Session["username"].ToString()) + ",',KcUsername) > 0)", "id", "Name");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", "," + Session["username"].ToString() + ",");
                 BindAttribute();
                 DataBindToGridview();
                 List.QuanXianVis(GridView1, "ffff3", Session["perstr"].ToString());

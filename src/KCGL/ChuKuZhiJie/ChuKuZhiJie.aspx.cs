@@ -49,7 +49,7 @@ namespace mivetia.KCGL.ChuKuZhiJie
             }
             else if (!IsPostBack)
             {
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Session["username"].ToString()) + ",',KcUsername) > 0)", "id", "Name");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", Session["username"].ToString() + ",");
                 SearchData.Attributes["onclick"] = "javascript:return showwait();";
                 AddData.Attributes["onclick"] = "javascript:return showwait();";
                 btnFirst.Attributes["onclick"] = "javascript:return showwait();";

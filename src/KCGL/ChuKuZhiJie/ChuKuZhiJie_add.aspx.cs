@@ -27,7 +27,7 @@ namespace mivetia.KCGL.ChuKuZhiJie
                 Button3.Attributes["onclick"] = "javascript:return chknull();";
                 Button1.Attributes["onclick"] = "javascript:return chknull();";
                 Button2.Attributes["onclick"] = "javascript:return showwait();";
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Session["username"].ToString()) + ",',KcUsername) > 0)", "id", "Name");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", Session["username"].ToString() + ",");
                 list.Bind_DropDownList_kong(Leixing, "select * from qp_crm_DataFile where type=33 and ifdel=0", "id", "Name");
                 Riqi.Text = DateTime.Now.ToShortDateString();
             }

@@ -15,9 +15,9 @@ namespace ixvetro.Public
             List = db;
         }
 
-        private void Fill(ListControl control, string sql, string valueField, string textField)
+        private void Fill(ListControl control, string sql, string valueField, string textField, object[] nameValues)
         {
-            SqlDataReader dr = List.GetList(sql);
+            SqlDataReader dr = List.GetList(sql, nameValues);
             try
             {
                 while (dr.Read())
@@ -30,22 +30,22 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 第一项为空（不选）
+        /// 第一项为空（不选）；参数按“名称, 值”成对给出
         /// </summary>
-        public void Bind_DropDownList_kong(ListControl control, string sql, string valueField, string textField)
+        public void Bind_DropDownList_kong(ListControl control, string sql, string valueField, string textField, params object[] nameValues)
         {
             control.Items.Clear();
             control.Items.Add(new ListItem("", ""));
-            Fill(control, sql, valueField, textField);
+            Fill(control, sql, valueField, textField, nameValues);
         }
 
         /// <summary>
-        /// 只有查询到的项
+        /// 只有查询到的项；参数按“名称, 值”成对给出
         /// </summary>
-        public void Bind_DropDownList_nothing(ListControl control, string sql, string valueField, string textField)
+        public void Bind_DropDownList_nothing(ListControl control, string sql, string valueField, string textField, params object[] nameValues)
         {
             control.Items.Clear();
-            Fill(control, sql, valueField, textField);
+            Fill(control, sql, valueField, textField, nameValues);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace ixvetro.Public
         {
             control.Items.Clear();
             control.Items.Add(new ListItem("顶级部门", "0"));
-            Fill(control, sql, valueField, textField);
+            Fill(control, sql, valueField, textField, new object[0]);
         }
     }
 }

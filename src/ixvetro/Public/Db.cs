@@ -99,14 +99,14 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 返回读取数据的SqlDataReader，关闭它时连接随之关闭
+        /// 返回读取数据的SqlDataReader，关闭它时连接随之关闭；参数按“名称, 值”成对给出
         /// </summary>
-        public SqlDataReader GetList(string sql)
+        public SqlDataReader GetList(string sql, params object[] nameValues)
         {
             SqlConnection conn = Open();
             try
             {
-                return new SqlCommand(sql, conn).ExecuteReader(CommandBehavior.CloseConnection);
+                return NewCommand(conn, sql, nameValues).ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
@@ -116,11 +116,11 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 执行SQL语句，返回受影响的行数
+        /// 执行SQL语句，返回受影响的行数；参数按“名称, 值”成对给出
         /// </summary>
-        public int ExeSql(string sql)
+        public int ExeSql(string sql, params object[] nameValues)
         {
-            return Execute(sql);
+            return Execute(sql, nameValues);
         }
 
         /// <summary>
