@@ -60,7 +60,7 @@ start_pg() {
     fi
     if ! as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then
         as_pg "$PGBIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/server.log" -w -t 30 \
-            -o "-p $PGPORT -c listen_addresses=127.0.0.1 -c unix_socket_directories=$PGDATA" start >/dev/null \
+            -o "-p $PGPORT -c enable_hashagg=off -c listen_addresses=127.0.0.1 -c unix_socket_directories=$PGDATA" start >/dev/null \
             || { tail -n 20 "$PGDATA/server.log" >&2; die "PostgreSQL did not start"; }
     fi
 }

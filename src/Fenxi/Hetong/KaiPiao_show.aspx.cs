@@ -56,8 +56,8 @@ namespace mivetia.Fenxi.Hetong
                     Haoma.Text = reader["Haoma"].ToString();
                     Qici.Text = reader["Qici"].ToString();
                     JingShouren.Text = reader["JingShouren"].ToString();
-                    Huikuan.Text = reader["Huikuan"].ToString();
-                    Beizhu.Text = reader["Beizhu"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                    Huikuan.Text = reader["Huikuan"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                    Beizhu.Text = reader["Beizhu"].ToString();
                     Realname.Text = reader["Realname"].ToString();
                     NowTimes.Text = DateTime.Parse(reader["NowTimes"].ToString()).ToShortDateString();
                  

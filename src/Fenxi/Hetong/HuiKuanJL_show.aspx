@@ -1,0 +1,57 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HuiKuanJL_show.aspx.cs" Inherits="mivetia.Fenxi.Hetong.HuiKuanJL_show" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>回款记录</title>
+    <link href="/css/style.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript" src="/js/public.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <table width="100%" cellpadding="0" cellspacing="0">
+            <tr><td colspan="4" class="newtd1">回款记录</td></tr>
+            <tr>
+                <td class="newtd2" width="15%">合同：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="HtDdName" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">回款日期：</td>
+                <td class="newtd2"><asp:Label ID="HuikuanRq" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">期次：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="Qici" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">金额：</td>
+                <td class="newtd2"><asp:Label ID="Jine" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">外币备注：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="WbBeizhu" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">开票：</td>
+                <td class="newtd2"><asp:Label ID="Fapiao" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">回款分类：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="Fenlei" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">付款方式：</td>
+                <td class="newtd2"><asp:Label ID="Fangshi" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">备注：</td>
+                <td class="newtd2" colspan="3"><asp:Label ID="Beizhu" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td class="newtd2" width="15%">录入人：</td>
+                <td class="newtd2" width="35%"><asp:Label ID="Realname" runat="server"></asp:Label></td>
+                <td class="newtd2" width="15%">录入时间：</td>
+                <td class="newtd2"><asp:Label ID="NowTimes" runat="server"></asp:Label></td>
+            </tr>
+            <tr>
+                <td colspan="4" class="newtd2" align="center">
+                    <input type="button" value="关闭" onclick="window.close()" />
+                    <asp:TextBox ID="HtDd" runat="server" style="display:none"></asp:TextBox>
+                </td>
+            </tr>
+        </table>
+    </form>
+</body>
+</html>
