@@ -44,8 +44,8 @@ namespace mivetia.CGGL.Fapiao
                     this.Haoma.Text = dr["Haoma"].ToString();
                     this.Qici.Text = dr["Qici"].ToString();
                     this.JingShouren.Text = dr["JingShouren"].ToString();
-                    this.Huikuan.Text = dr["Huikuan"].ToString();
-                    this.Beizhu.Text = dr["Beizhu"].ToString().Replace("1", "未付款").Replace("2", "已付款");
+                    this.Huikuan.Text = dr["Huikuan"].ToString().Replace("1", "未付款").Replace("2", "已付款");
+                    this.Beizhu.Text = dr["Beizhu"].ToString();
                     this.Realname.Text = dr["Realname"].ToString();
                     this.NowTimes.Text = System.DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
                 }

@@ -55,8 +55,8 @@ namespace mivetia.HTDD.HeTong
                     Haoma.Text = dr["Haoma"].ToString();
                     Qici.Text = dr["Qici"].ToString();
                     JingShouren.Text = dr["JingShouren"].ToString();
-                    Huikuan.Text = dr["Huikuan"].ToString();
-                    Beizhu.Text = dr["Beizhu"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                    Huikuan.Text = dr["Huikuan"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                    Beizhu.Text = dr["Beizhu"].ToString();
                     Realname.Text = dr["Realname"].ToString();
                     NowTimes.Text = DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
                 }
