@@ -2,6 +2,7 @@
 # has one, and the figure of data made through the pages checked in the report's table (and its chart XML).
 # The reports count the records of the users that the signed-in user monitors (qp_crm_JianKong), so a fresh
 # user who monitors only himself makes the data and reads the reports: his figures are exact.
+import datetime
 import html
 import re
 import time
@@ -76,6 +77,18 @@ def post_multipart(b, button, **changes):
 
 def month(y, m):
     return dict(SYear=str(y), SMonth=str(m), EYear=str(y), EMonth=str(m))
+
+
+def ticked(b, page, s, **range_):
+    """Opens a per-person report from the menu, ticks the test user (分析<s>) and presses 统计."""
+    uid = re.search(r'value="(\d+)" title="分析%s"' % s, report(b, page)).group(1)
+    return b.post("Button2", FqUsername=uid + ",", **range_)
+
+
+def row_figures(text, name):
+    """The figures of the row named name of a per-month table: one a month, then the row's sum."""
+    row = re.search(r'nowrap;">%s</td>(.*?)</tr>' % re.escape(name), text).group(1)
+    return re.findall(r"'>(?:<b>)?(?:<font color=red>)?([\d.]+)<", row)
 
 
 @pytest.fixture(scope="module")
@@ -224,3 +237,88 @@ def test_marketing_events_by_type_count_the_new_event(env):
 def test_reports_send_a_visitor_without_a_session_to_the_login(browser):
     page = browser.open("/Fenxi/Customer/Jiazhi.aspx")
     assert alerts(page) == ["登陆超时！"] and "/main_d.aspx" in page and "<tr><td class=\"newtd2\"><div" not in page
+
+
+# The reports below were missing (their 统计 button led to a 404): one for each area.
+def test_customers_by_kind_and_month_count_the_users_new_customer(env):
+    today = datetime.date.today()
+    page = report(env["b"], "Customer/YueduLx.aspx", **month(today.year, today.month))
+    assert "/Customer/YueduLxList.aspx?" in env["b"].url and row_figures(page, "<b><font color=red>合计</font></b>") == ["1", "1"]
+
+
+def test_opportunities_by_expected_signing_month_count_the_users_opportunities(env):
+    b, s = env["b"], env["s"]
+    b.open("/KHGZ/JiHui/JiHui_add.aspx?id=" + env["kh"])
+    b.post("Button1", Zhuti="分析签单" + s, Shijian="2025-11-06", Laiyuan=option(b.text, "Laiyuan"),
+           QdRiqi="2025-10-01", Jine="100", Jieduan=option(b.text, "Jieduan"), Keneng="5")
+    assert alerts(b.text) == ["提交成功！"]
+    page = report(b, "Gengzong/Jihui.aspx", SYear="2025", SMonth="10", EYear="2025", EMonth="11")
+    assert "/Gengzong/JiihuiQdList.aspx?" in b.url and "2025年10月(1)" in chart(page)
+    assert [figure(page, "2025年%d月" % m) for m in (10, 11)] == ["1", "0"]
+    assert "分析签单" + s in b.open("/Fenxi/Gengzong/Jihui_list.aspx?Key=15&Year=2025&Month=10")
+
+
+def test_contract_amounts_by_person_and_month_sum_the_users_contracts(env):
+    b, s = env["b"], env["s"]
+    b.open("/HTDD/HeTong/MyHeTong_add.aspx")
+    b.post("Button6", KhId=env["kh"], Zhuti="分析合同乙" + s, Hetonghao="1", Zengpings="0", Jine="600",
+           DropDidian=env["ck"], Fangshi=option(b.text, "Fangshi"), Fenlei=option(b.text, "Fenlei"),
+           KaishiRi="2025-04-01", JieshuRi="2026-04-01", QyShijian="2025-04-02", QianYueKH="张三")
+    assert alerts(b.text) == ["提交成功！"]
+    page = ticked(b, "Hetong/Hetong7.aspx", s, **month(2025, 4))
+    assert "/Hetong/Hetong7List.aspx?" in b.url and row_figures(page, "分析" + s) == ["600.00", "600.00"]
+    assert "分析合同乙" + s in b.open("/Fenxi/Hetong/HetongList.aspx?Key=10&Year=2025&Month=4&username=" + env["user"])
+    assert figure(report(b, "Hetong/Hetong5.aspx", **month(2025, 4)), "2025年4月") == "600.00"
+
+
+def test_orders_by_person_and_month_count_the_users_orders(env):
+    b, s = env["b"], env["s"]
+    b.open("/GongyinShang/GongyinShang_add.aspx")
+    b.post("Button1", ZhuJi="分析供乙" + s, Mingcheng="分析公司乙" + s, Fenlei=option(b.text, "Fenlei"),
+           Dengji=option(b.text, "Dengji"))
+    assert alerts(b.text) == ["提交成功！"]
+    b.open("/GongyinShang/GongyinShang.aspx")
+    gys = re.search(r"GongYinShangMx\.aspx\?id=(\d+)", b.post("SearchData", Mingcheng="分析公司乙" + s)).group(1)
+    b.open("/CGGL/CaiGou/CaiGou_add.aspx")
+    b.post("Button6", Zhuti="分析采购乙" + s, GysId=gys, GysName="x", Jine="50", Riqi="2025-11-03",
+           Fenlei=option(b.text, "Fenlei"))
+    assert alerts(b.text) == ["提交成功！"]
+    page = ticked(b, "Caigou/Caigou7.aspx", s, **month(2025, 11))
+    assert "/Caigou/Caigou7List.aspx?" in b.url and row_figures(page, "分析" + s) == ["1", "1"]
+
+
+def test_approved_expenses_by_person_and_month_sum_the_users_claims(env):
+    b, s = env["b"], env["s"]
+    b.open("/KHGZ/FeiYong/FeiYong_add.aspx")
+    b.post("Button1", KhId=env["kh"], KhName="x", Leibie=option(b.text, "Leibie"), jine="66",
+           Shijian="2025-06-09", Yongtu="分析人批" + s)
+    assert alerts(b.text) == ["提交成功！"]
+    b.open("/Caiwu/BaoXiao/BaoXiao.aspx")
+    show = re.search(r"href='(BaoXiao_show\.aspx\?id=\d+)'[^>]*>分析人批%s<" % s, b.post("SearchData", KhName="析" + s)).group(1)
+    b.open("/Caiwu/BaoXiao/" + show)
+    assert alerts(b.post("Button1")) == ["提交成功！"]
+    page = ticked(b, "Feiyong/Feiyong3.aspx", s, **month(2025, 6))
+    assert "/Feiyong/Feiyong3List.aspx?" in b.url and row_figures(page, "分析" + s) == ["66.00", "66.00"]
+
+
+def test_stock_ledger_by_type_and_month_adds_the_opening_stock(env):
+    b, today = env["b"], datetime.date.today()
+    before = float(row_figures(report(b, "Kucun/Kucun2.aspx", **month(today.year, today.month)), "期初库存")[0])
+    b.open("/KCGL/Chishihua/ChushiDr.aspx?id=" + env["ck"])
+    b.post("Button1", ChangpingId=env["cp"], Changping="x", Shuliang="5")
+    assert alerts(b.text) == ["提交成功！"]
+    page = report(b, "Kucun/Kucun2.aspx", **month(today.year, today.month))
+    assert "/Kucun/Kucun2List.aspx?" in b.url and float(row_figures(page, "期初库存")[0]) == before + 5
+
+
+def test_services_by_type_and_month_count_the_users_services(env):
+    b, s = env["b"], env["s"]
+    b.open("/KHFW/KeFu/KeFu_add.aspx")
+    fenlei = option(b.text, "Fenlei")
+    name = re.search(r'<option[^>]*value="%s">([^<]*)</option>' % fenlei, b.text).group(1)
+    b.post("Button1", Zhuti="分析服务" + s, KhId=env["kh"], KhName=env["khname"], Fenlei=fenlei,
+           Fangshi=option(b.text, "Fangshi"), KaishiSj="2025-02-03 09:00", LianXiRen="李四")
+    assert alerts(b.text) == ["提交成功！"]
+    page = report(b, "Shouhou/Shouhou10.aspx", **month(2025, 2))
+    assert "/Shouhou/Shouhou10List.aspx?" in b.url and row_figures(page, name) == ["1", "1"]
+    assert figure(report(b, "Shouhou/Shouhou4.aspx", **month(2025, 2)), "2025年2月") == "1"

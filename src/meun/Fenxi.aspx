@@ -34,19 +34,20 @@
                     <asp:TreeNode Text="合同分析" Value="gggg3" SelectAction="Expand">
                         <asp:TreeNode Text="合同订单类型分布" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong10.aspx" Target="rform" />
                         <asp:TreeNode Text="合同订单签约金额类型分布" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong11.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong12.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按人员、月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong13.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong14.aspx" Target="rform" />
+                        <asp:TreeNode Text="回款月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong12.aspx" Target="rform" />
+                        <asp:TreeNode Text="回款人员/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong13.aspx" Target="rform" />
+                        <asp:TreeNode Text="回款分类/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong14.aspx" Target="rform" />
                         <asp:TreeNode Text="回款人员分布" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong15.aspx" Target="rform" />
                         <asp:TreeNode Text="回款付款方式统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong16.aspx" Target="rform" />
                         <asp:TreeNode Text="回款分类统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong17.aspx" Target="rform" />
+                        <asp:TreeNode Text="回款计划月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong18.aspx" Target="rform" />
                         <asp:TreeNode Text="回款计划人员/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong19.aspx" Target="rform" />
                         <asp:TreeNode Text="开票类型/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong20.aspx" Target="rform" />
                         <asp:TreeNode Text="合同订单签约时间统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong3.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong5.aspx" Target="rform" />
+                        <asp:TreeNode Text="合同订单签约金额月份统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong5.aspx" Target="rform" />
                         <asp:TreeNode Text="合同订单签约金额人员分布" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong6.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按人员、月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong7.aspx" Target="rform" />
-                        <asp:TreeNode Text="合同分析（按人员、月份）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong8.aspx" Target="rform" />
+                        <asp:TreeNode Text="合同订单签约金额人员/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong7.aspx" Target="rform" />
+                        <asp:TreeNode Text="合同订单签约数量人员/月度统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong8.aspx" Target="rform" />
                         <asp:TreeNode Text="合同订单未尽收款金额按签约月份统计" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetong9.aspx" Target="rform" />
                         <asp:TreeNode Text="合同汇总（按店铺）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Hetongzong.aspx" Target="rform" />
                         <asp:TreeNode Text="合同汇总（按人员）" Value="gggg3" NavigateUrl="/Fenxi/Hetong/Rentj.aspx" Target="rform" />
@@ -54,23 +55,26 @@
                     <asp:TreeNode Text="采购分析" Value="gggg4" SelectAction="Expand">
                         <asp:TreeNode Text="采购单数量分类分布" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou1.aspx" Target="rform" />
                         <asp:TreeNode Text="付款月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou10.aspx" Target="rform" />
-                        <asp:TreeNode Text="采购分析（按人员、月份）" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou11.aspx" Target="rform" />
-                        <asp:TreeNode Text="采购分析（按月份）" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou12.aspx" Target="rform" />
+                        <asp:TreeNode Text="付款人员/月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou11.aspx" Target="rform" />
+                        <asp:TreeNode Text="付款分类/月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou12.aspx" Target="rform" />
                         <asp:TreeNode Text="付款人员分布" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou13.aspx" Target="rform" />
                         <asp:TreeNode Text="付款分类统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou15.aspx" Target="rform" />
                         <asp:TreeNode Text="付款计划月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou16.aspx" Target="rform" />
                         <asp:TreeNode Text="付款计划人员/月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou17.aspx" Target="rform" />
                         <asp:TreeNode Text="付款方式统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou1_4.aspx" Target="rform" />
+                        <asp:TreeNode Text="月度采购单数量" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou3.aspx" Target="rform" />
+                        <asp:TreeNode Text="月度采购单金额" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou4.aspx" Target="rform" />
                         <asp:TreeNode Text="人员采购单金额" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou6.aspx" Target="rform" />
-                        <asp:TreeNode Text="采购分析（按人员、月份）" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou7.aspx" Target="rform" />
+                        <asp:TreeNode Text="采购单数量人员/月度统计" Value="gggg4" NavigateUrl="/Fenxi/Caigou/Caigou7.aspx" Target="rform" />
                     </asp:TreeNode>
                     <asp:TreeNode Text="库存分析" Value="gggg5" SelectAction="Expand">
                         <asp:TreeNode Text="库存流水类型分布" Value="gggg5" NavigateUrl="/Fenxi/Kucun/Kucun1.aspx" Target="rform" />
                         <asp:TreeNode Text="库存流水帐类型/月度统计" Value="gggg5" NavigateUrl="/Fenxi/Kucun/Kucun2.aspx" Target="rform" />
                     </asp:TreeNode>
                     <asp:TreeNode Text="费用分析" Value="gggg6" SelectAction="Expand">
+                        <asp:TreeNode Text="月度费用申报统计" Value="gggg6" NavigateUrl="/Fenxi/Feiyong/Feiyong1.aspx" Target="rform" />
                         <asp:TreeNode Text="月度已通过审核费用统计" Value="gggg6" NavigateUrl="/Fenxi/Feiyong/Feiyong2.aspx" Target="rform" />
-                        <asp:TreeNode Text="费用分析（按人员、月份）" Value="gggg6" NavigateUrl="/Fenxi/Feiyong/Feiyong3.aspx" Target="rform" />
+                        <asp:TreeNode Text="月度费用人员统计(已通过审核)" Value="gggg6" NavigateUrl="/Fenxi/Feiyong/Feiyong3.aspx" Target="rform" />
                         <asp:TreeNode Text="费用类别统计" Value="gggg6" NavigateUrl="/Fenxi/Feiyong/Feiyong5.aspx" Target="rform" />
                     </asp:TreeNode>
                     <asp:TreeNode Text="市场分析" Value="gggg7" SelectAction="Expand">
@@ -78,11 +82,11 @@
                     </asp:TreeNode>
                     <asp:TreeNode Text="售后分析" Value="gggg8" SelectAction="Expand">
                         <asp:TreeNode Text="投诉月度统计" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou1.aspx" Target="rform" />
-                        <asp:TreeNode Text="售后分析（按月份）" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou10.aspx" Target="rform" />
-                        <asp:TreeNode Text="售后分析（按月份）" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou11.aspx" Target="rform" />
-                        <asp:TreeNode Text="售后分析（按月份）" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou12.aspx" Target="rform" />
+                        <asp:TreeNode Text="客服类型/月度统计" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou10.aspx" Target="rform" />
+                        <asp:TreeNode Text="客服方式/月度统计" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou11.aspx" Target="rform" />
+                        <asp:TreeNode Text="客服状态/月度统计" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou12.aspx" Target="rform" />
                         <asp:TreeNode Text="客户服务次数top10" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou14.aspx" Target="rform" />
-                        <asp:TreeNode Text="售后分析（按月份）" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou4.aspx" Target="rform" />
+                        <asp:TreeNode Text="客服月度统计" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou4.aspx" Target="rform" />
                         <asp:TreeNode Text="客户投诉次数top10" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou5.aspx" Target="rform" />
                         <asp:TreeNode Text="投诉分类分布" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou6.aspx" Target="rform" />
                         <asp:TreeNode Text="客服类型分布" Value="gggg8" NavigateUrl="/Fenxi/Shouhou/Shouhou7.aspx" Target="rform" />

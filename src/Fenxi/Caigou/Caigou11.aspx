@@ -3,7 +3,7 @@
 <html>
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>采购分析（按人员、月份）</title>
+    <title>付款人员/月度统计</title>
     <link href="/css/style.css" rel="stylesheet" type="text/css" />
     <script type="text/javascript" src="/js/public.js"></script>
     <script type="text/javascript">

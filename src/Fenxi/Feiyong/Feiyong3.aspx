@@ -3,7 +3,7 @@
 <html>
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>费用分析（按人员、月份）</title>
+    <title>月度费用人员统计(已通过审核)</title>
     <link href="/css/style.css" rel="stylesheet" type="text/css" />
     <script type="text/javascript" src="/js/public.js"></script>
     <script type="text/javascript">

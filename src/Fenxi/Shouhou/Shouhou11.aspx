@@ -3,7 +3,7 @@
 <html>
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>售后分析（按月份）</title>
+    <title>客服方式/月度统计</title>
     <link href="/css/style.css" rel="stylesheet" type="text/css" />
     <script type="text/javascript" src="/js/public.js"></script>
     <script type="text/javascript">

@@ -1,0 +1,13 @@
+namespace mivetia.Fenxi.Caigou
+{
+    public partial class Caigou3
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.DropDownList SYear;
+        protected global::System.Web.UI.WebControls.DropDownList SMonth;
+        protected global::System.Web.UI.WebControls.DropDownList EYear;
+        protected global::System.Web.UI.WebControls.DropDownList EMonth;
+        protected global::System.Web.UI.WebControls.Button Button2;
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+
+namespace mivetia.Fenxi.Feiyong
+{
+    /// <summary>
+    /// 月度费用人员统计(已通过审核)：Feiyong3.aspx 以 UserId、SYear、SMonth、EYear、EMonth 传来的年月区间内，按姓名逐月统计所监控人员客户的已通过审核费用（费用日期），
+    /// 合计行为选中人员之和；各数字打开 FeiyongList.aspx 的 Key=3（单人单月）、4（单人区间）、5（合计单月）、6（合计区间）。
+    /// </summary>
+    public partial class Feiyong3List : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else if (!IsPostBack)
+            {
+                try
+                {
+                    DateTime start = new DateTime(int.Parse(Request.QueryString["SYear"]), int.Parse(Request.QueryString["SMonth"]), 1);
+                    DateTime end = new DateTime(int.Parse(Request.QueryString["EYear"]), int.Parse(Request.QueryString["EMonth"]), 1).AddMonths(1);
+                    string range = "&SYear=" + start.Year + "&SMonth=" + start.Month + "&EYear=" + end.AddMonths(-1).Year + "&EMonth=" + end.AddMonths(-1).Month;
+                    // UserId：选中人员的编号，以逗号分隔（末尾的 0 不对应任何人员）
+                    string userId = Request.QueryString["UserId"];
+                    decimal[] totals = new decimal[(end.Year - start.Year) * 12 + end.Month - start.Month];
+                    mx.Text = "<table cellspacing=\"1\" cellpadding=\"5\" border=\"0\" id=\"GridView1\" style=\"background-color: #4D77B1; border-color: #4D77B1; border-width: 1px; border-style: None; width: 100%; font-size: 12px\">"
+                        + "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\" style=\"color: #E7E7FF; background-color: #4A3C8C; font-weight: bold; white-space: nowrap;\"><th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">姓名</th>";
+                    for (DateTime month = start; month < end; month = month.AddMonths(1))
+                    {
+                        mx.Text += "<th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">" + month.Year + "年" + month.Month + "月</th>";
+                    }
+                    mx.Text += " <th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">小计</th></tr>";
+                    SqlDataReader rows = List.GetList("select username,realname from qp_crm_Username where CHARINDEX(','+convert(nvarchar(20),id)+',',','+@ids+',') > 0 order by id desc", "@ids", userId);
+                    while (rows.Read())
+                    {
+                        string row = rows["username"].ToString();
+                        mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + HttpUtility.HtmlEncode(rows["realname"].ToString()) + "</td>";
+                        decimal sum = 0;
+                        int i = 0;
+                        for (DateTime month = start; month < end; month = month.AddMonths(1), i++)
+                        {
+                            decimal counts = Figure(month, month.AddMonths(1), row);
+                            totals[i] += counts;
+                            sum += counts;
+                            mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FeiyongList.aspx?tmp=\"+num+\"&username=" + HttpUtility.UrlEncode(row) + "&Key=3&Year=" + month.Year + "&Month=" + month.Month + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'>" + counts + "</a></td>";
+                        }
+                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FeiyongList.aspx?tmp=\"+num+\"&username=" + HttpUtility.UrlEncode(row) + "&Key=4" + range + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b>" + sum + "</b></a></td></tr>";
+                    }
+                    rows.Close();
+                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\"><b><font color=red>合计</font></b></td>";
+                    decimal all = 0;
+                    int m = 0;
+                    for (DateTime month = start; month < end; month = month.AddMonths(1), m++)
+                    {
+                        decimal counts = totals[m];
+                        all += counts;
+                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FeiyongList.aspx?tmp=\"+num+\"&UserId=" + HttpUtility.UrlEncode(userId) + "&Key=5&Year=" + month.Year + "&Month=" + month.Month + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + counts + "</font></b></a></td>";
+                    }
+                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FeiyongList.aspx?tmp=\"+num+\"&UserId=" + HttpUtility.UrlEncode(userId) + "&Key=6" + range + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + all + "</font></b></a></td></tr></table>";
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        // 所监控人员客户的已通过审核费用（费用日期），日期在 [from, to) 内；只算员工 username 的
+        private decimal Figure(DateTime from, DateTime to, string username)
+        {
+            string sql = "select sum(A.jine) from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername=@username)+',') > 0 and A.Zhuangtai=2 and A.Shijian >= @from and A.Shijian < @to and C.username = @user";
+            SqlDataReader dr = List.GetList(sql, "@username", Session["username"].ToString(), "@from", from, "@to", to, "@user", username);
+            decimal figure = dr.Read() && dr[0] != DBNull.Value ? Convert.ToDecimal(dr[0]) : 0;
+            dr.Close();
+            return figure;
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("Feiyong3.aspx");
+        }
+    }
+}

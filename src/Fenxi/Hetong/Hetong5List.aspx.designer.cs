@@ -1,0 +1,9 @@
+namespace mivetia.Fenxi.Hetong
+{
+    public partial class Hetong5List
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Button Button2;
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+
+namespace mivetia.Fenxi.Kucun
+{
+    /// <summary>
+    /// 库存流水帐类型/月度统计：Kucun2.aspx 以 SYear、SMonth、EYear、EMonth 传来的年月区间内，按类型逐月统计库存流水帐的出入库数量（日期），按流水类型，
+    /// 合计行为不分类型的数字；各数字打开 KucunList.aspx 的 Key=2（单类型单月）、3（单类型区间）、4（合计单月）、5（合计区间）。
+    /// </summary>
+    public partial class Kucun2List : System.Web.UI.Page
+    {
+        ixvetro.Public.Db List = new ixvetro.Public.Db();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["username"] == null)
+            {
+                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            }
+            else if (!IsPostBack)
+            {
+                try
+                {
+                    DateTime start = new DateTime(int.Parse(Request.QueryString["SYear"]), int.Parse(Request.QueryString["SMonth"]), 1);
+                    DateTime end = new DateTime(int.Parse(Request.QueryString["EYear"]), int.Parse(Request.QueryString["EMonth"]), 1).AddMonths(1);
+                    string range = "&SYear=" + start.Year + "&SMonth=" + start.Month + "&EYear=" + end.AddMonths(-1).Year + "&EMonth=" + end.AddMonths(-1).Month;
+                    mx.Text = "<table cellspacing=\"1\" cellpadding=\"5\" border=\"0\" id=\"GridView1\" style=\"background-color: #4D77B1; border-color: #4D77B1; border-width: 1px; border-style: None; width: 100%; font-size: 12px\">"
+                        + "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\" style=\"color: #E7E7FF; background-color: #4A3C8C; font-weight: bold; white-space: nowrap;\"><th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">类型</th>";
+                    for (DateTime month = start; month < end; month = month.AddMonths(1))
+                    {
+                        mx.Text += "<th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">" + month.Year + "年" + month.Month + "月</th>";
+                    }
+                    mx.Text += " <th class=\"newtitle\" scope=\"col\" style=\"color: White; white-space: nowrap;\">小计</th></tr>";
+                    SqlDataReader rows = List.GetList("select id,name from qp_crm_KuFangLSType order by id asc");
+                    while (rows.Read())
+                    {
+                        string row = rows["id"].ToString();
+                        mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + HttpUtility.HtmlEncode(rows["name"].ToString()) + "</td>";
+                        decimal sum = 0;
+                        for (DateTime month = start; month < end; month = month.AddMonths(1))
+                        {
+                            decimal counts = Figure(month, month.AddMonths(1), row);
+                            sum += counts;
+                            mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"KucunList.aspx?tmp=\"+num+\"&Leixing=" + row + "&Key=2&Year=" + month.Year + "&Month=" + month.Month + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'>" + counts + "</a></td>";
+                        }
+                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"KucunList.aspx?tmp=\"+num+\"&Leixing=" + row + "&Key=3" + range + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b>" + sum + "</b></a></td></tr>";
+                    }
+                    rows.Close();
+                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\"><b><font color=red>合计</font></b></td>";
+                    decimal all = 0;
+                    for (DateTime month = start; month < end; month = month.AddMonths(1))
+                    {
+                        decimal counts = Figure(month, month.AddMonths(1), null);
+                        all += counts;
+                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"KucunList.aspx?tmp=\"+num+\"&Key=4&Year=" + month.Year + "&Month=" + month.Month + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + counts + "</font></b></a></td>";
+                    }
+                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"KucunList.aspx?tmp=\"+num+\"&Key=5" + range + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + all + "</font></b></a></td></tr></table>";
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        // 库存流水帐的出入库数量（日期），按流水类型，日期在 [from, to) 内；type 不为 null 时只算该类型的
+        private decimal Figure(DateTime from, DateTime to, string type)
+        {
+            string sql = "select sum(A.RkShuliang)+sum(A.CkShuliang) from [qp_crm_KuFangLS] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id inner join [qp_crm_KuFangLSType] as [D] on [A].[Leixing] = [D].id where 1=1 and A.Riqi >= @from and A.Riqi < @to";
+            if (type != null)
+            {
+                sql += " and A.Leixing = @type";
+            }
+            SqlDataReader dr = List.GetList(sql, "@from", from, "@to", to, "@type", type);
+            decimal figure = dr.Read() && dr[0] != DBNull.Value ? Convert.ToDecimal(dr[0]) : 0;
+            dr.Close();
+            return figure;
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("Kucun2.aspx");
+        }
+    }
+}
