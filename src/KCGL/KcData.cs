@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace mivetia.KCGL
 {
@@ -16,24 +15,12 @@ namespace mivetia.KCGL
             List = db;
         }
 
-        private SqlCommand Command(SqlConnection conn, string sql, object[] nameValues)
-        {
-            SqlCommand cmd = new SqlCommand(sql, conn);
-            for (int i = 0; i + 1 < nameValues.Length; i += 2)
-                cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1] ?? DBNull.Value);
-            return cmd;
-        }
-
         /// <summary>
         /// 执行语句，返回受影响的行数
         /// </summary>
         public int Exec(string sql, params object[] nameValues)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                return Command(conn, sql, nameValues).ExecuteNonQuery();
-            }
+            return List.ExeSql(sql, nameValues);
         }
 
         /// <summary>
@@ -41,13 +28,7 @@ namespace mivetia.KCGL
         /// </summary>
         public DataTable Table(string sql, params object[] nameValues)
         {
-            DataTable table = new DataTable();
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                new SqlDataAdapter(Command(conn, sql, nameValues)).Fill(table);
-            }
-            return table;
+            return List.GetGrid_Pages_not(sql, nameValues).Tables[0];
         }
 
         /// <summary>

@@ -142,13 +142,13 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 查询结果，供分页的GridView绑定
+        /// 查询结果，供分页的GridView绑定；参数按“名称, 值”成对给出
         /// </summary>
-        public PagesData GetGrid_Pages_not(string sql)
+        public PagesData GetGrid_Pages_not(string sql, params object[] nameValues)
         {
             PagesData ds = new PagesData();
             using (SqlConnection conn = Open())
-                new SqlDataAdapter(new SqlCommand(sql, conn)).Fill(ds);
+                new SqlDataAdapter(NewCommand(conn, sql, nameValues)).Fill(ds);
             return ds;
         }
 
