@@ -134,10 +134,11 @@ def test_contract_from_the_customer_page_needs_a_warehouse(admin, env):
     assert alerts(admin.text) == ["请选择地址！"]
     admin.text = form
     admin.post("Button6", Zhuti=zhuti, Hetonghao="1", Jine="50", Fenlei=option(form, "Fenlei"), Fangshi=option(form, "Fangshi"),
-               DropDidian=env["ck"])
+               DropDidian=env["ck"], JieshuRi="2030-06-30")
     assert alerts(admin.text) == ["提交成功！"]
     admin.open("/HTDD/HeTong/HeTong.aspx")
-    assert zhuti in admin.post("SearchData", KhId=env["kh"], Zhuti=zhuti)
+    ht = re.search(r"HeTong_show\.aspx\?id=(\d+)", admin.post("SearchData", KhId=env["kh"], Zhuti=zhuti)).group(1)
+    assert "2030/6/30" in admin.open("/PublicPage/HeTong_show.aspx?id=" + ht)  # the end date typed, not today
 
 
 def test_contract_updated_from_the_list_and_from_its_page(admin, env):
@@ -373,9 +374,6 @@ def test_delivery_note_created_from_a_contract(admin, env, contract):
 
 
 def test_monitoring_lists_and_contract_page_show_the_monitored_users_contracts(admin, env, contract):
-    admin.open("/SystemManage/JianKong_add.aspx")  # admin monitors himself
-    admin.post("Button1", ZgUsername="admin", ZgRealname="管理员", RyUsername="admin", RyRealname="管理员")
-    assert alerts(admin.text)[0] in ("提交成功！", "职员领导已存在！")
     admin.open("/HTDD/HeTongMX/HeTongMX_add.aspx")
     admin.post("Button1", HtDd=contract["id"], HtDdName="x", CpId=env["cp"], CpName="x", ShijianJh="2024-10-01",
                Danjia="2", Shuliang="9", Zongjia="18")

@@ -51,11 +51,13 @@ def label(page, name):
     return html.unescape(re.search(r'id="%s"[^>]*>(.*?)</span>' % name, page, re.S).group(1))
 
 
-def add_customer(browser, name, **more):
+def add_customer(browser, name, female=False, **more):
     """Fills the add form (reached through the list's 新增) and submits it; returns the new customer's id."""
     page = browser.open("/Customer/Customer.aspx")
     page = browser.post("AddData")
     assert browser.url.endswith("/Customer/Customer_add.aspx")
+    if female:  # 女 posts back and loads the 病情 list of her own type
+        page = browser.postback("RadioButton2", sex="RadioButton2")
     fields = dict(Name=name, ZhongLei=option(page, "ZhongLei"), HangYe=option(page, "HangYe"), DengJi=option(page, "DengJi"),
                   LaiYuan=option(page, "LaiYuan"), JieDuan=option(page, "JieDuan"), DropNianling="35",
                   Dianhua=unique("138")[:11], zxsj="2024-03-05", Dizhi="中山路1号")
@@ -71,13 +73,13 @@ def test_customer_add_search_show_update_and_delete(admin):
     page = menu_page(admin, "客户资料")
     assert admin.url.endswith("/Customer/Customer.aspx") and "GridView1" in page
     name = unique("客户")
-    kid = add_customer(admin, name, Remark="老客户")
+    kid = add_customer(admin, name, female=True, Remark="老客户")
     page = admin.text
     assert re.search(r"<td>%s</td><td>35</td>" % re.escape("&nbsp;"), page) and "初诊" in page and "未服" in page
 
     page = admin.post("ShowData", **{row_field(page, name): "on"})
     assert admin.url.endswith("/Customer/Customer_show.aspx?id=" + kid)
-    assert label(page, "Name") == name and label(page, "sex") == "男" and label(page, "Nianling") == "35"
+    assert label(page, "Name") == name and label(page, "sex") == "女" and label(page, "Nianling") == "35"
     assert label(page, "Remark") == "老客户" and label(page, "Goumaici") == "未服"
 
     admin.open("/Customer/Customer.aspx")
@@ -88,6 +90,9 @@ def test_customer_add_search_show_update_and_delete(admin):
     assert alerts(admin.text) == ["提交成功！"]
     page = admin.open("/Customer/Customer_show.aspx?id=" + kid)
     assert label(page, "Name") == name + "改" and label(page, "Goumaici") == "停服" and label(page, "Cfzhen") == "复 诊"
+    admin.open("/Customer/Customer_update.aspx?id=" + kid)
+    assert alerts(admin.post("Button1", Remark="只改备注")) == ["提交成功！"]
+    assert label(admin.open("/Customer/Customer_show.aspx?id=" + kid), "Goumaici") == "停服"
 
     page = admin.open("/Customer/Customer.aspx")
     page = admin.post("SearchData", Name=name)
@@ -282,6 +287,7 @@ def test_monitoring_lists_customers_and_reports_of_the_watched_users(admin):
     admin.post("Button1", Titles=title, LeiBie="1", Content="今日无事")
     supervisor = unique("zg")
     b = add_user(admin, supervisor, "系统管理员")
+    assert re.search(r'id="CountsLabel">0<', b.open("/Customer/Jiankong/Customer.aspx"))  # not the administrator: his own only
     admin.open("/SystemManage/JianKong_add.aspx")
     admin.post("Button1", ZgUsername=supervisor, ZgRealname="R" + supervisor, RyUsername="admin", RyRealname="管理员")
     assert alerts(admin.text) == ["提交成功！"]

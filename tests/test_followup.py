@@ -71,7 +71,7 @@ def multipart(b, button, **changes):
 
 @pytest.fixture(scope="module")
 def env():
-    """A customer of admin's and a product, made through their pages; admin monitors himself."""
+    """A customer of admin's and a product, made through their pages; admin monitors himself (seeded)."""
     b, s = login(), unique()
     b.open("/Customer/Customer_add.aspx")
     b.post("Button1", Name="跟踪客户" + s, ZhuJiJc="跟踪" + s, HangYe=option(b.text, "HangYe"))
@@ -84,9 +84,6 @@ def env():
     b.open("/SystemManage/ChangPinMain_list_add.aspx?typeid=" + lx)
     multipart(b, "Button2", Mingcheng="报价品" + s, Danwei="件")
     cp = option(b.open("/KHGZ/BaoJia/BaoJia_add.aspx"), "CpList", "报价品" + s)
-    b.open("/SystemManage/JianKong_add.aspx")
-    b.post("Button1", ZgUsername="admin", ZgRealname="管理员", RyUsername="admin", RyRealname="管理员")
-    assert alerts(b.text)[0] in ("提交成功！", "职员领导已存在！")
     return {"b": b, "s": s, "kh": kh, "cp": cp}
 
 

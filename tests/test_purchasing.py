@@ -99,11 +99,8 @@ def add_order(b, s, gys):
 @pytest.fixture(scope="module")
 def env():
     """A supplier, a product, a warehouse kept by admin and a purchase order, made through the pages;
-    admin monitors himself, so that the monitoring lists and pickers show his orders."""
+    the seeded supervision row has admin monitor himself, so the lists and pickers show his orders."""
     b, s = login(), unique()
-    b.open("/SystemManage/JianKong_add.aspx")
-    b.post("Button1", ZgUsername="admin", ZgRealname="管理员", RyUsername="admin", RyRealname="管理员")
-    assert alerts(b.text)[0] in ("提交成功！", "职员领导已存在！")
     gys = add_supplier(b, "供" + s)
     b.open("/SystemManage/ChangPinLx_add.aspx?typeid=0")
     b.post("Button1", Name="采购类" + s)
@@ -281,7 +278,7 @@ def test_payment_plan_paid_payment_invoiced_and_invoice_paid(admin, env):
     # the payment's 开票: an invoice received; the payment is invoiced
     admin.open("/CGGL/Fapiao/AddFapiao.aspx?id=" + jl)
     assert alerts(admin.post("Button1", Neirong="票" + s, Leixing=option(admin.text, "Leixing"), Haoma="N" + s,
-                             Riqi="2026-12-26", Huikuan="1")) == ["提交成功！"]
+                             Riqi="2026-12-26", Huikuan="1", Beizhu="备注12")) == ["提交成功！"]
     admin.open("/CGGL/FuKuanJL/FuKuanJL.aspx")
     assert "<td>是</td>" in row_of(admin.post("SearchData", CgId=cg, CgName="x"), "<td>%s.00</td>" % plan["Jine"])
     page = menu(admin, "/meun/Caigou.aspx", "收票记录")
@@ -289,6 +286,9 @@ def test_payment_plan_paid_payment_invoiced_and_invoice_paid(admin, env):
     fp = re.search(r"openhkxxfp\((\d+)\)", row_of(page, "票" + s)).group(1)
     admin.post("ShowData", **{box(page, "票" + s): "on"})
     assert admin.url.endswith("/Fapiao_show.aspx?id=" + fp) and "N" + s in admin.text
+    assert "ShowKPJL(%s)" % fp in admin.open("/CGGL/CaiGou/CaiGouST.aspx?id=" + cg)
+    page = admin.open("/CGGL/CaiGou/Fapiao_show.aspx?id=" + fp)  # the order page's invoice pop-up
+    assert 'id="Huikuan">未付款<' in page and 'id="Beizhu">备注12<' in page
 
     # the invoice's 付款: one more payment; the invoice is paid
     admin.open("/CGGL/FuKuanJL/AddFuKuanJLKP.aspx?id=" + fp)

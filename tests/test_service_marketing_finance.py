@@ -368,7 +368,7 @@ def test_sales_invoice_and_payment_received_listed_and_shown(admin, kh, contract
     s = unique()
     admin.open("/HTDD/KaiPiao/KaiPiao_add.aspx")
     admin.post("Button1", HtDd=contract, HtDdName="合同" + kh["s"], Neirong="服务费" + s, Leixing=option(admin.text, "Leixing"),
-               Jine="1200", Haoma="K" + s, Riqi="2025-08-01", Huikuan="1")
+               Jine="1200", Haoma="K" + s, Riqi="2025-08-01", Huikuan="1", Beizhu="备注12")
     assert alerts(admin.text) == ["提交成功！"]
     admin.open("/HTDD/HuiKuanJL/HuiKuanJL_add.aspx")
     admin.post("Button1", HtDd=contract, HtDdName="合同" + kh["s"], HuikuanRq="2025-08-02", Jine="700", WbBeizhu="首款" + s,
@@ -379,7 +379,9 @@ def test_sales_invoice_and_payment_received_listed_and_shown(admin, kh, contract
     page = admin.post("SearchData", Neirong="服务费" + s)
     row = row_of(page, "服务费" + s)
     assert "<td>合同%s</td>" % kh["s"] in row and "<td>服务%s</td>" % kh["s"] in row and "<td>1200.00</td>" in row
-    shown = text_of(admin.open("/Caiwu/SkFapiao/" + re.search(r"href='(SkFapiao_show\.aspx\?id=\d+)'", row).group(1)))
+    page = admin.open("/Caiwu/SkFapiao/" + re.search(r"href='(SkFapiao_show\.aspx\?id=\d+)'", row).group(1))
+    assert 'id="Huikuan">未回款<' in page and 'id="Beizhu">备注12<' in page
+    shown = text_of(page)
     assert "合同" + kh["s"] in shown and "K" + s in shown and "2025/8/1" in shown
 
     from_menu(admin, "/meun/Caiwu.aspx", "应收款")

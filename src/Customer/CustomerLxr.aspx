@@ -6,6 +6,13 @@
     <title>客户联系人</title>
     <link href="/css/style.css" rel="stylesheet" type="text/css" />
     <script type="text/javascript" src="/js/public.js"></script>
+    <script type="text/javascript">
+        // 手机号码打开发送短信的窗口
+        function sendsms(tel) {
+            window.open("/PublicPage/SeadMessage.aspx?sms=" + encodeURIComponent(tel), "sms", "width=500,height=300,scrollbars=yes");
+            return false;
+        }
+    </script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -39,7 +46,9 @@
                 <asp:BoundField DataField="XingBie" HeaderText="性别" SortExpression="A.XingBie" />
                 <asp:BoundField DataField="Zhiwu" HeaderText="职务" SortExpression="A.Zhiwu" />
                 <asp:BoundField DataField="Dianhu" HeaderText="电话" SortExpression="A.Dianhu" />
-                <asp:BoundField DataField="YidongDH" HeaderText="手机" SortExpression="A.YidongDH" />
+                <asp:TemplateField HeaderText="手机" SortExpression="A.YidongDH">
+                    <ItemTemplate><a href="#" onclick='return sendsms(<%# HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Convert.ToString(Eval("YidongDH")), true)) %>)'><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("YidongDH"))) %></a></ItemTemplate>
+                </asp:TemplateField>
                 <asp:BoundField DataField="Youjian" HeaderText="邮件" SortExpression="A.Youjian" />
                 <asp:TemplateField HeaderText="类型" SortExpression="A.Leixing">
                     <ItemTemplate><%# Convert.ToString(Eval("Leixing")) == "2" ? "主联系人" : "联系人" %></ItemTemplate>

@@ -187,6 +187,7 @@ namespace mivetia.Customer
                 sex = 0;
             }
             string birthday = Text2x.Text;
+            psp = RadioButton6.Checked ? 4 : RadioButton4.Checked ? 2 : RadioButton5.Checked ? 3 : 1;
 
 
             string csql = "Update qp_crm_Customer   Set Name='" + List.GetFormatStr(Name.Text) + "',ZhuJiJc='" + List.GetFormatStr(ZhuJiJc.Text) +

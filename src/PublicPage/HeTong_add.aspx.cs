@@ -33,12 +33,12 @@ namespace mivetia.PublicPage
                     BindDroList();
                     BindAttribute(); KaishiRi.Text = DateTime.Now.ToShortDateString();
                     QyShijian.Text = DateTime.Now.ToShortDateString();
+                    JieshuRi.Text = DateTime.Now.ToShortDateString();
                     QianYueWF.Text = Session["realname"].ToString();
                     System.Random rd = new Random();
                     string Rnum = rd.Next(10000).ToString();
                     Number.Text = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + Rnum;                   
                 }
-                 JieshuRi.Text = DateTime.Now.ToShortDateString();
                  BindFjlbList();
             }
         }

@@ -48,7 +48,7 @@ namespace mivetia.PublicPage
 
         protected void Button1_Click(object sender, EventArgs e)
         {            
-            List.InsertSms(List.GetFormatStr(MoveTel.Text), List.GetFormatStr(Msg.Text));
+            List.InsertSms(MoveTel.Text, Msg.Text);
             List.InsertLog("发送手机短信[" + MoveTel.Text + "]", "销售平台");
             Response.Write("<script language=javascript>alert('提交成功！');window.close()</script>");
         }

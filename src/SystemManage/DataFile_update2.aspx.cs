@@ -77,7 +77,7 @@ namespace mivetia.SystemManage
         }
         protected void Button2_Click(object sender, EventArgs e)
         {
-            Response.Redirect("DataFile.aspx?type=" + Request.QueryString["type"].ToString() + "");
+            Response.Redirect("DataFile2.aspx?type=" + Request.QueryString["type"].ToString() + "");
         }
     }
 }

@@ -39,8 +39,8 @@ namespace mivetia.CGGL.CaiGou
 						Haoma.Text=dr["Haoma"].ToString();
 						Qici.Text=dr["Qici"].ToString();
 						JingShouren.Text=dr["JingShouren"].ToString();
-						Huikuan.Text=dr["Huikuan"].ToString();
-						Beizhu.Text=dr["Beizhu"].ToString().Replace("1","未付款").Replace("2","已付款");
+						Huikuan.Text=dr["Huikuan"].ToString().Replace("1","未付款").Replace("2","已付款");
+						Beizhu.Text=dr["Beizhu"].ToString();
 						Realname.Text=dr["Realname"].ToString();
 						NowTimes.Text=DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
 					}

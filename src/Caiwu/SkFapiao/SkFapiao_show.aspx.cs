@@ -52,8 +52,8 @@ namespace mivetia.Caiwu.SkFapiao
                             this.Haoma.Text = objRead["Haoma"].ToString();
                             this.Qici.Text = objRead["Qici"].ToString();
                             this.JingShouren.Text = objRead["JingShouren"].ToString();
-                            this.Huikuan.Text = objRead["Huikuan"].ToString();
-                            this.Beizhu.Text = objRead["Beizhu"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                            this.Huikuan.Text = objRead["Huikuan"].ToString().Replace("1", "未回款").Replace("2", "已回款");
+                            this.Beizhu.Text = objRead["Beizhu"].ToString();
                         }
                         if (objRead != null)
                         {

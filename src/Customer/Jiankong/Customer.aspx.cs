@@ -294,6 +294,15 @@ namespace mivetia.Customer.Jiankong
             }
             else
             {
+                if (Session["Realname"].ToString().Equals("管理员"))
+                {
+
+                }
+                else
+                {
+                    //非管理员浏览自己的客户
+                    ko = ko + " and A.Username='" + SqlText(Convert.ToString(Session["Username"])) + "'";
+                }
                 String sql = "select * from qp_crm_Username ";
                 if (!this.Page.IsPostBack)
                 {
@@ -338,15 +347,6 @@ namespace mivetia.Customer.Jiankong
                     //默认先天性
                     this.DropBingzl.SelectedIndex = 1;
 
-                }
-                if (Session["Realname"].ToString().Equals("管理员"))
-                {
-
-                }
-                else
-                {
-                    //非管理员浏览自己的客户
-                    ko = ko + " and A.Username='" + SqlText(Convert.ToString(Session["Username"])) + "'";
                 }
             }
         }

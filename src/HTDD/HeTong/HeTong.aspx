@@ -12,6 +12,11 @@
             var d = prompt("请输入日期（yyyy-MM-dd）：", box.value);
             if (d != null) box.value = d;
         }
+        // The customer list fills the read-only customer name and the hidden customer id.
+        function pickkh(list) {
+            document.getElementById("KhId").value = list.value;
+            document.getElementById("KhName").value = list.value == "" ? "" : list.options[list.selectedIndex].text;
+        }
         // 清除某个查询条件（只读的名称框和它的 id 框）
         function clearbox(nameId, idId) {
             document.getElementById(nameId).value = "";
@@ -34,6 +39,11 @@
             <tr>
                 <td class="newtd2" colspan="2">
                     客户：<asp:TextBox ID="KhName" runat="server" Width="120"></asp:TextBox><asp:TextBox ID="KhId" runat="server" style="display:none"></asp:TextBox><a href="#" onclick="return clearbox('KhName','KhId')">清除</a>
+                    <asp:DropDownList ID="KhList" runat="server" DataSourceID="Customers" DataTextField="Name" DataValueField="id" AppendDataBoundItems="true" onchange="pickkh(this)"><asp:ListItem Value="">选择客户</asp:ListItem></asp:DropDownList>
+                    <asp:SqlDataSource ID="Customers" runat="server" ConnectionString="<%$ ConnectionStrings:ConnectionString %>"
+                        SelectCommand="select id,Name from qp_crm_Customer where IfDel=0 and Username=@username order by id desc">
+                        <SelectParameters><asp:SessionParameter Name="username" SessionField="username" Type="String" /></SelectParameters>
+                    </asp:SqlDataSource>
                     主题：<asp:TextBox ID="Zhuti" runat="server" Width="120"></asp:TextBox>
                     分类：<asp:DropDownList ID="Fenlei" runat="server"></asp:DropDownList>
                     状态：<asp:DropDownList ID="Zhuangtai" runat="server"><asp:ListItem Value="">全部</asp:ListItem><asp:ListItem Value="1">执行中</asp:ListItem><asp:ListItem Value="2">结束</asp:ListItem><asp:ListItem Value="3">意外终止</asp:ListItem></asp:DropDownList>

@@ -14,7 +14,7 @@
         }
         // 产品在产品选择窗口中选取，选中的产品 id 与名称填入 idBox 与 nameBox。
         function pickcp(idBox, nameBox) {
-            window.open("/OpenWindows/OpenChangPin.aspx?requeststr=" + encodeURIComponent(document.getElementById(idBox).value) + "&idbox=" + idBox + "&namebox=" + nameBox,
+            window.open("/OpenWindows/OpenChangPin.aspx?requeststr=" + idBox + "," + nameBox,
                 "changpin", "width=700,height=500,scrollbars=yes");
         }
     </script>

@@ -143,7 +143,7 @@ namespace mivetia.KHGZ.Jiankong
                 Sqlsort = "";
 
             //生成sql语句
-            string Sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.CpId,A.Shijian,A.Baojia,B.Mingcheng as CpName,C.ZhuJiJc as KhName,C.Username,C.Realname  from [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
+            string Sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.CpId,A.Shijian,A.Baojia,B.Mingcheng as CpName,C.ZhuJiJc as KhName,C.Username,C.Realname  from [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             Sql += SqlCreate;
 
             //排序字段
