@@ -1,6 +1,5 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
 
@@ -56,19 +55,19 @@ namespace mivetia.Customer
         /// <summary>
         /// 查询条件的SQL与参数
         /// </summary>
-        private string Where(SqlCommand cmd)
+        private string Where(List<object> parameters)
         {
             string where = " from qp_crm_GuanHuai as A left join qp_crm_DataFile as B on A.Leixing = B.id inner join qp_crm_Customer as C on A.KhId = C.id where C.IfDel=0 and A.Username=@username";
-            cmd.Parameters.AddWithValue("@username", Session["username"].ToString());
+            parameters.AddRange(new object[] { "@username", Session["username"].ToString() });
             if (Zhuti.Text.Trim() != "")
             {
                 where += " and A.Zhuti like @zhuti";
-                cmd.Parameters.AddWithValue("@zhuti", "%" + Zhuti.Text.Trim() + "%");
+                parameters.AddRange(new object[] { "@zhuti", "%" + Zhuti.Text.Trim() + "%" });
             }
             if (KhName.Text.Trim() != "")
             {
                 where += " and C.Name like @khname";
-                cmd.Parameters.AddWithValue("@khname", "%" + KhName.Text.Trim() + "%");
+                parameters.AddRange(new object[] { "@khname", "%" + KhName.Text.Trim() + "%" });
             }
             return where;
         }
@@ -79,19 +78,11 @@ namespace mivetia.Customer
             {
                 Sqlsort = "";
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("", conn);
-                string where = Where(cmd);
-                cmd.CommandText = "select A.id,A.Zhuti,A.Lxr,A.Shijian,A.Zhixingren,A.SetTimes,B.Name as LeixingName,C.Name as KhName" + where + " " + (Sqlsort == "" ? "order by A.id desc" : Sqlsort);
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds.Tables[0].DefaultView;
-                GridView1.DataBind();
-                cmd.CommandText = "select count(A.id)" + where;
-                CountsLabel.Text = Convert.ToString(cmd.ExecuteScalar());
-            }
+            List<object> parameters = new List<object>();
+            string where = Where(parameters);
+            GridView1.DataSource = List.GetGrid_Pages_not("select A.id,A.Zhuti,A.Lxr,A.Shijian,A.Zhixingren,A.SetTimes,B.Name as LeixingName,C.Name as KhName" + where + " " + (Sqlsort == "" ? "order by A.id desc" : Sqlsort), parameters.ToArray());
+            GridView1.DataBind();
+            CountsLabel.Text = Convert.ToString(List.GetCount("select count(A.id)" + where, parameters.ToArray()));
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";

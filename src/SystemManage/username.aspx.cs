@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -79,14 +78,7 @@ namespace mivetia.SystemManage
                 + " from qp_crm_username as A left join qp_crm_UnitName as B on A.UnitId=B.id"
                 + " left join qp_crm_Respon as C on A.ResponId=C.id left join qp_crm_PostName as D on A.PostId=D.id"
                 + where + " " + Sqlsort;
-            DataSet ds = new DataSet();
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand(sql, conn);
-                cmd.Parameters.AddWithValue("@name", "%" + Name.Text + "%");
-                new SqlDataAdapter(cmd).Fill(ds);
-            }
+            DataSet ds = List.GetGrid_Pages_not(sql, "@name", "%" + Name.Text + "%");
             GridView1.DataSource = ds.Tables[0].DefaultView;
             GridView1.DataBind();
             CountsLabel.Text = ds.Tables[0].Rows.Count.ToString(); //总记录数
@@ -179,18 +171,12 @@ namespace mivetia.SystemManage
         protected void DelData_Click(object sender, EventArgs e)
         {
             string names = CheckCbx("LabNameVisible");
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            for (int i = 0; i < GridView1.Rows.Count; i++)
             {
-                conn.Open();
-                for (int i = 0; i < GridView1.Rows.Count; i++)
+                GridViewRow gr = GridView1.Rows[i];
+                if (((CheckBox)gr.FindControl("CheckSelect")).Checked)
                 {
-                    GridViewRow gr = GridView1.Rows[i];
-                    if (((CheckBox)gr.FindControl("CheckSelect")).Checked)
-                    {
-                        SqlCommand cmd = new SqlCommand("delete from qp_crm_username where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", int.Parse(((Label)gr.FindControl("LabVisible")).Text));
-                        cmd.ExecuteNonQuery();
-                    }
+                    List.ExeSql("delete from qp_crm_username where id=@id", "@id", int.Parse(((Label)gr.FindControl("LabVisible")).Text));
                 }
             }
             List.InsertLog("删除用户[" + names + "]", "用户管理");

@@ -1,7 +1,7 @@
 namespace mivetia.Caiwu.BaoXiao
 {
     using System;
-    using System.Data;
+    using System.Collections.Generic;
     using System.Data.SqlClient;
     using System.Text.RegularExpressions;
     using System.Web.UI;
@@ -18,24 +18,24 @@ namespace mivetia.Caiwu.BaoXiao
         /// <summary>
         /// 查询条件（值作为参数传入）
         /// </summary>
-        private string CreateMidSql(SqlCommand cmd)
+        private string CreateMidSql(List<object> parameters)
         {
             string SqlCreate = string.Empty;
             if (KhName.Text != "")
             {
                 SqlCreate = SqlCreate + " and C.ZhuJiJc like @khname";
-                cmd.Parameters.AddWithValue("@khname", "%" + KhName.Text + "%");
+                parameters.AddRange(new object[] { "@khname", "%" + KhName.Text + "%" });
             }
             if (Realname.Text != "")
             {
                 SqlCreate = SqlCreate + " and A.Realname like @realname";
-                cmd.Parameters.AddWithValue("@realname", "%" + Realname.Text + "%");
+                parameters.AddRange(new object[] { "@realname", "%" + Realname.Text + "%" });
             }
             int zhuangtai;
             if (int.TryParse(Zhuangtai.SelectedValue, out zhuangtai) && zhuangtai != 0)
             {
                 SqlCreate = SqlCreate + " and A.Zhuangtai = @zhuangtai";
-                cmd.Parameters.AddWithValue("@zhuangtai", zhuangtai);
+                parameters.AddRange(new object[] { "@zhuangtai", zhuangtai });
             }
             DateTime start;
             DateTime end;
@@ -43,8 +43,8 @@ namespace mivetia.Caiwu.BaoXiao
             {
                 // 含结束那一天的全天
                 SqlCreate = SqlCreate + " and A.Shijian >= @start and A.Shijian < @end";
-                cmd.Parameters.AddWithValue("@start", start.Date);
-                cmd.Parameters.AddWithValue("@end", end.Date.AddDays(1));
+                parameters.AddRange(new object[] { "@start", start.Date });
+                parameters.AddRange(new object[] { "@end", end.Date.AddDays(1) });
             }
             return SqlCreate;
         }
@@ -90,29 +90,18 @@ namespace mivetia.Caiwu.BaoXiao
                 Sqlsort = "";
             }
             string From = " from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0";
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            List<object> parameters = new List<object>();
+            string SqlCreate = CreateMidSql(parameters);
+            using (SqlDataReader dr = List.GetList("select sum(A.jine) as AllShuliang,count(A.id) as AllCount" + From + SqlCreate, parameters.ToArray()))
             {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand();
-                cmd.Connection = conn;
-                string SqlCreate = CreateMidSql(cmd);
-
-                cmd.CommandText = "select sum(A.jine) as AllShuliang,count(A.id) as AllCount" + From + SqlCreate;
-                using (SqlDataReader dr = cmd.ExecuteReader())
+                if (dr.Read())
                 {
-                    if (dr.Read())
-                    {
-                        AllMoney.Text = dr["AllShuliang"] == DBNull.Value ? "0.00" : string.Format("{0:N}", dr["AllShuliang"]);
-                        CountsLabel.Text = "" + dr["AllCount"] + "";
-                    }
+                    AllMoney.Text = dr["AllShuliang"] == DBNull.Value ? "0.00" : string.Format("{0:N}", dr["AllShuliang"]);
+                    CountsLabel.Text = "" + dr["AllCount"] + "";
                 }
-
-                cmd.CommandText = "select A.id,A.Shijian,A.jine,A.Piaoshu,A.Yongtu,A.Zhuangtai,A.Realname,A.SpRealname,B.Name as LeibieName,C.ZhuJiJc as KhName" + From + SqlCreate + " " + Sqlsort;
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds;
-                GridView1.DataBind();
             }
+            GridView1.DataSource = List.GetGrid_Pages_not("select A.id,A.Shijian,A.jine,A.Piaoshu,A.Yongtu,A.Zhuangtai,A.Realname,A.SpRealname,B.Name as LeibieName,C.ZhuJiJc as KhName" + From + SqlCreate + " " + Sqlsort, parameters.ToArray());
+            GridView1.DataBind();
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";

@@ -1,7 +1,7 @@
 namespace mivetia.Caiwu.YiShou
 {
     using System;
-    using System.Data;
+    using System.Collections.Generic;
     using System.Data.SqlClient;
     using System.Text.RegularExpressions;
     using System.Web.UI;
@@ -18,18 +18,18 @@ namespace mivetia.Caiwu.YiShou
         /// <summary>
         /// 查询条件（值作为参数传入）
         /// </summary>
-        private string CreateMidSql(SqlCommand cmd)
+        private string CreateMidSql(List<object> parameters)
         {
             string SqlCreate = string.Empty;
             if (HtDdName.Text != "")
             {
                 SqlCreate = SqlCreate + " and D.Zhuti like @htname";
-                cmd.Parameters.AddWithValue("@htname", "%" + HtDdName.Text + "%");
+                parameters.AddRange(new object[] { "@htname", "%" + HtDdName.Text + "%" });
             }
             if (KhName.Text != "")
             {
                 SqlCreate = SqlCreate + " and C.ZhuJiJc like @khname";
-                cmd.Parameters.AddWithValue("@khname", "%" + KhName.Text + "%");
+                parameters.AddRange(new object[] { "@khname", "%" + KhName.Text + "%" });
             }
             DateTime start;
             DateTime end;
@@ -37,8 +37,8 @@ namespace mivetia.Caiwu.YiShou
             {
                 // 含结束那一天的全天
                 SqlCreate = SqlCreate + " and A.HuikuanRq >= @start and A.HuikuanRq < @end";
-                cmd.Parameters.AddWithValue("@start", start.Date);
-                cmd.Parameters.AddWithValue("@end", end.Date.AddDays(1));
+                parameters.AddRange(new object[] { "@start", start.Date });
+                parameters.AddRange(new object[] { "@end", end.Date.AddDays(1) });
             }
             return SqlCreate;
         }
@@ -81,29 +81,18 @@ namespace mivetia.Caiwu.YiShou
                 Sqlsort = "";
             }
             string From = " from [qp_crm_HuiKuanJL] as [A] inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0";
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            List<object> parameters = new List<object>();
+            string SqlCreate = CreateMidSql(parameters);
+            using (SqlDataReader dr = List.GetList("select sum(A.Jine) as AllShuliang,count(A.id) as AllCount" + From + SqlCreate, parameters.ToArray()))
             {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand();
-                cmd.Connection = conn;
-                string SqlCreate = CreateMidSql(cmd);
-
-                cmd.CommandText = "select sum(A.Jine) as AllShuliang,count(A.id) as AllCount" + From + SqlCreate;
-                using (SqlDataReader dr = cmd.ExecuteReader())
+                if (dr.Read())
                 {
-                    if (dr.Read())
-                    {
-                        AllMoney.Text = dr["AllShuliang"] == DBNull.Value ? "0.00" : string.Format("{0:N}", dr["AllShuliang"]);
-                        CountsLabel.Text = "" + dr["AllCount"] + "";
-                    }
+                    AllMoney.Text = dr["AllShuliang"] == DBNull.Value ? "0.00" : string.Format("{0:N}", dr["AllShuliang"]);
+                    CountsLabel.Text = "" + dr["AllCount"] + "";
                 }
-
-                cmd.CommandText = "select A.id,A.HuikuanRq,A.Qici,A.Jine,A.Fapiao,A.Realname,D.Zhuti as HtDdName,C.ZhuJiJc as KhName" + From + SqlCreate + " " + Sqlsort;
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds;
-                GridView1.DataBind();
             }
+            GridView1.DataSource = List.GetGrid_Pages_not("select A.id,A.HuikuanRq,A.Qici,A.Jine,A.Fapiao,A.Realname,D.Zhuti as HtDdName,C.ZhuJiJc as KhName" + From + SqlCreate + " " + Sqlsort, parameters.ToArray());
+            GridView1.DataBind();
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";

@@ -1,6 +1,5 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
 
@@ -40,19 +39,19 @@ namespace mivetia.Customer.Jiankong
         /// <summary>
         /// 查询条件的SQL与参数
         /// </summary>
-        private string Where(SqlCommand cmd)
+        private string Where(List<object> parameters)
         {
             string where = " from qp_crm_BaoGao as A where CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername=@username)+',') > 0";
-            cmd.Parameters.AddWithValue("@username", Session["username"].ToString());
+            parameters.AddRange(new object[] { "@username", Session["username"].ToString() });
             if (Titles.Text.Trim() != "")
             {
                 where += " and A.Titles like @titles";
-                cmd.Parameters.AddWithValue("@titles", "%" + Titles.Text.Trim() + "%");
+                parameters.AddRange(new object[] { "@titles", "%" + Titles.Text.Trim() + "%" });
             }
             if (LeiBie.SelectedValue != "")
             {
                 where += " and A.LeiBie = @leibie";
-                cmd.Parameters.AddWithValue("@leibie", int.Parse(LeiBie.SelectedValue));
+                parameters.AddRange(new object[] { "@leibie", int.Parse(LeiBie.SelectedValue) });
             }
             return where;
         }
@@ -63,19 +62,11 @@ namespace mivetia.Customer.Jiankong
             {
                 Sqlsort = "";
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("", conn);
-                string where = Where(cmd);
-                cmd.CommandText = "select A.id,A.Titles,A.LeiBie,A.NowTimes,A.Realname" + where + " " + (Sqlsort == "" ? "order by A.id desc" : Sqlsort);
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds.Tables[0].DefaultView;
-                GridView1.DataBind();
-                cmd.CommandText = "select count(A.id)" + where;
-                CountsLabel.Text = Convert.ToString(cmd.ExecuteScalar());
-            }
+            List<object> parameters = new List<object>();
+            string where = Where(parameters);
+            GridView1.DataSource = List.GetGrid_Pages_not("select A.id,A.Titles,A.LeiBie,A.NowTimes,A.Realname" + where + " " + (Sqlsort == "" ? "order by A.id desc" : Sqlsort), parameters.ToArray());
+            GridView1.DataBind();
+            CountsLabel.Text = Convert.ToString(List.GetCount("select count(A.id)" + where, parameters.ToArray()));
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";

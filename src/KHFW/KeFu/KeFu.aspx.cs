@@ -1,8 +1,7 @@
 namespace mivetia.KHFW.KeFu
 {
     using System;
-    using System.Data;
-    using System.Data.SqlClient;
+    using System.Collections.Generic;
     using System.Text.RegularExpressions;
     using System.Web.UI;
     using System.Web.UI.WebControls;
@@ -19,31 +18,31 @@ namespace mivetia.KHFW.KeFu
         /// <summary>
         /// 查询条件（值作为参数传入）
         /// </summary>
-        private string CreateMidSql(SqlCommand cmd)
+        private string CreateMidSql(List<object> parameters)
         {
             string SqlCreate = string.Empty;
             if (Zhuti.Text != "")
             {
                 SqlCreate = SqlCreate + " and A.Zhuti like @zhuti";
-                cmd.Parameters.AddWithValue("@zhuti", "%" + Zhuti.Text + "%");
+                parameters.AddRange(new object[] { "@zhuti", "%" + Zhuti.Text + "%" });
             }
             int khId;
             if (int.TryParse(KhId.Text, out khId))
             {
                 SqlCreate = SqlCreate + " and A.KhId = @khid";
-                cmd.Parameters.AddWithValue("@khid", khId);
+                parameters.AddRange(new object[] { "@khid", khId });
             }
             int fenlei;
             if (int.TryParse(Fenlei.SelectedValue, out fenlei))
             {
                 SqlCreate = SqlCreate + " and A.Fenlei = @fenlei";
-                cmd.Parameters.AddWithValue("@fenlei", fenlei);
+                parameters.AddRange(new object[] { "@fenlei", fenlei });
             }
             int zhuangtai;
             if (int.TryParse(Zhuangtai.SelectedValue, out zhuangtai))
             {
                 SqlCreate = SqlCreate + " and A.Zhuangtai = @zhuangtai";
-                cmd.Parameters.AddWithValue("@zhuangtai", zhuangtai);
+                parameters.AddRange(new object[] { "@zhuangtai", zhuangtai });
             }
             return SqlCreate;
         }
@@ -110,22 +109,12 @@ namespace mivetia.KHFW.KeFu
         public void DataBindToGridview(string Sqlsort)
         {
             string From = " from [qp_crm_KeFu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_DataFile] as [D] on [A].[Fangshi] = [D].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0";
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand();
-                cmd.Connection = conn;
-                string SqlCreate = CreateMidSql(cmd);
-                cmd.CommandText = "select A.Username,A.Realname,A.id,A.Zhuti,A.KhId,A.Fenlei,A.Fangshi,A.KaishiSj,A.Zhixingren,A.Zhuangtai,A.JieshuSj,B.Name as FenleiName,D.Name as FangshiName,C.ZhuJiJc as KhName"
-                    + From + SqlCreate + " " + SafeSort(Sqlsort);
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds;
-                GridView1.DataBind();
-
-                cmd.CommandText = "select count(A.id)" + From + SqlCreate;
-                CountsLabel.Text = "" + Convert.ToInt32(cmd.ExecuteScalar()) + "";
-            }
+            List<object> parameters = new List<object>();
+            string SqlCreate = CreateMidSql(parameters);
+            GridView1.DataSource = List.GetGrid_Pages_not("select A.Username,A.Realname,A.id,A.Zhuti,A.KhId,A.Fenlei,A.Fangshi,A.KaishiSj,A.Zhixingren,A.Zhuangtai,A.JieshuSj,B.Name as FenleiName,D.Name as FangshiName,C.ZhuJiJc as KhName"
+                + From + SqlCreate + " " + SafeSort(Sqlsort), parameters.ToArray());
+            GridView1.DataBind();
+            CountsLabel.Text = "" + List.GetCount("select count(A.id)" + From + SqlCreate, parameters.ToArray()) + "";
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = System.Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";
@@ -220,21 +209,15 @@ namespace mivetia.KHFW.KeFu
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            for (int i = 0; i < GridView1.Rows.Count; i++)
             {
-                conn.Open();
-                for (int i = 0; i < GridView1.Rows.Count; i++)
+                GridViewRow Gr = GridView1.Rows[i];
+                CheckBox CbxTemp = (CheckBox)Gr.FindControl("CheckSelect");
+                Label LbTemp = (Label)Gr.FindControl("LabVisible");
+                int id;
+                if (CbxTemp.Checked && int.TryParse(LbTemp.Text, out id))
                 {
-                    GridViewRow Gr = GridView1.Rows[i];
-                    CheckBox CbxTemp = (CheckBox)Gr.FindControl("CheckSelect");
-                    Label LbTemp = (Label)Gr.FindControl("LabVisible");
-                    int id;
-                    if (CbxTemp.Checked && int.TryParse(LbTemp.Text, out id))
-                    {
-                        SqlCommand cmd = new SqlCommand("delete from qp_crm_KeFu where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", id);
-                        cmd.ExecuteNonQuery();
-                    }
+                    List.ExeSql("delete from qp_crm_KeFu where id=@id", "@id", id);
                 }
             }
             List.InsertLog("删除客服记录", "客服记录");

@@ -1,7 +1,7 @@
 namespace mivetia.ShiChang.LiPin
 {
     using System;
-    using System.Data;
+    using System.Collections.Generic;
     using System.Data.SqlClient;
     using System.Text.RegularExpressions;
     using System.Web.UI;
@@ -18,13 +18,13 @@ namespace mivetia.ShiChang.LiPin
         /// <summary>
         /// 查询条件（值作为参数传入）
         /// </summary>
-        private string CreateMidSql(SqlCommand cmd)
+        private string CreateMidSql(List<object> parameters)
         {
             string midsql = string.Empty;
             if (this.Mingcheng.Text != "")
             {
                 midsql += " and Mingcheng like @mingcheng";
-                cmd.Parameters.AddWithValue("@mingcheng", "%" + Mingcheng.Text + "%");
+                parameters.AddRange(new object[] { "@mingcheng", "%" + Mingcheng.Text + "%" });
             }
             return midsql;
         }
@@ -83,31 +83,20 @@ namespace mivetia.ShiChang.LiPin
             {
                 Sqlsort = "";
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            List<object> parameters = new List<object>();
+            string SqlCreate = CreateMidSql(parameters);
+            using (SqlDataReader dr = List.GetList("select sum(ShuLiang) as AllShuLiang,sum(Kucun) as AllKucun,sum(Zongjia) as AllZongjia,count(id) as AllCount from [qp_crm_LiPin] where 1=1" + SqlCreate, parameters.ToArray()))
             {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand();
-                cmd.Connection = conn;
-                string SqlCreate = CreateMidSql(cmd);
-
-                cmd.CommandText = "select sum(ShuLiang) as AllShuLiang,sum(Kucun) as AllKucun,sum(Zongjia) as AllZongjia,count(id) as AllCount from [qp_crm_LiPin] where 1=1" + SqlCreate;
-                using (SqlDataReader dr = cmd.ExecuteReader())
+                if (dr.Read())
                 {
-                    if (dr.Read())
-                    {
-                        ShuLiang.Text = Total(dr["AllShuLiang"]);
-                        Kucun.Text = Total(dr["AllKucun"]);
-                        Zongjia.Text = Total(dr["AllZongjia"]);
-                        CountsLabel.Text = "" + dr["AllCount"] + "";
-                    }
+                    ShuLiang.Text = Total(dr["AllShuLiang"]);
+                    Kucun.Text = Total(dr["AllKucun"]);
+                    Zongjia.Text = Total(dr["AllZongjia"]);
+                    CountsLabel.Text = "" + dr["AllCount"] + "";
                 }
-
-                cmd.CommandText = "select * from [qp_crm_LiPin] where 1=1" + SqlCreate + " " + Sqlsort;
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(cmd).Fill(ds);
-                GridView1.DataSource = ds;
-                GridView1.DataBind();
             }
+            GridView1.DataSource = List.GetGrid_Pages_not("select * from [qp_crm_LiPin] where 1=1" + SqlCreate + " " + Sqlsort, parameters.ToArray());
+            GridView1.DataBind();
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);
             CurrentlyPageLabel.Text = System.Convert.ToString(GridView1.PageIndex + 1);
             btnFirst.CommandName = "1";
@@ -202,21 +191,15 @@ namespace mivetia.ShiChang.LiPin
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            for (int i = 0; i < GridView1.Rows.Count; i++)
             {
-                conn.Open();
-                for (int i = 0; i < GridView1.Rows.Count; i++)
+                GridViewRow row = GridView1.Rows[i];
+                CheckBox cbx = (CheckBox)row.FindControl("CheckSelect");
+                Label la = (Label)row.FindControl("LabVisible");
+                int id;
+                if (cbx.Checked && int.TryParse(la.Text, out id))
                 {
-                    GridViewRow row = GridView1.Rows[i];
-                    CheckBox cbx = (CheckBox)row.FindControl("CheckSelect");
-                    Label la = (Label)row.FindControl("LabVisible");
-                    int id;
-                    if (cbx.Checked && int.TryParse(la.Text, out id))
-                    {
-                        SqlCommand cmd = new SqlCommand("delete from qp_crm_LiPin where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", id);
-                        cmd.ExecuteNonQuery();
-                    }
+                    List.ExeSql("delete from qp_crm_LiPin where id=@id", "@id", id);
                 }
             }
             List.InsertLog("删除礼品", "礼品管理");

@@ -133,11 +133,11 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 执行统计语句，返回第一行第一列
+        /// 执行统计语句，返回第一行第一列；参数按“名称, 值”成对给出
         /// </summary>
-        public int GetCount(string sql)
+        public int GetCount(string sql, params object[] nameValues)
         {
-            object count = Scalar(sql);
+            object count = Scalar(sql, nameValues);
             return count == null || count == DBNull.Value ? 0 : Convert.ToInt32(count);
         }
 
