@@ -30,31 +30,24 @@ namespace mivetia
                 return;
             }
             string mima = FormsAuthentication.HashPasswordForStoringInConfigFile(Password.Text, "MD5");
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
+            using (SqlDataReader dr = List.GetList("select Username,Realname,Iflogin,PostId,UnitId,ResponId,ResponQx from qp_crm_username where Username=@username and Password=@password", "@username", Username.Text.Trim(), "@password", mima))
             {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("select Username,Realname,Iflogin,PostId,UnitId,ResponId,ResponQx from qp_crm_username where Username=@username and Password=@password", conn);
-                cmd.Parameters.AddWithValue("@username", Username.Text.Trim());
-                cmd.Parameters.AddWithValue("@password", mima);
-                using (SqlDataReader dr = cmd.ExecuteReader())
+                if (!dr.Read())
                 {
-                    if (!dr.Read())
-                    {
-                        Response.Write("<script language=javascript>alert('用户名或密码错误！');</script>");
-                        return;
-                    }
-                    if (dr["Iflogin"].ToString() != "1")
-                    {
-                        Response.Write("<script language=javascript>alert('此用户不允许登陆！');</script>");
-                        return;
-                    }
-                    Session["username"] = dr["Username"].ToString();
-                    Session["realname"] = dr["Realname"].ToString();
-                    Session["PostId"] = dr["PostId"];
-                    Session["UnitId"] = dr["UnitId"];
-                    Session["ResponId"] = dr["ResponId"];
-                    Session["perstr"] = dr["ResponQx"].ToString();
+                    Response.Write("<script language=javascript>alert('用户名或密码错误！');</script>");
+                    return;
                 }
+                if (dr["Iflogin"].ToString() != "1")
+                {
+                    Response.Write("<script language=javascript>alert('此用户不允许登陆！');</script>");
+                    return;
+                }
+                Session["username"] = dr["Username"].ToString();
+                Session["realname"] = dr["Realname"].ToString();
+                Session["PostId"] = dr["PostId"];
+                Session["UnitId"] = dr["UnitId"];
+                Session["ResponId"] = dr["ResponId"];
+                Session["perstr"] = dr["ResponQx"].ToString();
             }
             List.InsertLog("登陆系统", "登陆系统");
             Response.Redirect("/main.aspx");

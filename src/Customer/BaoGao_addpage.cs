@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
@@ -51,18 +50,13 @@ namespace mivetia.Customer
             {
                 riqi = DateTime.Now;
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_BaoGao (Titles,LeiBie,Content,Username,Realname,NowTimes) values (@titles,@leibie,@content,@username,@realname,@nowtimes)", conn);
-                cmd.Parameters.AddWithValue("@titles", Titles.Text.Trim());
-                cmd.Parameters.AddWithValue("@leibie", int.Parse(LeiBie.SelectedValue));
-                cmd.Parameters.AddWithValue("@content", Content.Text);
-                cmd.Parameters.AddWithValue("@username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@realname", Convert.ToString(Session["realname"]));
-                cmd.Parameters.AddWithValue("@nowtimes", riqi);
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_BaoGao (Titles,LeiBie,Content,Username,Realname,NowTimes) values (@titles,@leibie,@content,@username,@realname,@nowtimes)",
+                "@titles", Titles.Text.Trim(),
+                "@leibie", int.Parse(LeiBie.SelectedValue),
+                "@content", Content.Text,
+                "@username", Session["username"].ToString(),
+                "@realname", Convert.ToString(Session["realname"]),
+                "@nowtimes", riqi);
             List.InsertLog("新增工作报告[" + Titles.Text.Trim() + "]", "工作报告");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='BaoGao.aspx'</script>");
         }

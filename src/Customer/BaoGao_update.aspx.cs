@@ -29,25 +29,18 @@ namespace mivetia.Customer
                 NowTimes.Attributes.Add("readonly", "readonly");
                 Button1.Attributes["onclick"] = "javascript:return chknull();";
                 Button2.Attributes["onclick"] = "javascript:return showwait();";
-                using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                using (SqlDataReader dr = List.GetList("select Titles,LeiBie,Content,NowTimes from qp_crm_BaoGao where id=@id and Username=@username", "@id", ReportId(), "@username", Session["username"].ToString()))
                 {
-                    conn.Open();
-                    SqlCommand cmd = new SqlCommand("select Titles,LeiBie,Content,NowTimes from qp_crm_BaoGao where id=@id and Username=@username", conn);
-                    cmd.Parameters.AddWithValue("@id", ReportId());
-                    cmd.Parameters.AddWithValue("@username", Session["username"].ToString());
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    if (!dr.Read())
                     {
-                        if (!dr.Read())
-                        {
-                            Response.Write("<script language=javascript>alert('未找到相关数据！');window.location.href='BaoGao.aspx'</script>");
-                            Button1.Visible = false;
-                            return;
-                        }
-                        Titles.Text = dr["Titles"].ToString();
-                        LeiBie.SelectedValue = dr["LeiBie"].ToString();
-                        Content.Text = dr["Content"].ToString();
-                        NowTimes.Text = Convert.ToDateTime(dr["NowTimes"]).ToString("yyyy-MM-dd");
+                        Response.Write("<script language=javascript>alert('未找到相关数据！');window.location.href='BaoGao.aspx'</script>");
+                        Button1.Visible = false;
+                        return;
                     }
+                    Titles.Text = dr["Titles"].ToString();
+                    LeiBie.SelectedValue = dr["LeiBie"].ToString();
+                    Content.Text = dr["Content"].ToString();
+                    NowTimes.Text = Convert.ToDateTime(dr["NowTimes"]).ToString("yyyy-MM-dd");
                 }
             }
         }
@@ -64,18 +57,13 @@ namespace mivetia.Customer
             {
                 riqi = DateTime.Now;
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_BaoGao set Titles=@titles,LeiBie=@leibie,Content=@content,NowTimes=@nowtimes where id=@id and Username=@username", conn);
-                cmd.Parameters.AddWithValue("@titles", Titles.Text.Trim());
-                cmd.Parameters.AddWithValue("@leibie", int.Parse(LeiBie.SelectedValue));
-                cmd.Parameters.AddWithValue("@content", Content.Text);
-                cmd.Parameters.AddWithValue("@nowtimes", riqi);
-                cmd.Parameters.AddWithValue("@id", ReportId());
-                cmd.Parameters.AddWithValue("@username", Session["username"].ToString());
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_BaoGao set Titles=@titles,LeiBie=@leibie,Content=@content,NowTimes=@nowtimes where id=@id and Username=@username",
+                "@titles", Titles.Text.Trim(),
+                "@leibie", int.Parse(LeiBie.SelectedValue),
+                "@content", Content.Text,
+                "@nowtimes", riqi,
+                "@id", ReportId(),
+                "@username", Session["username"].ToString());
             List.InsertLog("修改工作报告[" + Titles.Text.Trim() + "]", "工作报告");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='BaoGao.aspx'</script>");
         }

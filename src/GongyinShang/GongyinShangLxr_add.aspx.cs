@@ -1,5 +1,5 @@
 using System;
-using System.Data.SqlClient;
+using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -42,21 +42,12 @@ namespace mivetia.GongyinShang
             }
             int.TryParse(FenLei.SelectedValue, out fenLei);
             int.TryParse(Leixing.SelectedValue, out leixing);
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_GongyinShangLxr (KhId,XingMing,XingBie,FenLei,Yewu,Chengwei,Leixing,Buwen,Zhiwu,Dianhu,Youjian,YidongDH,JiatingDH,qq,msn,Chuanzhen,YouBian,JiatingDz,Shengri,AiHao,ZhengJianLx,ZhengJianHm,Beizhu,Username,Realname,SetTimes)"
-                    + " values (@KhId,@XingMing,@XingBie,@FenLei,@Yewu,@Chengwei,@Leixing,@Buwen,@Zhiwu,@Dianhu,@Youjian,@YidongDH,@JiatingDH,@qq,@msn,@Chuanzhen,@YouBian,@JiatingDz,@Shengri,@AiHao,@ZhengJianLx,@ZhengJianHm,@Beizhu,@Username,@Realname,getdate())", conn);
-                cmd.Parameters.AddWithValue("@KhId", khId);
-                cmd.Parameters.AddWithValue("@FenLei", fenLei);
-                cmd.Parameters.AddWithValue("@Leixing", leixing);
-                cmd.Parameters.AddWithValue("@XingBie", XingBie.SelectedValue);
-                foreach (TextBox box in new TextBox[] { XingMing, Yewu, Chengwei, Buwen, Zhiwu, Dianhu, Youjian, YidongDH, JiatingDH, qq, msn, Chuanzhen, YouBian, JiatingDz, Shengri, AiHao, ZhengJianLx, ZhengJianHm, Beizhu })
-                    cmd.Parameters.AddWithValue("@" + box.ID, box.Text);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Convert.ToString(Session["realname"]));
-                cmd.ExecuteNonQuery();
-            }
+            List<object> parameters = new List<object> { "@KhId", khId, "@FenLei", fenLei, "@Leixing", leixing, "@XingBie", XingBie.SelectedValue,
+                "@Username", Session["username"].ToString(), "@Realname", Convert.ToString(Session["realname"]) };
+            foreach (TextBox box in new TextBox[] { XingMing, Yewu, Chengwei, Buwen, Zhiwu, Dianhu, Youjian, YidongDH, JiatingDH, qq, msn, Chuanzhen, YouBian, JiatingDz, Shengri, AiHao, ZhengJianLx, ZhengJianHm, Beizhu })
+                parameters.AddRange(new object[] { "@" + box.ID, box.Text });
+            List.ExeSql("insert into qp_crm_GongyinShangLxr (KhId,XingMing,XingBie,FenLei,Yewu,Chengwei,Leixing,Buwen,Zhiwu,Dianhu,Youjian,YidongDH,JiatingDH,qq,msn,Chuanzhen,YouBian,JiatingDz,Shengri,AiHao,ZhengJianLx,ZhengJianHm,Beizhu,Username,Realname,SetTimes)"
+                    + " values (@KhId,@XingMing,@XingBie,@FenLei,@Yewu,@Chengwei,@Leixing,@Buwen,@Zhiwu,@Dianhu,@Youjian,@YidongDH,@JiatingDH,@qq,@msn,@Chuanzhen,@YouBian,@JiatingDz,@Shengri,@AiHao,@ZhengJianLx,@ZhengJianHm,@Beizhu,@Username,@Realname,getdate())", parameters.ToArray());
             List.InsertLog("新增供应商联系人[" + XingMing.Text + "]", "供应商联系人");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='GongyinShangLxr.aspx'</script>");
         }

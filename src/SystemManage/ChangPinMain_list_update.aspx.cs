@@ -31,35 +31,29 @@ namespace mivetia.SystemManage
             }
             else if (!IsPostBack)
             {
-                using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                using (SqlDataReader dr = List.GetList("select * from qp_crm_ChangPin where id=@id", "@id", ProductId))
                 {
-                    conn.Open();
-                    SqlCommand cmd = new SqlCommand("select * from qp_crm_ChangPin where id=@id", conn);
-                    cmd.Parameters.AddWithValue("@id", ProductId);
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    if (dr.Read())
                     {
-                        if (dr.Read())
-                        {
-                            Mingcheng.Text = dr["Mingcheng"].ToString();
-                            typeid.Text = dr["typeid"].ToString();
-                            BianHao.Text = dr["BianHao"].ToString();
-                            Guige.Text = dr["Guige"].ToString();
-                            Xinghao.Text = dr["Xinghao"].ToString();
-                            Danwei.Text = dr["Danwei"].ToString();
-                            Jiage.Text = dr["Jiage"].ToString();
-                            CbJiage.Text = dr["CbJiage"].ToString();
-                            CeLueLS.Text = dr["CeLueLS"].ToString();
-                            CeLueJT.Text = dr["CeLueJT"].ToString();
-                            CeLueZF.Text = dr["CeLueZF"].ToString();
-                            CeLueVIP.Text = dr["CeLueVIP"].ToString();
-                            ZheKou.Text = dr["ZheKou"].ToString();
-                            ShuoMing.Text = dr["ShuoMing"].ToString();
-                            JiShu.Text = dr["JiShu"].ToString();
-                            ChangJian.Text = dr["ChangJian"].ToString();
-                            BeiZhu.Text = dr["BeiZhu"].ToString();
-                            Select(ZhuangTai, dr["ZhuangTai"].ToString());
-                            Select(JSKucun, dr["JSKucun"].ToString());
-                        }
+                        Mingcheng.Text = dr["Mingcheng"].ToString();
+                        typeid.Text = dr["typeid"].ToString();
+                        BianHao.Text = dr["BianHao"].ToString();
+                        Guige.Text = dr["Guige"].ToString();
+                        Xinghao.Text = dr["Xinghao"].ToString();
+                        Danwei.Text = dr["Danwei"].ToString();
+                        Jiage.Text = dr["Jiage"].ToString();
+                        CbJiage.Text = dr["CbJiage"].ToString();
+                        CeLueLS.Text = dr["CeLueLS"].ToString();
+                        CeLueJT.Text = dr["CeLueJT"].ToString();
+                        CeLueZF.Text = dr["CeLueZF"].ToString();
+                        CeLueVIP.Text = dr["CeLueVIP"].ToString();
+                        ZheKou.Text = dr["ZheKou"].ToString();
+                        ShuoMing.Text = dr["ShuoMing"].ToString();
+                        JiShu.Text = dr["JiShu"].ToString();
+                        ChangJian.Text = dr["ChangJian"].ToString();
+                        BeiZhu.Text = dr["BeiZhu"].ToString();
+                        Select(ZhuangTai, dr["ZhuangTai"].ToString());
+                        Select(JSKucun, dr["JSKucun"].ToString());
                     }
                 }
                 typename.Text = List.TypeCode("qp_crm_ChangPinLx", typeid.Text);
@@ -103,36 +97,30 @@ namespace mivetia.SystemManage
                 uploadFile.PostedFile.SaveAs(Server.MapPath("TuPian/") + xx + pFileType);
                 tupian = "SystemManage/TuPian/" + xx + pFileType;
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_ChangPin set Mingcheng=@Mingcheng,BianHao=@BianHao,Guige=@Guige,Xinghao=@Xinghao,Danwei=@Danwei,"
+            List.ExeSql("update qp_crm_ChangPin set Mingcheng=@Mingcheng,BianHao=@BianHao,Guige=@Guige,Xinghao=@Xinghao,Danwei=@Danwei,"
                     + "Jiage=@Jiage,CbJiage=@CbJiage,ZhuangTai=@ZhuangTai,JSKucun=@JSKucun,CeLueLS=@CeLueLS,CeLueJT=@CeLueJT,CeLueZF=@CeLueZF,CeLueVIP=@CeLueVIP,"
                     + "ZheKou=@ZheKou,ShuoMing=@ShuoMing,JiShu=@JiShu,ChangJian=@ChangJian,BeiZhu=@BeiZhu"
-                    + (tupian == null ? "" : ",TuPian=@TuPian") + " where id=@id", conn);
-                cmd.Parameters.AddWithValue("@Mingcheng", Mingcheng.Text);
-                cmd.Parameters.AddWithValue("@BianHao", BianHao.Text);
-                cmd.Parameters.AddWithValue("@Guige", Guige.Text);
-                cmd.Parameters.AddWithValue("@Xinghao", Xinghao.Text);
-                cmd.Parameters.AddWithValue("@Danwei", Danwei.Text);
-                cmd.Parameters.AddWithValue("@Jiage", ToDecimal(Jiage.Text));
-                cmd.Parameters.AddWithValue("@CbJiage", ToDecimal(CbJiage.Text));
-                cmd.Parameters.AddWithValue("@ZhuangTai", ZhuangTai.SelectedValue);
-                cmd.Parameters.AddWithValue("@JSKucun", JSKucun.SelectedValue == "2" ? 2 : 1);
-                cmd.Parameters.AddWithValue("@CeLueLS", CeLueLS.Text);
-                cmd.Parameters.AddWithValue("@CeLueJT", CeLueJT.Text);
-                cmd.Parameters.AddWithValue("@CeLueZF", CeLueZF.Text);
-                cmd.Parameters.AddWithValue("@CeLueVIP", CeLueVIP.Text);
-                cmd.Parameters.AddWithValue("@ZheKou", ZheKou.Text);
-                cmd.Parameters.AddWithValue("@ShuoMing", ShuoMing.Text);
-                cmd.Parameters.AddWithValue("@JiShu", JiShu.Text);
-                cmd.Parameters.AddWithValue("@ChangJian", ChangJian.Text);
-                cmd.Parameters.AddWithValue("@BeiZhu", BeiZhu.Text);
-                if (tupian != null)
-                    cmd.Parameters.AddWithValue("@TuPian", tupian);
-                cmd.Parameters.AddWithValue("@id", ProductId);
-                cmd.ExecuteNonQuery();
-            }
+                    + (tupian == null ? "" : ",TuPian=@TuPian") + " where id=@id",
+                "@Mingcheng", Mingcheng.Text,
+                "@BianHao", BianHao.Text,
+                "@Guige", Guige.Text,
+                "@Xinghao", Xinghao.Text,
+                "@Danwei", Danwei.Text,
+                "@Jiage", ToDecimal(Jiage.Text),
+                "@CbJiage", ToDecimal(CbJiage.Text),
+                "@ZhuangTai", ZhuangTai.SelectedValue,
+                "@JSKucun", JSKucun.SelectedValue == "2" ? 2 : 1,
+                "@CeLueLS", CeLueLS.Text,
+                "@CeLueJT", CeLueJT.Text,
+                "@CeLueZF", CeLueZF.Text,
+                "@CeLueVIP", CeLueVIP.Text,
+                "@ZheKou", ZheKou.Text,
+                "@ShuoMing", ShuoMing.Text,
+                "@JiShu", JiShu.Text,
+                "@ChangJian", ChangJian.Text,
+                "@BeiZhu", BeiZhu.Text,
+                "@TuPian", tupian,
+                "@id", ProductId);
             List.InsertLog("修改" + Mingcheng.Text, "产品基本信息");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ChangPinMain_list.aspx?typeid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(typeid.Text)) + "'</script>");
         }

@@ -1,7 +1,6 @@
 namespace mivetia.SystemManage
 {
     using System;
-    using System.Data.SqlClient;
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.WebControls;
@@ -44,14 +43,9 @@ namespace mivetia.SystemManage
             {
                 return;
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_PostName (Name,remark) values (@name,@remark)", conn);
-                cmd.Parameters.AddWithValue("@name", Name.Text);
-                cmd.Parameters.AddWithValue("@remark", remark.Text);
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_PostName (Name,remark) values (@name,@remark)",
+                "@name", Name.Text,
+                "@remark", remark.Text);
             List.InsertLog("新增职位[" + Name.Text + "]", "职位管理");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='PostName.aspx'</script>");
         }

@@ -26,18 +26,12 @@ namespace mivetia.SystemManage
                     int id;
                     if (int.TryParse(Request.QueryString["id"], out id))
                     {
-                        using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                        using (SqlDataReader dr = List.GetList("select Name,remark from qp_crm_PostName where id=@id", "@id", id))
                         {
-                            conn.Open();
-                            SqlCommand cmd = new SqlCommand("select Name,remark from qp_crm_PostName where id=@id", conn);
-                            cmd.Parameters.AddWithValue("@id", id);
-                            using (SqlDataReader dr = cmd.ExecuteReader())
+                            if (dr.Read())
                             {
-                                if (dr.Read())
-                                {
-                                    Name.Text = HttpUtility.HtmlEncode(dr["Name"].ToString());
-                                    remark.Text = List.TbToLb(dr["remark"].ToString());
-                                }
+                                Name.Text = HttpUtility.HtmlEncode(dr["Name"].ToString());
+                                remark.Text = List.TbToLb(dr["remark"].ToString());
                             }
                         }
                     }

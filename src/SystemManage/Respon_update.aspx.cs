@@ -26,18 +26,12 @@ namespace mivetia.SystemManage
                     int id;
                     if (int.TryParse(Request.QueryString["id"], out id))
                     {
-                        using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                        using (SqlDataReader dr = List.GetList("select name,remark from qp_crm_Respon where id=@id", "@id", id))
                         {
-                            conn.Open();
-                            SqlCommand cmd = new SqlCommand("select name,remark from qp_crm_Respon where id=@id", conn);
-                            cmd.Parameters.AddWithValue("@id", id);
-                            using (SqlDataReader dr = cmd.ExecuteReader())
+                            if (dr.Read())
                             {
-                                if (dr.Read())
-                                {
-                                    Name.Text = dr["name"].ToString();
-                                    remark.Text = dr["remark"].ToString();
-                                }
+                                Name.Text = dr["name"].ToString();
+                                remark.Text = dr["remark"].ToString();
                             }
                         }
                     }
@@ -62,15 +56,10 @@ namespace mivetia.SystemManage
             {
                 return;
             }
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_Respon set name=@name,remark=@remark where id=@id", conn);
-                cmd.Parameters.AddWithValue("@name", Name.Text);
-                cmd.Parameters.AddWithValue("@remark", remark.Text);
-                cmd.Parameters.AddWithValue("@id", int.Parse(Request.QueryString["id"]));
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_Respon set name=@name,remark=@remark where id=@id",
+                "@name", Name.Text,
+                "@remark", remark.Text,
+                "@id", int.Parse(Request.QueryString["id"]));
             List.InsertLog("修改角色[" + Name.Text + "]", "角色管理");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='Respon.aspx'</script>");
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -58,24 +57,19 @@ namespace mivetia.CGGL.CaiGouMx
             }
             decimal.TryParse(Zhekou.Text, out zhekou);
             int.TryParse(JfJL.SelectedValue, out jfJL);
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_CaiGouMx (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Danjia,Shuliang,Zhekou,Zongjia,Chuku,Beizhu,JfJL)"
-                    + " values (@Username,@Realname,getdate(),@CgId,@CpId,@ShijianJh,@Danjia,@Shuliang,@Zhekou,@Zongjia,1,@Beizhu,@JfJL)", conn);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Convert.ToString(Session["realname"]));
-                cmd.Parameters.AddWithValue("@CgId", cgId);
-                cmd.Parameters.AddWithValue("@CpId", cpId);
-                cmd.Parameters.AddWithValue("@ShijianJh", shijianJh);
-                cmd.Parameters.AddWithValue("@Danjia", danjia);
-                cmd.Parameters.AddWithValue("@Shuliang", shuliang);
-                cmd.Parameters.AddWithValue("@Zhekou", zhekou);
-                cmd.Parameters.AddWithValue("@Zongjia", zongjia);
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@JfJL", jfJL);
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_CaiGouMx (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Danjia,Shuliang,Zhekou,Zongjia,Chuku,Beizhu,JfJL)"
+                    + " values (@Username,@Realname,getdate(),@CgId,@CpId,@ShijianJh,@Danjia,@Shuliang,@Zhekou,@Zongjia,1,@Beizhu,@JfJL)",
+                "@Username", Session["username"].ToString(),
+                "@Realname", Convert.ToString(Session["realname"]),
+                "@CgId", cgId,
+                "@CpId", cpId,
+                "@ShijianJh", shijianJh,
+                "@Danjia", danjia,
+                "@Shuliang", shuliang,
+                "@Zhekou", zhekou,
+                "@Zongjia", zongjia,
+                "@Beizhu", Beizhu.Text,
+                "@JfJL", jfJL);
             List.InsertLog("新增交付计划[" + CpName.Text + "]", "采购订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='CaiGouMx.aspx'</script>");
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -57,22 +56,17 @@ namespace mivetia.CGGL.FuKuanJH
             }
             int.TryParse(Qici.SelectedValue, out qici);
             int.TryParse(Huikuan.SelectedValue, out huikuan);
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_FuKuanJH (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Huikuan,Beizhu)"
-                    + " values (@Username,@Realname,getdate(),@CgId,@HuikuanRq,@Qici,@Jine,@WbBeizhu,@Huikuan,@Beizhu)", conn);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Convert.ToString(Session["realname"]));
-                cmd.Parameters.AddWithValue("@CgId", cgId);
-                cmd.Parameters.AddWithValue("@HuikuanRq", huikuanRq);
-                cmd.Parameters.AddWithValue("@Qici", qici);
-                cmd.Parameters.AddWithValue("@Jine", jine);
-                cmd.Parameters.AddWithValue("@WbBeizhu", WbBeizhu.Text);
-                cmd.Parameters.AddWithValue("@Huikuan", huikuan);
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_FuKuanJH (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Huikuan,Beizhu)"
+                    + " values (@Username,@Realname,getdate(),@CgId,@HuikuanRq,@Qici,@Jine,@WbBeizhu,@Huikuan,@Beizhu)",
+                "@Username", Session["username"].ToString(),
+                "@Realname", Convert.ToString(Session["realname"]),
+                "@CgId", cgId,
+                "@HuikuanRq", huikuanRq,
+                "@Qici", qici,
+                "@Jine", jine,
+                "@WbBeizhu", WbBeizhu.Text,
+                "@Huikuan", huikuan,
+                "@Beizhu", Beizhu.Text);
             List.InsertLog("新增付款计划[" + CgName.Text + "]", "采购订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='FuKuanJH.aspx'</script>");
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -52,20 +51,15 @@ namespace mivetia.CGGL.RuKu
                 return;
             }
             object id;
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) output inserted.id"
-                    + " values (@Biaoti,@CgId,@Riqi,@CkId,1,@Beizhu,@Username,@Realname)", conn);
-                cmd.Parameters.AddWithValue("@Biaoti", Biaoti.Text);
-                cmd.Parameters.AddWithValue("@CgId", cgId);
-                cmd.Parameters.AddWithValue("@Riqi", riqi);
-                cmd.Parameters.AddWithValue("@CkId", ckId);
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Convert.ToString(Session["realname"]));
-                id = cmd.ExecuteScalar();
-            }
+            id = List.ExeSqlid("insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) output inserted.id"
+                    + " values (@Biaoti,@CgId,@Riqi,@CkId,1,@Beizhu,@Username,@Realname)",
+                "@Biaoti", Biaoti.Text,
+                "@CgId", cgId,
+                "@Riqi", riqi,
+                "@CkId", ckId,
+                "@Beizhu", Beizhu.Text,
+                "@Username", Session["username"].ToString(),
+                "@Realname", Convert.ToString(Session["realname"]));
             List.InsertLog("新增采购入库：" + Biaoti.Text, "采购入库");
             Response.Redirect("Ruku_update.aspx?id=" + Convert.ToInt32(id));
         }

@@ -28,24 +28,18 @@ namespace mivetia.HTDD.HeTong
                 if (!this.Page.IsPostBack)
                 {
                     BindAttribute();
-                    using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                    using (SqlDataReader dr = List.GetList("select * from qp_crm_HuiKuanJH where id=@id", "@id", ToInt(Request.QueryString["id"])))
                     {
-                        conn.Open();
-                        SqlCommand cmd = new SqlCommand("select * from qp_crm_HuiKuanJH where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                        using (SqlDataReader dr = cmd.ExecuteReader())
+                        if (dr.Read())
                         {
-                            if (dr.Read())
-                            {
-                                HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
-                                HtDd.Text = dr["HtDd"].ToString();
-                                HuikuanRq.Text = DateTime.Parse(dr["HuikuanRq"].ToString()).ToShortDateString();
-                                if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null) Qici.SelectedValue = dr["Qici"].ToString();
-                                Jine.Text = dr["Jine"].ToString();
-                                WbBeizhu.Text = dr["WbBeizhu"].ToString();
-                                if (Huikuan.Items.FindByValue(dr["Huikuan"].ToString()) != null) Huikuan.SelectedValue = dr["Huikuan"].ToString();
-                                Beizhu.Text = dr["Beizhu"].ToString();
-                            }
+                            HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
+                            HtDd.Text = dr["HtDd"].ToString();
+                            HuikuanRq.Text = DateTime.Parse(dr["HuikuanRq"].ToString()).ToShortDateString();
+                            if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null) Qici.SelectedValue = dr["Qici"].ToString();
+                            Jine.Text = dr["Jine"].ToString();
+                            WbBeizhu.Text = dr["WbBeizhu"].ToString();
+                            if (Huikuan.Items.FindByValue(dr["Huikuan"].ToString()) != null) Huikuan.SelectedValue = dr["Huikuan"].ToString();
+                            Beizhu.Text = dr["Beizhu"].ToString();
                         }
                     }
                 }
@@ -81,20 +75,15 @@ namespace mivetia.HTDD.HeTong
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_HuiKuanJH set HtDd=@HtDd,HuikuanRq=@HuikuanRq,Qici=@Qici,Jine=@Jine,WbBeizhu=@WbBeizhu,Huikuan=@Huikuan,Beizhu=@Beizhu where id=@id", conn);
-                cmd.Parameters.AddWithValue("@HtDd", ToInt(HtDd.Text));
-                cmd.Parameters.AddWithValue("@HuikuanRq", ToDate(HuikuanRq.Text));
-                cmd.Parameters.AddWithValue("@Qici", Qici.SelectedValue);
-                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
-                cmd.Parameters.AddWithValue("@WbBeizhu", WbBeizhu.Text);
-                cmd.Parameters.AddWithValue("@Huikuan", ToInt(Huikuan.SelectedValue));
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_HuiKuanJH set HtDd=@HtDd,HuikuanRq=@HuikuanRq,Qici=@Qici,Jine=@Jine,WbBeizhu=@WbBeizhu,Huikuan=@Huikuan,Beizhu=@Beizhu where id=@id",
+                "@HtDd", ToInt(HtDd.Text),
+                "@HuikuanRq", ToDate(HuikuanRq.Text),
+                "@Qici", Qici.SelectedValue,
+                "@Jine", ToDecimal(Jine.Text),
+                "@WbBeizhu", WbBeizhu.Text,
+                "@Huikuan", ToInt(Huikuan.SelectedValue),
+                "@Beizhu", Beizhu.Text,
+                "@id", ToInt(Request.QueryString["id"]));
             List.InsertLog("修改回款计划", "合同/订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.close();</script>");
         }

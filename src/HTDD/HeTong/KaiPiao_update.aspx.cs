@@ -30,27 +30,21 @@ namespace mivetia.HTDD.HeTong
                     BindAttribute();
                     //发票类型
                     list.Bind_DropDownList_kong(Leixing, "select * from qp_crm_DataFile where type=19 and ifdel=0", "id", "Name");
-                    using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                    using (SqlDataReader dr = List.GetList("select * from qp_crm_KaiPiao where id=@id", "@id", ToInt(Request.QueryString["id"])))
                     {
-                        conn.Open();
-                        SqlCommand cmd = new SqlCommand("select * from qp_crm_KaiPiao where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                        using (SqlDataReader dr = cmd.ExecuteReader())
+                        if (dr.Read())
                         {
-                            if (dr.Read())
-                            {
-                                HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
-                                HtDd.Text = dr["HtDd"].ToString();
-                                Neirong.Text = dr["Neirong"].ToString();
-                                if (Leixing.Items.FindByValue(dr["Leixing"].ToString()) != null) Leixing.SelectedValue = dr["Leixing"].ToString();
-                                Jine.Text = dr["Jine"].ToString();
-                                Haoma.Text = dr["Haoma"].ToString();
-                                Riqi.Text = DateTime.Parse(dr["Riqi"].ToString()).ToShortDateString();
-                                if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null) Qici.SelectedValue = dr["Qici"].ToString();
-                                JingShouren.Text = dr["JingShouren"].ToString();
-                                if (Huikuan.Items.FindByValue(dr["Huikuan"].ToString()) != null) Huikuan.SelectedValue = dr["Huikuan"].ToString();
-                                Beizhu.Text = dr["Beizhu"].ToString();
-                            }
+                            HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
+                            HtDd.Text = dr["HtDd"].ToString();
+                            Neirong.Text = dr["Neirong"].ToString();
+                            if (Leixing.Items.FindByValue(dr["Leixing"].ToString()) != null) Leixing.SelectedValue = dr["Leixing"].ToString();
+                            Jine.Text = dr["Jine"].ToString();
+                            Haoma.Text = dr["Haoma"].ToString();
+                            Riqi.Text = DateTime.Parse(dr["Riqi"].ToString()).ToShortDateString();
+                            if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null) Qici.SelectedValue = dr["Qici"].ToString();
+                            JingShouren.Text = dr["JingShouren"].ToString();
+                            if (Huikuan.Items.FindByValue(dr["Huikuan"].ToString()) != null) Huikuan.SelectedValue = dr["Huikuan"].ToString();
+                            Beizhu.Text = dr["Beizhu"].ToString();
                         }
                     }
                 }
@@ -86,23 +80,18 @@ namespace mivetia.HTDD.HeTong
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_KaiPiao set HtDd=@HtDd,Neirong=@Neirong,Leixing=@Leixing,Jine=@Jine,Haoma=@Haoma,Riqi=@Riqi,Qici=@Qici,JingShouren=@JingShouren,Huikuan=@Huikuan,Beizhu=@Beizhu where id=@id", conn);
-                cmd.Parameters.AddWithValue("@HtDd", ToInt(HtDd.Text));
-                cmd.Parameters.AddWithValue("@Neirong", Neirong.Text);
-                cmd.Parameters.AddWithValue("@Leixing", ToInt(Leixing.SelectedValue));
-                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
-                cmd.Parameters.AddWithValue("@Haoma", Haoma.Text);
-                cmd.Parameters.AddWithValue("@Riqi", ToDate(Riqi.Text));
-                cmd.Parameters.AddWithValue("@Qici", Qici.SelectedValue);
-                cmd.Parameters.AddWithValue("@JingShouren", JingShouren.Text);
-                cmd.Parameters.AddWithValue("@Huikuan", ToInt(Huikuan.SelectedValue));
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_KaiPiao set HtDd=@HtDd,Neirong=@Neirong,Leixing=@Leixing,Jine=@Jine,Haoma=@Haoma,Riqi=@Riqi,Qici=@Qici,JingShouren=@JingShouren,Huikuan=@Huikuan,Beizhu=@Beizhu where id=@id",
+                "@HtDd", ToInt(HtDd.Text),
+                "@Neirong", Neirong.Text,
+                "@Leixing", ToInt(Leixing.SelectedValue),
+                "@Jine", ToDecimal(Jine.Text),
+                "@Haoma", Haoma.Text,
+                "@Riqi", ToDate(Riqi.Text),
+                "@Qici", Qici.SelectedValue,
+                "@JingShouren", JingShouren.Text,
+                "@Huikuan", ToInt(Huikuan.SelectedValue),
+                "@Beizhu", Beizhu.Text,
+                "@id", ToInt(Request.QueryString["id"]));
             List.InsertLog("修改开票记录", "合同/订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.close();</script>");
         }

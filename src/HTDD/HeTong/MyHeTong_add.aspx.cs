@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Web;
 using System.Web.UI;
@@ -126,41 +125,34 @@ namespace mivetia.HTDD.HeTong
                 return;
             }
             long id;
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_HeTong (Number,KhId,HtDd,Zhuti,Hetonghao,Fangshi,Jine,Fenlei,Zhuangtai,KaishiRi,JieshuRi,Didian,QianYueKH,QianYueWF,QyShijian,Beizhu,Username,Realname,NowTimes,IfDel,Zbnummber)"
-                    + " output inserted.id values (@Number,@KhId,1,@Zhuti,@Hetonghao,@Fangshi,@Jine,@Fenlei,@Zhuangtai,@KaishiRi,@JieshuRi,@Didian,@QianYueKH,@QianYueWF,@QyShijian,@Beizhu,@Username,@Realname,@NowTimes,0,@Zbnummber)", conn);
-                cmd.Parameters.AddWithValue("@Number", Number.Text);
-                cmd.Parameters.AddWithValue("@KhId", ToInt(KhId.SelectedValue));
-                cmd.Parameters.AddWithValue("@Zhuti", Zhuti.Text);
-                cmd.Parameters.AddWithValue("@Hetonghao", ToInt(Hetonghao.Text));
-                cmd.Parameters.AddWithValue("@Fangshi", ToInt(Fangshi.SelectedValue));
-                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
-                cmd.Parameters.AddWithValue("@Fenlei", ToInt(Fenlei.SelectedValue));
-                cmd.Parameters.AddWithValue("@Zhuangtai", ToInt(Zhuangtai.SelectedValue));
-                cmd.Parameters.AddWithValue("@KaishiRi", ToDate(KaishiRi.Text));
-                cmd.Parameters.AddWithValue("@JieshuRi", ToDate(JieshuRi.Text));
-                cmd.Parameters.AddWithValue("@Didian", ToInt(DropDidian.SelectedValue));
-                cmd.Parameters.AddWithValue("@QianYueKH", QianYueKH.Text);
-                cmd.Parameters.AddWithValue("@QianYueWF", QianYueWF.Text);
-                cmd.Parameters.AddWithValue("@QyShijian", ToDate(QyShijian.Text));
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Session["realname"].ToString());
-                cmd.Parameters.AddWithValue("@NowTimes", DateTime.Today);
-                cmd.Parameters.AddWithValue("@Zbnummber", ToDecimal(Zengpings.Text));
-                id = Convert.ToInt64(cmd.ExecuteScalar());
-
-                SqlCommand ck = new SqlCommand("insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values (@Biaoti,@HtDd,@Riqi,@CkId,1,'',@Username,@Realname)", conn);
-                ck.Parameters.AddWithValue("@Biaoti", "销售 " + Zhuti.Text);
-                ck.Parameters.AddWithValue("@HtDd", id);
-                ck.Parameters.AddWithValue("@Riqi", ToDate(QyShijian.Text));
-                ck.Parameters.AddWithValue("@CkId", ToInt(DropDidian.SelectedValue));
-                ck.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                ck.Parameters.AddWithValue("@Realname", Session["realname"].ToString());
-                ck.ExecuteNonQuery();
-            }
+            id = List.ExeSqlid("insert into qp_crm_HeTong (Number,KhId,HtDd,Zhuti,Hetonghao,Fangshi,Jine,Fenlei,Zhuangtai,KaishiRi,JieshuRi,Didian,QianYueKH,QianYueWF,QyShijian,Beizhu,Username,Realname,NowTimes,IfDel,Zbnummber)"
+                    + " output inserted.id values (@Number,@KhId,1,@Zhuti,@Hetonghao,@Fangshi,@Jine,@Fenlei,@Zhuangtai,@KaishiRi,@JieshuRi,@Didian,@QianYueKH,@QianYueWF,@QyShijian,@Beizhu,@Username,@Realname,@NowTimes,0,@Zbnummber)",
+                "@Number", Number.Text,
+                "@KhId", ToInt(KhId.SelectedValue),
+                "@Zhuti", Zhuti.Text,
+                "@Hetonghao", ToInt(Hetonghao.Text),
+                "@Fangshi", ToInt(Fangshi.SelectedValue),
+                "@Jine", ToDecimal(Jine.Text),
+                "@Fenlei", ToInt(Fenlei.SelectedValue),
+                "@Zhuangtai", ToInt(Zhuangtai.SelectedValue),
+                "@KaishiRi", ToDate(KaishiRi.Text),
+                "@JieshuRi", ToDate(JieshuRi.Text),
+                "@Didian", ToInt(DropDidian.SelectedValue),
+                "@QianYueKH", QianYueKH.Text,
+                "@QianYueWF", QianYueWF.Text,
+                "@QyShijian", ToDate(QyShijian.Text),
+                "@Beizhu", Beizhu.Text,
+                "@Username", Session["username"].ToString(),
+                "@Realname", Session["realname"].ToString(),
+                "@NowTimes", DateTime.Today,
+                "@Zbnummber", ToDecimal(Zengpings.Text));
+            List.ExeSql("insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values (@Biaoti,@HtDd,@Riqi,@CkId,1,'',@Username,@Realname)",
+                "@Biaoti", "销售 " + Zhuti.Text,
+                "@HtDd", id,
+                "@Riqi", ToDate(QyShijian.Text),
+                "@CkId", ToInt(DropDidian.SelectedValue),
+                "@Username", Session["username"].ToString(),
+                "@Realname", Session["realname"].ToString());
             List.InsertLog("新增合同[" + Zhuti.Text + "]", "我的合同");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='HeTong.aspx'</script>");
         }

@@ -27,23 +27,17 @@ namespace mivetia.HTDD.HuiKuanJL
             {
                 if (!this.Page.IsPostBack)
                 {
-                    using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                    using (SqlDataReader dr = List.GetList("select * from qp_crm_HuiKuanJH where id=@id", "@id", ToInt(Request.QueryString["id"])))
                     {
-                        conn.Open();
-                        SqlCommand cmd = new SqlCommand("select * from qp_crm_HuiKuanJH where id=@id", conn);
-                        cmd.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                        using (SqlDataReader dr = cmd.ExecuteReader())
+                        if (dr.Read())
                         {
-                            if (dr.Read())
-                            {
-                                HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
-                                HtDd.Text = dr["HtDd"].ToString();
-                                HuikuanRq.Text = DateTime.Parse(dr["HuikuanRq"].ToString()).ToShortDateString();
-                                if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null)
-                                    Qici.SelectedValue = dr["Qici"].ToString();
-                                Jine.Text = dr["Jine"].ToString();
-                                WbBeizhu.Text = dr["WbBeizhu"].ToString();
-                            }
+                            HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", dr["HtDd"].ToString());
+                            HtDd.Text = dr["HtDd"].ToString();
+                            HuikuanRq.Text = DateTime.Parse(dr["HuikuanRq"].ToString()).ToShortDateString();
+                            if (Qici.Items.FindByValue(dr["Qici"].ToString()) != null)
+                                Qici.SelectedValue = dr["Qici"].ToString();
+                            Jine.Text = dr["Jine"].ToString();
+                            WbBeizhu.Text = dr["WbBeizhu"].ToString();
                         }
                     }
                     //付款方式
@@ -84,29 +78,21 @@ namespace mivetia.HTDD.HuiKuanJL
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_HuiKuanJL (Username,Realname,NowTimes,HtDd,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu)"
-                    + " values (@Username,@Realname,@NowTimes,@HtDd,@HuikuanRq,@Qici,@Jine,@WbBeizhu,@Fapiao,@Fangshi,@Fenlei,@Beizhu)", conn);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Session["realname"].ToString());
-                cmd.Parameters.AddWithValue("@NowTimes", DateTime.Today);
-                cmd.Parameters.AddWithValue("@HtDd", ToInt(HtDd.Text));
-                cmd.Parameters.AddWithValue("@HuikuanRq", ToDate(HuikuanRq.Text));
-                cmd.Parameters.AddWithValue("@Qici", Qici.SelectedValue);
-                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
-                cmd.Parameters.AddWithValue("@WbBeizhu", WbBeizhu.Text);
-                cmd.Parameters.AddWithValue("@Fapiao", ToInt(Fapiao.SelectedValue));
-                cmd.Parameters.AddWithValue("@Fangshi", ToInt(Fangshi.SelectedValue));
-                cmd.Parameters.AddWithValue("@Fenlei", ToInt(Fenlei.SelectedValue));
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.ExecuteNonQuery();
-
-                SqlCommand jh = new SqlCommand("update qp_crm_HuiKuanJH set Huikuan=2 where id=@id", conn);
-                jh.Parameters.AddWithValue("@id", ToInt(Request.QueryString["id"]));
-                jh.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_HuiKuanJL (Username,Realname,NowTimes,HtDd,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu)"
+                    + " values (@Username,@Realname,@NowTimes,@HtDd,@HuikuanRq,@Qici,@Jine,@WbBeizhu,@Fapiao,@Fangshi,@Fenlei,@Beizhu)",
+                "@Username", Session["username"].ToString(),
+                "@Realname", Session["realname"].ToString(),
+                "@NowTimes", DateTime.Today,
+                "@HtDd", ToInt(HtDd.Text),
+                "@HuikuanRq", ToDate(HuikuanRq.Text),
+                "@Qici", Qici.SelectedValue,
+                "@Jine", ToDecimal(Jine.Text),
+                "@WbBeizhu", WbBeizhu.Text,
+                "@Fapiao", ToInt(Fapiao.SelectedValue),
+                "@Fangshi", ToInt(Fangshi.SelectedValue),
+                "@Fenlei", ToInt(Fenlei.SelectedValue),
+                "@Beizhu", Beizhu.Text);
+            List.ExeSql("update qp_crm_HuiKuanJH set Huikuan=2 where id=@id", "@id", ToInt(Request.QueryString["id"]));
             List.InsertLog("新增回款记录", "合同/订单");
             Response.Write("<script language=javascript>alert('提交成功！');if (window.opener) window.opener.location.reload();window.close();</script>");
         }

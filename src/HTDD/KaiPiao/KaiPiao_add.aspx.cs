@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Web;
 using System.Web.UI;
@@ -64,25 +63,20 @@ namespace mivetia.HTDD.KaiPiao
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_KaiPiao (Username,Realname,NowTimes,HtDd,Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values (@Username,@Realname,@NowTimes,@HtDd,@Neirong,@Leixing,@Jine,@Haoma,@Riqi,@Qici,@JingShouren,@Huikuan,@Beizhu)", conn);
-                cmd.Parameters.AddWithValue("@Username", Session["username"].ToString());
-                cmd.Parameters.AddWithValue("@Realname", Session["realname"].ToString());
-                cmd.Parameters.AddWithValue("@NowTimes", DateTime.Today);
-                cmd.Parameters.AddWithValue("@HtDd", ToInt(HtDd.Text));
-                cmd.Parameters.AddWithValue("@Neirong", Neirong.Text);
-                cmd.Parameters.AddWithValue("@Leixing", ToInt(Leixing.SelectedValue));
-                cmd.Parameters.AddWithValue("@Jine", ToDecimal(Jine.Text));
-                cmd.Parameters.AddWithValue("@Haoma", Haoma.Text);
-                cmd.Parameters.AddWithValue("@Riqi", ToDate(Riqi.Text));
-                cmd.Parameters.AddWithValue("@Qici", Qici.SelectedValue);
-                cmd.Parameters.AddWithValue("@JingShouren", JingShouren.Text);
-                cmd.Parameters.AddWithValue("@Huikuan", ToInt(Huikuan.SelectedValue));
-                cmd.Parameters.AddWithValue("@Beizhu", Beizhu.Text);
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_KaiPiao (Username,Realname,NowTimes,HtDd,Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values (@Username,@Realname,@NowTimes,@HtDd,@Neirong,@Leixing,@Jine,@Haoma,@Riqi,@Qici,@JingShouren,@Huikuan,@Beizhu)",
+                "@Username", Session["username"].ToString(),
+                "@Realname", Session["realname"].ToString(),
+                "@NowTimes", DateTime.Today,
+                "@HtDd", ToInt(HtDd.Text),
+                "@Neirong", Neirong.Text,
+                "@Leixing", ToInt(Leixing.SelectedValue),
+                "@Jine", ToDecimal(Jine.Text),
+                "@Haoma", Haoma.Text,
+                "@Riqi", ToDate(Riqi.Text),
+                "@Qici", Qici.SelectedValue,
+                "@JingShouren", JingShouren.Text,
+                "@Huikuan", ToInt(Huikuan.SelectedValue),
+                "@Beizhu", Beizhu.Text);
             List.InsertLog("新增开票记录", "合同/订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='KaiPiao.aspx'</script>");
         }

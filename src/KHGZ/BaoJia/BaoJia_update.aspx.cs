@@ -25,29 +25,23 @@ namespace mivetia.KHGZ.BaoJia
             {
                 BindAttribute();
                 list.Bind_DropDownList_kong(normalcontent, "select realname from qp_crm_Username where  1=1", "realname", "realname");
-                using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                using (SqlDataReader dr = List.GetList("select * from qp_crm_BaoJia where id=@id", "@id", RecordId()))
                 {
-                    conn.Open();
-                    SqlCommand cmd = new SqlCommand("select * from qp_crm_BaoJia where id=@id", conn);
-                    cmd.Parameters.AddWithValue("@id", RecordId());
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    if (dr.Read())
                     {
-                        if (dr.Read())
-                        {
-                            Zhuti.Text = dr["Zhuti"].ToString();
-                            KhId.Text = dr["KhId"].ToString();
-                            KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
-                            CpId.Text = dr["CpId"].ToString();
-                            CpName.Text = List.TypeCodecrm("Mingcheng", "qp_crm_ChangPin", dr["CpId"].ToString());
-                            Baojia.Text = dr["Baojia"].ToString();
-                            Shijian.Text = dr["Shijian"] == DBNull.Value ? "" : Convert.ToDateTime(dr["Shijian"]).ToShortDateString();
-                            Jieshouren.Text = dr["Jieshouren"].ToString();
-                            BaoJiaren.Text = dr["BaoJiaren"].ToString();
-                            Jiaofu.Text = dr["Jiaofu"].ToString();
-                            Fukuan.Text = dr["Fukuan"].ToString();
-                            Yunshu.Text = dr["Yunshu"].ToString();
-                            Beizhu.Text = dr["Beizhu"].ToString();
-                        }
+                        Zhuti.Text = dr["Zhuti"].ToString();
+                        KhId.Text = dr["KhId"].ToString();
+                        KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
+                        CpId.Text = dr["CpId"].ToString();
+                        CpName.Text = List.TypeCodecrm("Mingcheng", "qp_crm_ChangPin", dr["CpId"].ToString());
+                        Baojia.Text = dr["Baojia"].ToString();
+                        Shijian.Text = dr["Shijian"] == DBNull.Value ? "" : Convert.ToDateTime(dr["Shijian"]).ToShortDateString();
+                        Jieshouren.Text = dr["Jieshouren"].ToString();
+                        BaoJiaren.Text = dr["BaoJiaren"].ToString();
+                        Jiaofu.Text = dr["Jiaofu"].ToString();
+                        Fukuan.Text = dr["Fukuan"].ToString();
+                        Yunshu.Text = dr["Yunshu"].ToString();
+                        Beizhu.Text = dr["Beizhu"].ToString();
                     }
                 }
             }
@@ -72,24 +66,19 @@ namespace mivetia.KHGZ.BaoJia
             int.TryParse(KhId.Text, out khId);
             int.TryParse(CpId.Text, out cpId);
             DateTime shijian;
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_BaoJia set Zhuti=@zhuti,KhId=@khid,CpId=@cpid,Shijian=@shijian,Baojia=@baojia,Jieshouren=@jieshouren,BaoJiaren=@baojiaren,Jiaofu=@jiaofu,Fukuan=@fukuan,Yunshu=@yunshu,Beizhu=@beizhu where id=@id", conn);
-                cmd.Parameters.AddWithValue("@zhuti", Zhuti.Text);
-                cmd.Parameters.AddWithValue("@khid", khId);
-                cmd.Parameters.AddWithValue("@cpid", cpId);
-                cmd.Parameters.AddWithValue("@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value);
-                cmd.Parameters.AddWithValue("@baojia", Baojia.Text);
-                cmd.Parameters.AddWithValue("@jieshouren", Jieshouren.Text);
-                cmd.Parameters.AddWithValue("@baojiaren", BaoJiaren.Text);
-                cmd.Parameters.AddWithValue("@jiaofu", Jiaofu.Text);
-                cmd.Parameters.AddWithValue("@fukuan", Fukuan.Text);
-                cmd.Parameters.AddWithValue("@yunshu", Yunshu.Text);
-                cmd.Parameters.AddWithValue("@beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@id", RecordId());
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_BaoJia set Zhuti=@zhuti,KhId=@khid,CpId=@cpid,Shijian=@shijian,Baojia=@baojia,Jieshouren=@jieshouren,BaoJiaren=@baojiaren,Jiaofu=@jiaofu,Fukuan=@fukuan,Yunshu=@yunshu,Beizhu=@beizhu where id=@id",
+                "@zhuti", Zhuti.Text,
+                "@khid", khId,
+                "@cpid", cpId,
+                "@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value,
+                "@baojia", Baojia.Text,
+                "@jieshouren", Jieshouren.Text,
+                "@baojiaren", BaoJiaren.Text,
+                "@jiaofu", Jiaofu.Text,
+                "@fukuan", Fukuan.Text,
+                "@yunshu", Yunshu.Text,
+                "@beizhu", Beizhu.Text,
+                "@id", RecordId());
             List.InsertLog("修改报价记录[" + Zhuti.Text + "]", "报价记录");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='BaoJia.aspx'</script>");
         }

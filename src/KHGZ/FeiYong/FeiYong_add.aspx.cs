@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
 
 namespace mivetia.KHGZ.FeiYong
 {
@@ -46,21 +45,16 @@ namespace mivetia.KHGZ.FeiYong
             int.TryParse(KhId.Text, out khId);
             int.TryParse(Leibie.SelectedValue, out leibie);
             DateTime shijian;
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("insert into qp_crm_FeiYong (KhId,Shijian,jine,Piaoshu,Leibie,Yongtu,Beizhu,Zhuangtai,Username,Realname,NowTimes) values (@khid,@shijian,@jine,@piaoshu,@leibie,@yongtu,@beizhu,1,@username,@realname,getdate())", conn);
-                cmd.Parameters.AddWithValue("@khid", khId);
-                cmd.Parameters.AddWithValue("@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value);
-                cmd.Parameters.AddWithValue("@jine", jineValue);
-                cmd.Parameters.AddWithValue("@piaoshu", Piaoshu.Text);
-                cmd.Parameters.AddWithValue("@leibie", leibie);
-                cmd.Parameters.AddWithValue("@yongtu", Yongtu.Text);
-                cmd.Parameters.AddWithValue("@beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@username", Convert.ToString(Session["username"]));
-                cmd.Parameters.AddWithValue("@realname", Convert.ToString(Session["realname"]));
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("insert into qp_crm_FeiYong (KhId,Shijian,jine,Piaoshu,Leibie,Yongtu,Beizhu,Zhuangtai,Username,Realname,NowTimes) values (@khid,@shijian,@jine,@piaoshu,@leibie,@yongtu,@beizhu,1,@username,@realname,getdate())",
+                "@khid", khId,
+                "@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value,
+                "@jine", jineValue,
+                "@piaoshu", Piaoshu.Text,
+                "@leibie", leibie,
+                "@yongtu", Yongtu.Text,
+                "@beizhu", Beizhu.Text,
+                "@username", Convert.ToString(Session["username"]),
+                "@realname", Convert.ToString(Session["realname"]));
             List.InsertLog("新增销售费用[" + KhName.Text + "]", "销售费用");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='FeiYong.aspx'</script>");
         }

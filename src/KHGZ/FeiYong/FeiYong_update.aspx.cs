@@ -25,25 +25,19 @@ namespace mivetia.KHGZ.FeiYong
             {
                 list.Bind_DropDownList_kong(Leibie, "select * from qp_crm_DataFile where type=16 and ifdel=0", "id", "Name");
                 BindAttribute();
-                using (SqlConnection conn = (SqlConnection)List.GetConnection())
+                using (SqlDataReader dr = List.GetList("select * from qp_crm_FeiYong where id=@id", "@id", RecordId()))
                 {
-                    conn.Open();
-                    SqlCommand cmd = new SqlCommand("select * from qp_crm_FeiYong where id=@id", conn);
-                    cmd.Parameters.AddWithValue("@id", RecordId());
-                    using (SqlDataReader dr = cmd.ExecuteReader())
+                    if (dr.Read())
                     {
-                        if (dr.Read())
-                        {
-                            KhId.Text = dr["KhId"].ToString();
-                            KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
-                            Shijian.Text = dr["Shijian"] == DBNull.Value ? "" : Convert.ToDateTime(dr["Shijian"]).ToShortDateString();
-                            jine.Text = dr["jine"].ToString();
-                            Piaoshu.Text = dr["Piaoshu"].ToString();
-                            if (Leibie.Items.FindByValue(dr["Leibie"].ToString()) != null)
-                                Leibie.SelectedValue = dr["Leibie"].ToString();
-                            Yongtu.Text = dr["Yongtu"].ToString();
-                            Beizhu.Text = dr["Beizhu"].ToString();
-                        }
+                        KhId.Text = dr["KhId"].ToString();
+                        KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
+                        Shijian.Text = dr["Shijian"] == DBNull.Value ? "" : Convert.ToDateTime(dr["Shijian"]).ToShortDateString();
+                        jine.Text = dr["jine"].ToString();
+                        Piaoshu.Text = dr["Piaoshu"].ToString();
+                        if (Leibie.Items.FindByValue(dr["Leibie"].ToString()) != null)
+                            Leibie.SelectedValue = dr["Leibie"].ToString();
+                        Yongtu.Text = dr["Yongtu"].ToString();
+                        Beizhu.Text = dr["Beizhu"].ToString();
                     }
                 }
             }
@@ -73,20 +67,15 @@ namespace mivetia.KHGZ.FeiYong
             int.TryParse(KhId.Text, out khId);
             int.TryParse(Leibie.SelectedValue, out leibie);
             DateTime shijian;
-            using (SqlConnection conn = (SqlConnection)List.GetConnection())
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand("update qp_crm_FeiYong set KhId=@khid,Shijian=@shijian,jine=@jine,Piaoshu=@piaoshu,Leibie=@leibie,Yongtu=@yongtu,Beizhu=@beizhu where id=@id", conn);
-                cmd.Parameters.AddWithValue("@khid", khId);
-                cmd.Parameters.AddWithValue("@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value);
-                cmd.Parameters.AddWithValue("@jine", jineValue);
-                cmd.Parameters.AddWithValue("@piaoshu", Piaoshu.Text);
-                cmd.Parameters.AddWithValue("@leibie", leibie);
-                cmd.Parameters.AddWithValue("@yongtu", Yongtu.Text);
-                cmd.Parameters.AddWithValue("@beizhu", Beizhu.Text);
-                cmd.Parameters.AddWithValue("@id", RecordId());
-                cmd.ExecuteNonQuery();
-            }
+            List.ExeSql("update qp_crm_FeiYong set KhId=@khid,Shijian=@shijian,jine=@jine,Piaoshu=@piaoshu,Leibie=@leibie,Yongtu=@yongtu,Beizhu=@beizhu where id=@id",
+                "@khid", khId,
+                "@shijian", DateTime.TryParse(Shijian.Text, out shijian) ? (object)shijian : DBNull.Value,
+                "@jine", jineValue,
+                "@piaoshu", Piaoshu.Text,
+                "@leibie", leibie,
+                "@yongtu", Yongtu.Text,
+                "@beizhu", Beizhu.Text,
+                "@id", RecordId());
             List.InsertLog("修改销售费用[" + KhName.Text + "]", "销售费用");
             Response.Write("<script language=javascript>alert('提交成功！');if (window.opener) window.close(); else window.location.href='FeiYong.aspx';</script>");
         }

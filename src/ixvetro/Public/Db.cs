@@ -124,11 +124,11 @@ namespace ixvetro.Public
         }
 
         /// <summary>
-        /// 执行带 output inserted.id 的插入语句，返回新记录的id
+        /// 执行带 output inserted.id 的插入语句，返回新记录的id；参数按“名称, 值”成对给出
         /// </summary>
-        public long ExeSqlid(string sql)
+        public long ExeSqlid(string sql, params object[] nameValues)
         {
-            object id = Scalar(sql);
+            object id = Scalar(sql, nameValues);
             return id == null || id == DBNull.Value ? 0 : Convert.ToInt64(id);
         }
 
