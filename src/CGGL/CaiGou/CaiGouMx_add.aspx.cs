@@ -42,7 +42,7 @@ namespace mivetia.CGGL.CaiGou
             //插入
             string sql = "insert into qp_crm_CaiGouMx (Username,Realname,NowTimes,CgId,"
                 + "CpId,ShijianJh,ShijianSj,Danjia,Shuliang,Zhekou,Zongjia,Chuku,Beizhu,JfJL) values ('"
-                 + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString()
+                 + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString()
                  + "','" + List.GetFormatStr(Request.QueryString["id"].ToString())
                  + "','" + List.GetFormatStr(CpId.Text)
                  + "','" + List.GetFormatStr(ShijianJh.Text)
