@@ -110,7 +110,7 @@ namespace mivetia.CGGL.CaiGou
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string Sql = "  Delete from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+            string Sql = "  Delete from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Username='" + Session["username"] + "'";
             List.ExeSql(Sql);
 
             List.InsertLog("删除采购订单[" + Zhuti.Text + "]", "采购订单");
