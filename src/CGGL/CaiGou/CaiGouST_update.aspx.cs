@@ -21,6 +21,7 @@ namespace mivetia.CGGL.CaiGou
             if (Session["username"] == null) //用户未登录
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else                               //用户已登录
             {
@@ -80,6 +81,11 @@ namespace mivetia.CGGL.CaiGou
             {
                 string fileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string extendName = System.IO.Path.GetExtension(fileName);
+                if (List.IsScriptFile(fileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random rm = new Random();
                 string suiji = rm.Next(10000).ToString();
                 rename = (DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + suiji);

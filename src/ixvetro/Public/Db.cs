@@ -232,6 +232,17 @@ namespace ixvetro.Public
                 "@name", name, "@newname", newName, "@key", keyField, "@username", SessionValue("username"), "@realname", SessionValue("realname"));
         }
 
+        private static readonly string[] ScriptExtensions = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".asa", ".axd", ".cdx", ".cer", ".config", ".cshtml", ".vbhtml", ".master", ".svc", ".soap", ".rem", ".xamlx", ".shtml", ".shtm", ".stm", ".htr", ".idc" };
+
+        /// <summary>
+        /// 附件是否为服务器会执行的类型（存在站点目录下，不收）
+        /// </summary>
+        public bool IsScriptFile(string fileName)
+        {
+            string ext = System.IO.Path.GetExtension((fileName ?? "").TrimEnd('.', ' ')).ToLowerInvariant();
+            return ext.Contains(":") || Array.IndexOf(ScriptExtensions, ext) >= 0;
+        }
+
         /// <summary>
         /// 在Label中列出某记录的附件链接
         /// </summary>
