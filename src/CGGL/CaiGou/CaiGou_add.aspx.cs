@@ -94,6 +94,11 @@ public class CaiGou_add : System.Web.UI.Page
             string FileNameOld = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
             //获取文件后缀
             string ExtName = System.IO.Path.GetExtension(FileNameOld);
+            if (List.IsScriptFile(FileNameOld))
+            {
+                Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                return;
+            }
 
             //取得随机码
             Random ran = new Random();
