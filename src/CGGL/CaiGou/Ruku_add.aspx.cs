@@ -58,8 +58,10 @@ namespace mivetia.CGGL.CaiGou
             dr = List.GetList(sql2);
             if (dr.Read())
             {
+                string newId = dr["id"].ToString();
+                dr.Close();
                 List.InsertLog("新增采购入库：" + this.Biaoti.Text + "", "采购入库");
-                Response.Redirect("RuKuMx.aspx?id=" + dr["id"].ToString() + "");
+                Response.Redirect("RuKuMx.aspx?id=" + newId + "");
             }
             dr.Close();
         }
