@@ -67,6 +67,7 @@ namespace mivetia.CGGL.FuKuanJL
               {
 
                   Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                  Response.End();
               }
               else
               {
