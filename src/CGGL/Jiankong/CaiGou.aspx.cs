@@ -102,14 +102,14 @@ namespace mivetia.CGGL.Jiankong {
             string Sql11 = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.GysId,A.Riqi,A.Jine,A.Fenlei,A.Zhuangtai," +
                 "B.Name as FenleiName,C.ZhuJi as GysName from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " +
                 " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where" +
-                "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  and" +
+                "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  and" +
                 "  C.IfDel=0 and A.IfDel=0";
             string strClass = Sql11 + SqlCreate;
 
             //统计总数量
             string AllShuliangSql = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " +
                 " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0" +
-                "  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  " + SqlCreate + " ";
+                "  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  " + SqlCreate + " ";
             SqlDataReader AllShuliang = List.GetList(AllShuliangSql);
             if (AllShuliang != null && AllShuliang.Read())
             {
@@ -142,7 +142,7 @@ namespace mivetia.CGGL.Jiankong {
                 " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id" +
                 "  inner join [qp_crm_FuKuanJL] as [D] on [D].[CgId] = [A].id" +
                 "  where C.IfDel=0 and A.IfDel=0" +
-                "  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 " + SqlCreate + " ";
+                "  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 " + SqlCreate + " ";
             SqlDataReader AllHuiKuan = List.GetList(AllHuiKuanSql);
             if (AllHuiKuan != null && AllHuiKuan.Read())
             {
@@ -172,7 +172,7 @@ namespace mivetia.CGGL.Jiankong {
 
             string Sql111 = "select count(A.id) from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " +
                " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0" +
-               " and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+               " and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             string strClassCount = Sql111 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(strClassCount) + "";
 
