@@ -48,7 +48,10 @@ namespace mivetia.CGGL.Jiankong
                         dr.Close();
                     }
                 }
-                DataBindToGridview("order by id desc");
+                if (this.ViewState["id"] != null)
+                {
+                    DataBindToGridview("order by id desc");
+                }
             }
         }
         public void DataBindToGridview(string Sqlsort)
