@@ -35,7 +35,7 @@ namespace mivetia.Customer
                     System.Data.SqlClient.SqlDataReader dr = List.GetList(sSql);
                     if (dr != null && dr.Read())
                     {
-                        Titles.Text = dr["Titles"].ToString();
+                        Titles.Text = HttpUtility.HtmlEncode(dr["Titles"].ToString());
                         Content.Text = List.TbToLb(dr["Content"].ToString());
                         LeiBie.Text = dr["LeiBie"].ToString().Replace("1", "日报").Replace("2", "周报").Replace("3", "月报");
                         NowTimes.Text = DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
@@ -54,6 +54,7 @@ namespace mivetia.Customer
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null) return;
             string sSql = "insert into qp_crm_BaoGaoLy " +
                 " (KeyId,Content,Username,Realname,NowTimes) " +
                 " values " +
