@@ -138,6 +138,9 @@ namespace mivetia.Customer
             {
                 CreateMidSql += " and A.zixunri<='" + SqlStr(TextZi2.Text) + "'";
             }
+            if (RadioButton1.Checked) { dianhuaq = 3; } else if (RadioButton2.Checked) { dianhuaq = 1; } else if (RadioButton3.Checked) { dianhuaq = 2; }
+            if (RadioButton4.Checked) { bingqi = 1; } else if (RadioButton5.Checked) { bingqi = 2; } else if (RadioButton6.Checked) { bingqi = 3; }
+            if (RadioButton7.Checked) { bishu = 1; } else if (RadioButton8.Checked) { bishu = 2; } else if (RadioButton9.Checked) { bishu = 3; } else if (RadioButton10.Checked) { bishu = 4; }
             if (dianhuaq != 0)
             {
                 CreateMidSql = CreateMidSql + " and  A.JiaZhiPg=" + dianhuaq;
