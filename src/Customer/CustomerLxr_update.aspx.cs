@@ -22,6 +22,7 @@ namespace mivetia.Customer
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -40,11 +41,11 @@ namespace mivetia.Customer
                             KhName.Text = List.TypeCode("qp_crm_Customer",sqldr["KhId"].ToString());
                             KhId.Text = sqldr["KhId"].ToString();
                             XingMing.Text = sqldr["XingMing"].ToString();
-                            XingBie.SelectedValue = sqldr["XingBie"].ToString();
-                            FenLei.SelectedValue = sqldr["FenLei"].ToString();
+                            SetSelected(XingBie, sqldr["XingBie"].ToString());
+                            SetSelected(FenLei, sqldr["FenLei"].ToString());
                             Yewu.Text = sqldr["Yewu"].ToString();
                             Chengwei.Text = sqldr["Chengwei"].ToString();
-                            Leixing.SelectedValue = sqldr["Leixing"].ToString();
+                            SetSelected(Leixing, sqldr["Leixing"].ToString());
                             Buwen.Text = sqldr["Buwen"].ToString();
                             Zhiwu.Text = sqldr["Zhiwu"].ToString();
                             Dianhu.Text = sqldr["Dianhu"].ToString();
@@ -78,6 +79,14 @@ namespace mivetia.Customer
  
             string all = "select * from qp_crm_DataFile where type=9 and ifdel=0";
             list.Bind_DropDownList_kong(FenLei, all, "id", "Name");
+        }
+
+        private void SetSelected(ListControl ddl, string value)
+        {
+            if (ddl.Items.FindByValue(value) != null)
+            {
+                ddl.SelectedValue = value;
+            }
         }
 
 
