@@ -73,10 +73,11 @@ namespace mivetia.Customer
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {
-                if (Request.QueryString["tele"] != null)
+                if (!this.Page.IsPostBack && Request.QueryString["tele"] != null)
                 {
                     Dianhua.Text = Request.QueryString["tele"];
                 }
@@ -253,6 +254,11 @@ namespace mivetia.Customer
             {
                 string thisFileName = Path.GetFileName(this.uploadFile.PostedFile.FileName);
                 string expandfilename = Path.GetExtension(thisFileName);
+                if (List.IsScriptFile(thisFileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random random = new Random();
                 string randomno = random.Next(10000).ToString();
                 filenamesl = "" + DateTime.Now.Year.ToString() + "" + DateTime.Now.Month.ToString() + "" + DateTime.Now.Day.ToString() + "" + DateTime.Now.Hour.ToString() + "" + DateTime.Now.Minute.ToString() + "" + DateTime.Now.Second.ToString() + "" + DateTime.Now.Millisecond.ToString() + "" + randomno + "";
