@@ -27,6 +27,7 @@ namespace mivetia.Customer
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (!this.Page.IsPostBack)
@@ -249,6 +250,11 @@ namespace mivetia.Customer
             {
                 string allName = Path.GetFileName(uploadFile.PostedFile.FileName);
                 string extendName = Path.GetExtension(allName);
+                if (List.IsScriptFile(allName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random rnd = new Random();
                 string randomss = rnd.Next(10000).ToString();
                 rondom = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() +
