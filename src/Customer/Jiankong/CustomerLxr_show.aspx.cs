@@ -24,7 +24,7 @@ namespace mivetia.Customer.Jiankong
             {
                 if (!this.Page.IsPostBack)
                 {
-                    string sql = "select A.* from [qp_crm_CustomerLxr] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    string sql = "select A.* from [qp_crm_CustomerLxr] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0 and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                     SqlDataReader dr;
                     dr = List.GetList(sql);
                     if (dr != null && dr.Read())
