@@ -71,7 +71,7 @@ namespace mivetia.Customer.Jiankong
         public void DataBindToGridview()
         {
             Label1.Text = null;
-            string strSql = "select * from qp_crm_BaoGaoLy where KeyId='" + List.GetFormatStr(Request.QueryString["id"]) + "' order by id desc";
+            string strSql = "select * from qp_crm_BaoGaoLy where KeyId='" + List.GetFormatStr(Request.QueryString["id"]) + "' and exists (select b.id from qp_crm_BaoGao b where b.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(','+b.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')+',') > 0) order by id desc";
             System.Data.SqlClient.SqlDataReader list1 = List.GetList(strSql);
             while (list1.Read())
             {
