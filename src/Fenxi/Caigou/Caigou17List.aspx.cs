@@ -60,7 +60,7 @@ namespace mivetia.Fenxi.Caigou
                 System.Data.SqlClient.SqlDataReader RyList = List.GetList(sql);
                 while (RyList.Read())
                 {
-                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + RyList["realname"] + "</td>";
+                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + HttpUtility.HtmlEncode(RyList["realname"].ToString()) + "</td>";
 
                     decimal countrymxRY = 0;
                     sql1 = "select * from qp_crm_FenxiMonth where id<=(select id from qp_crm_FenxiMonth where ProMonth='" + SqlText(Request.QueryString["EMonth"].ToString()) + "' and ProYear='" + SqlText(Request.QueryString["EYear"].ToString()) + "')  and  id>=(select id from qp_crm_FenxiMonth where ProMonth='" + SqlText(Request.QueryString["SMonth"].ToString()) + "' and ProYear='" + SqlText(Request.QueryString["SYear"].ToString()) + "')   order by id asc";
@@ -87,11 +87,11 @@ namespace mivetia.Fenxi.Caigou
                             ViewState["count_ry_tj"] = "0";
                         }
                         RydrShuliang.Close();
-                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&username=" + RyList["username"] + "&Key=2&Year=" + RyList2["ProYear"] + "&Month=" + RyList2["ProMonth"] + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'>" + ViewState["count_ry_tj"].ToString() + "</a></td>";
+                        mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&username=" + HttpUtility.UrlEncode(RyList["username"].ToString()) + "&Key=2&Year=" + RyList2["ProYear"] + "&Month=" + RyList2["ProMonth"] + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'>" + ViewState["count_ry_tj"].ToString() + "</a></td>";
                         countrymxRY = countrymxRY + Decimal.Parse("" + Decimal.Parse(ViewState["count_ry_tj"].ToString()) + "");
                     }
                     RyList2.Close();
-                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&username=" + RyList["username"] + "&Key=3&SYear=" + Request.QueryString["SYear"].ToString() + "&SMonth=" + Request.QueryString["SMonth"].ToString() + "&EYear=" + Request.QueryString["EYear"].ToString() + "&EMonth=" + Request.QueryString["EMonth"].ToString() + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b>" + countrymxRY.ToString() + "</b></a></td>";
+                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&username=" + HttpUtility.UrlEncode(RyList["username"].ToString()) + "&Key=3&SYear=" + HttpUtility.UrlEncode(Request.QueryString["SYear"].ToString()) + "&SMonth=" + HttpUtility.UrlEncode(Request.QueryString["SMonth"].ToString()) + "&EYear=" + HttpUtility.UrlEncode(Request.QueryString["EYear"].ToString()) + "&EMonth=" + HttpUtility.UrlEncode(Request.QueryString["EMonth"].ToString()) + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b>" + countrymxRY.ToString() + "</b></a></td>";
                 }
                 RyList.Close();
 
@@ -137,7 +137,7 @@ namespace mivetia.Fenxi.Caigou
                     RyList4.Close();
 
 
-                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&UserId=" + Request.QueryString["UserId"].ToString() + "&&Key=4&Year=" + RyList3["ProYear"] + "&Month=" + RyList3["ProMonth"] + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + countrymx.ToString() + "</font></b></a></td>";
+                    mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&UserId=" + HttpUtility.UrlEncode(Request.QueryString["UserId"].ToString()) + "&&Key=4&Year=" + RyList3["ProYear"] + "&Month=" + RyList3["ProMonth"] + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + countrymx.ToString() + "</font></b></a></td>";
                 }
                 RyList3.Close();
 
@@ -163,7 +163,7 @@ namespace mivetia.Fenxi.Caigou
                     ViewState["countalls"] = "0";
                 }
                 RydrqyShuliang.Close();
-                mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&Key=5&UserId=" + Request.QueryString["UserId"].ToString() + "&SYear=" + Request.QueryString["SYear"].ToString() + "&SMonth=" + Request.QueryString["SMonth"].ToString() + "&EYear=" + Request.QueryString["EYear"].ToString() + "&EMonth=" + Request.QueryString["EMonth"].ToString() + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + ViewState["countalls"] + "</font></b></a></td></tr>";
+                mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"FuKuanJH.aspx?tmp=\"+num+\"&Key=5&UserId=" + HttpUtility.UrlEncode(Request.QueryString["UserId"].ToString()) + "&SYear=" + HttpUtility.UrlEncode(Request.QueryString["SYear"].ToString()) + "&SMonth=" + HttpUtility.UrlEncode(Request.QueryString["SMonth"].ToString()) + "&EYear=" + HttpUtility.UrlEncode(Request.QueryString["EYear"].ToString()) + "&EMonth=" + HttpUtility.UrlEncode(Request.QueryString["EMonth"].ToString()) + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'><b><font color=red>" + ViewState["countalls"] + "</font></b></a></td></tr>";
                 mx.Text += "</table>";
             }
         }
