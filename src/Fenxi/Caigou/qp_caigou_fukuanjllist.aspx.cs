@@ -130,7 +130,7 @@ namespace mivetia.Fenxi.Caigou
                 SqlDataReader Rs = List.GetList(RencaiId);
                 while (Rs.Read())
                 {
-                    nameList = nameList + "'" + Rs["username"] + "',";
+                    nameList = nameList + "'" + Rs["username"].ToString().Replace("'", "''") + "',";
                     Cpt = Cpt + "" + Rs["realname"] + ",";
                 }
                 Rs.Close();
@@ -157,7 +157,7 @@ namespace mivetia.Fenxi.Caigou
                 SqlDataReader Rs = List.GetList(RencaiId);
                 while (Rs.Read())
                 {
-                    nameList = nameList + "'" + Rs["username"] + "',";
+                    nameList = nameList + "'" + Rs["username"].ToString().Replace("'", "''") + "',";
                     Cpt = Cpt + "" + Rs["realname"] + ",";
                 }
                 Rs.Close();
