@@ -103,7 +103,7 @@ namespace mivetia.Fenxi.Customer
                 SqlDataReader drr = List.GetList(strSq);
                 while (drr.Read())
                 {
-                    users += "'" + drr["username"] + "',";
+                    users += "'" + drr["username"].ToString().Replace("'", "''") + "',";
                     use += "" + drr["realname"] + ",";
                 }
                 drr.Close();
@@ -124,7 +124,7 @@ namespace mivetia.Fenxi.Customer
                 SqlDataReader drr = List.GetList(strSq);
                 while (drr.Read())
                 {
-                    users += "'" + drr["username"] + "',";
+                    users += "'" + drr["username"].ToString().Replace("'", "''") + "',";
                     use += "" + drr["realname"] + ",";
                 }
                 drr.Close();
