@@ -55,7 +55,7 @@ namespace mivetia.Fenxi.Customer
 
                                 Decimal p = Decimal.Round(Decimal.Parse(counts) / Decimal.Parse(zi), 2) * 100;
 
-                                ViewState["showlb"] = ViewState["showlb"] + @"<tr><td class=""newtd2""><div align=""center"">" + rentsr["realname"].ToString() + @"</div></td><td class=""newtd2""><div align=""center"">" + counts + @"</div></td> <td align=left class=""newtd2""> <img src=""/images/bar2.gif"" width=""" + p + @" * 2"" height=""11""/>" + p + @"%</td><td class=""newtd2""><div align=""center""><a href=""javascript:void(0)"" onclick=""openfrom('username=" + rentsr["username"].ToString() + @"')"">详情</a></div></td> </tr>";
+                                ViewState["showlb"] = ViewState["showlb"] + @"<tr><td class=""newtd2""><div align=""center"">" + HttpUtility.HtmlEncode(rentsr["realname"].ToString()) + @"</div></td><td class=""newtd2""><div align=""center"">" + counts + @"</div></td> <td align=left class=""newtd2""> <img src=""/images/bar2.gif"" width=""" + p + @" * 2"" height=""11""/>" + p + @"%</td><td class=""newtd2""><div align=""center""><a href=""javascript:void(0)"" onclick=""openfrom('username=" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(rentsr["username"].ToString())) + @"')"">详情</a></div></td> </tr>";
 
                             }
                             rentsr.Close();
