@@ -43,14 +43,14 @@ namespace mivetia.Fenxi.Gengzong
                     list.Bind_DropDownList_nothing(EMonth, sql4, "ProMonth", "ProMonth");
                     //给查询的添加判断空事件
                     Button2.Attributes["onclick"] = "javascript:return check_form();";
-					// This must follow the binding above, because the current year and month have
-					// to be among the bound values. If qp_crm_FenxiMonth lacks one of them,
-					// setting SelectedValue throws. Months are unpadded, for example "3", not
+					// This must follow the binding above, because the current year and month are
+					// looked up among the bound values. If qp_crm_FenxiMonth lacks one of them,
+					// that list keeps its default selection. Months are unpadded, for example "3", not
 					// "03".
-					SYear.SelectedValue = DateTime.Now.Year.ToString();
-					SMonth.SelectedValue = DateTime.Now.Month.ToString();
-					EYear.SelectedValue = DateTime.Now.Year.ToString();
-					EMonth.SelectedValue = DateTime.Now.Month.ToString();
+					if (SYear.Items.FindByValue(DateTime.Now.Year.ToString()) != null) SYear.SelectedValue = DateTime.Now.Year.ToString();
+					if (SMonth.Items.FindByValue(DateTime.Now.Month.ToString()) != null) SMonth.SelectedValue = DateTime.Now.Month.ToString();
+					if (EYear.Items.FindByValue(DateTime.Now.Year.ToString()) != null) EYear.SelectedValue = DateTime.Now.Year.ToString();
+					if (EMonth.Items.FindByValue(DateTime.Now.Month.ToString()) != null) EMonth.SelectedValue = DateTime.Now.Month.ToString();
                 }
             }
         }
