@@ -54,7 +54,7 @@ namespace mivetia.Fenxi.Gengzong
                     SqlDataReader sdrname = List.GetList(selectname);
                     while (sdrname.Read())
                     {
-                        mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + sdrname["realname"] + "</td>";
+                        mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + HttpUtility.HtmlEncode(sdrname["realname"].ToString()) + "</td>";
                         decimal jishu = 0;
                         string mysqlcx = "select * from qp_crm_FenxiMonth where id<=(select id from qp_crm_FenxiMonth where ProMonth='" + SqlText(Request.QueryString["EMonth"]) + "' and ProYear='" + SqlText(Request.QueryString["EYear"]) + "')  and  id>=(select id from qp_crm_FenxiMonth where ProMonth='" + SqlText(Request.QueryString["SMonth"]) + "' and ProYear='" + SqlText(Request.QueryString["SYear"]) + "')   order by id asc";
                         SqlDataReader sdrcx = List.GetList(mysqlcx);
