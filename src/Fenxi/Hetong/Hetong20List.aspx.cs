@@ -81,7 +81,7 @@ namespace mivetia.Fenxi.Hetong
                                 }
                                 dr2o.Close();
                                 mx.Text += "<td align=\"center\" style=\"white-space: nowrap;\"><a href='javascript:void(0)' onclick='var num=Math.random();loc_x=(screen.availWidth-877)/2;loc_y=(screen.availHeight-600)/2;window.open (\"KaiPiao.aspx?tmp=\"+num+\"&Leixing=" + dr["id"] + "&Key=6&Year=" + drs["ProYear"] + "&Month=" + drs["ProMonth"] + "\", \"_blank\", \"height=600, width=877,toolbar=no, menubar=no, scrollbars=yes,resizable=yes,location=no, status=no,top=\"+loc_y+\",left=\"+loc_x+\"\")'>" + ViewState["count_ry_tj"] + "</a></td>";
-                                string ds = "" + Math.Round(decimal.Parse(ViewState["count_ry_tj"].ToString())) + "";
+                                string ds = "" + decimal.Parse(ViewState["count_ry_tj"].ToString()) + "";
                                 count += decimal.Parse(ds);
                             }
                             drs.Close();
