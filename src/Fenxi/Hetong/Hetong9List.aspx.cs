@@ -62,7 +62,7 @@ namespace mivetia.Fenxi.Hetong
                 SqlDataReader Ruser = List.GetList(strsqlUser);
                 while (Ruser.Read())
                 {
-                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + Ruser["realname"] + "</td>";
+                    mx.Text += "<tr onmouseover=\"javascript:setMouseOverColor(this);\" onmouseout=\"javascript:setMouseOutColor(this);\"  style=\"color: Black; background-color: #FBFCFE;\"><td align=\"center\" style=\"white-space: nowrap;\">" + HttpUtility.HtmlEncode(Ruser["realname"].ToString()) + "</td>";
                     decimal jine_all_ = 0;
                     string sqlmonth1 = "select * from qp_crm_FenxiMonth where id<=(select id from qp_crm_FenxiMonth where ProMonth='" + Request.QueryString["EMonth"].ToString() + "' and ProYear='" + Request.QueryString["EYear"].ToString() + "')  and  id>=(select id from qp_crm_FenxiMonth where ProMonth='" + Request.QueryString["SMonth"].ToString() + "' and ProYear='" + Request.QueryString["SYear"].ToString() + "')   order by id asc"; //筛选时间
                     SqlDataReader Rmonth1 = List.GetList(sqlmonth1);
