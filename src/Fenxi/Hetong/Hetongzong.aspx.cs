@@ -69,6 +69,11 @@ namespace mivetia.Fenxi.Hetong
 
                 GridView1.DataBind();
             }
+            else
+            {
+                GridView1.DataSource = myview;
+                GridView1.DataBind();
+            }
 
         }
 
