@@ -111,9 +111,9 @@ namespace mivetia.Fenxi.Hetong
                 // minus one day is 2024-02-29.
                 DateTime dt2 = DateTime.Parse("" + Request.QueryString["EYear"].ToString() + "-" + Request.QueryString["EMonth"].ToString() + "-01");
                 dt2 = dt2.AddMonths(1);
-                // The end date is turned into text with DateTime.ToString under the server's
-                // current culture. It also carries a 00:00:00 time part.
-                EAql = "" + midSql2 + dt2.AddDays(-1) + "";
+                // The end date is turned into text as yyyyMMdd, which SQL Server reads the same
+                // under any language or date format setting.
+                EAql = "" + midSql2 + dt2.AddDays(-1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "";
                 // BETWEEN against a midnight end date misses rows later on that day. The
                 // datediff(dd, ...)=0 checks add every row dated on the start or end day, whatever
                 // its time.
@@ -164,7 +164,7 @@ namespace mivetia.Fenxi.Hetong
 
                 DateTime dt = DateTime.Parse("" + Request.QueryString["EYear"].ToString() + "-" + Request.QueryString["EMonth"].ToString() + "-01");
                 dt = dt.AddMonths(1);
-                esql = "" + dt.AddDays(-1) + "";
+                esql = "" + dt.AddDays(-1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "";
 
                 S2Sql = "select username,realname  from qp_crm_Username where id in (" + SafeNumberList(Request.QueryString["UserId"]) + ")";
                 sdr2 = List.GetList(S2Sql);
@@ -194,7 +194,7 @@ namespace mivetia.Fenxi.Hetong
                 SSql = "" + SafeNumberList(Request.QueryString["SYear"].ToString()) + "-" + SafeNumberList(Request.QueryString["SMonth"].ToString()) + "-01";
                 DateTime dt2 = DateTime.Parse("" + Request.QueryString["EYear"].ToString() + "-" + Request.QueryString["EMonth"].ToString() + "-01");
                 dt2 = dt2.AddMonths(1);
-                EAql = "" + midSql2 + dt2.AddDays(-1) + "";
+                EAql = "" + midSql2 + dt2.AddDays(-1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "";
                 midSql += "  and A.Fenlei = '" + List.GetFormatStr(Request.QueryString["Fenlei"].ToString()) + "' and ((A.HuikuanRq between '" + SSql + "'and  '" + EAql + "') or datediff(dd,A.HuikuanRq,'" + SSql + "')=0 or datediff(dd,A.HuikuanRq,'" + EAql + "')=0) ";
                 this.ViewState["Title"] = "<font color=red>回款分类/月度统计，</font><font color=blue>分类：" + List.TypeCode("qp_crm_DataFile", Request.QueryString["Fenlei"].ToString()) + "，" + List.GetFormatStr(Request.QueryString["SYear"].ToString()) + "年" + List.GetFormatStr(Request.QueryString["SMonth"].ToString()) + "月&nbsp;至&nbsp;" + List.GetFormatStr(Request.QueryString["EYear"].ToString()) + "年" + List.GetFormatStr(Request.QueryString["EMonth"].ToString()) + "月，</font>";
             }
@@ -212,7 +212,7 @@ namespace mivetia.Fenxi.Hetong
                 SSql = "" + SafeNumberList(Request.QueryString["SYear"].ToString()) + "-" + SafeNumberList(Request.QueryString["SMonth"].ToString()) + "-01";
                 DateTime dt2 = DateTime.Parse("" + Request.QueryString["EYear"].ToString() + "-" + Request.QueryString["EMonth"].ToString() + "-01");
                 dt2 = dt2.AddMonths(1);
-                EAql = "" + midSql2 + dt2.AddDays(-1) + "";
+                EAql = "" + midSql2 + dt2.AddDays(-1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "";
 
                 midSql += " and ((A.HuikuanRq between '" + SSql + "'and  '" + EAql + "') or datediff(dd,A.HuikuanRq,'" + SSql + "')=0 or datediff(dd,A.HuikuanRq,'" + EAql + "')=0) ";
                 this.ViewState["Title"] = "<font color=red>回款分类/月度统计，</font><font color=blue>所有分类，" + List.GetFormatStr(Request.QueryString["SYear"].ToString()) + "年" + List.GetFormatStr(Request.QueryString["SMonth"].ToString()) + "月&nbsp;至&nbsp;" + List.GetFormatStr(Request.QueryString["EYear"].ToString()) + "年" + List.GetFormatStr(Request.QueryString["EMonth"].ToString()) + "月，</font>";
