@@ -280,6 +280,10 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             string strSort = "";
             // Each click flips one shared direction. The first click is descending, and the
             // direction carries over when another column is clicked.
@@ -304,6 +308,10 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void PagerButtonClick(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             try
             {
                 // CommandName is a 1-based page, so subtract one. Text that is not a number throws
@@ -325,6 +333,10 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void Button1_Click1(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             try
             {
                 int iPage;
