@@ -72,7 +72,7 @@ namespace mivetia.Fenxi.Shichang
                     System.Data.SqlClient.SqlDataReader drt = List.GetList(dtt);
                     while (drt.Read())
                     {
-                        string sql1 = "select count(A.id) from [qp_crm_ScHuodong] as [A] inner join [qp_crm_DataFile] as [D] on [A].[LeiXing] = [D].id where Year(A.Shijian)='" + drtt2["ProYear"] + "' and  Month(A.Shijian)='" + drtt2["ProMonth"] + "' and A.LeiXing='" + drt["id"] + "' and  CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                        string sql1 = "select count(A.id) from [qp_crm_ScHuodong] as [A] inner join [qp_crm_DataFile] as [D] on [A].[LeiXing] = [D].id where Year(A.Shijian)='" + drtt2["ProYear"] + "' and  Month(A.Shijian)='" + drtt2["ProMonth"] + "' and A.LeiXing='" + drt["id"] + "'";
                         string dr11 = "" + List.GetCount(sql1) + "";
                         dr1 += decimal.Parse(dr11);
                     }
@@ -94,7 +94,7 @@ namespace mivetia.Fenxi.Shichang
                     System.Data.SqlClient.SqlDataReader drtt3 = List.GetList(sqlyear3);
                     while (drtt3.Read())
                     {
-                        string sql3 = "select count(A.id) from [qp_crm_ScHuodong] as [A] inner join [qp_crm_DataFile] as [D] on [A].[LeiXing] = [D].id where Year(A.Shijian)='" + drtt3["ProYear"] + "' and  Month(A.Shijian)='" + drtt3["ProMonth"] + "' and A.LeiXing='" + drr["id"] + "' and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                        string sql3 = "select count(A.id) from [qp_crm_ScHuodong] as [A] inner join [qp_crm_DataFile] as [D] on [A].[LeiXing] = [D].id where Year(A.Shijian)='" + drtt3["ProYear"] + "' and  Month(A.Shijian)='" + drtt3["ProMonth"] + "' and A.LeiXing='" + drr["id"] + "'";
                         string dr3 = "" + List.GetCount(sql3) + "";
                         string dr99 = "" + System.Math.Round(decimal.Parse(dr3)) + "";
                         zpoint += decimal.Parse(dr99);
