@@ -47,12 +47,12 @@ namespace mivetia.Fenxi.Shouhou
                     {
                         KhName.Text = List.TypeCode("qp_crm_Customer", sr["KhId"].ToString());
                         KhId.Text=sr["KhId"].ToString();
-                        Zhuti.Text = sr["Zhuti"].ToString();
+                        Zhuti.Text = HttpUtility.HtmlEncode(sr["Zhuti"].ToString());
                         Fenlei.Text = List.TypeCode("qp_crm_DataFile", sr["Fenlei"].ToString());
                         Fangshi.Text = List.TypeCode("qp_crm_DataFile", sr["Fangshi"].ToString());
                         KaishiSj.Text = sr["KaishiSj"].ToString();
                         JieshuSj.Text = sr["JieshuSj"].ToString();
-                        LianXiRen.Text =  sr["LianXiRen"].ToString();
+                        LianXiRen.Text =  HttpUtility.HtmlEncode(sr["LianXiRen"].ToString());
 
 
                         Zhuangtai.Text = sr["Zhuangtai"].ToString().Replace("1", "无需处理").Replace("2", "未处理").Replace("3", "处理中").Replace("4", "处理完成");
