@@ -78,7 +78,9 @@ namespace mivetia.HTDD.Chuku
             {
 
                 List.InsertLog("新增销售出库：" + Biaoti.Text + "", "销售出库");//事件日志
-                Response.Redirect("ChuKuMx.aspx?id=" + read["id"].ToString() + "");
+                string newId = read["id"].ToString();
+                read.Close();
+                Response.Redirect("ChuKuMx.aspx?id=" + newId + "");
 
 
             }
