@@ -66,7 +66,7 @@ namespace mivetia.HTDD.Chuku
         #region 绑定数据库
         public void DataBindToGridview(string Sqlsort)
         {
-            string sql = "select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+            string sql = "select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Convert.ToString(ViewState["id"])) + "'";
             GridView1.DataSource = List.GetGrid_Pages_not(sql);
             GridView1.DataBind();
         }
