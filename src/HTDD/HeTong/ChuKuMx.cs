@@ -80,11 +80,11 @@ namespace mivetia.HTDD.HeTong
         }
         protected void GridView1_RowCommand(object sender, System.Web.UI.WebControls.GridViewCommandEventArgs e)
         {
-            if (e.CommandName == "ShanChu")
+            if (e.CommandName == "ShanChu" && Session["username"] != null)
             {
 
                 int id = Convert.ToInt32(e.CommandArgument);
-                String sql = "delete from qp_crm_ChuKuMx where id='" + id + "'";
+                String sql = "delete from qp_crm_ChuKuMx where id='" + id + "' and Keyid='" + List.GetFormatStr(Convert.ToString(this.ViewState["id"])) + "'";
                 this.List.ExeSql(sql);
                 DataBindToGridview("order by id desc");
             }
