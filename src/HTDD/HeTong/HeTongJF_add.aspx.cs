@@ -30,7 +30,7 @@ namespace mivetia.HTDD.HeTong
 			         SqlDataReader dr=List.GetList(sql);
 			         if(dr!=null&&dr.Read())
 			              {
-			                  HtDdName.Text = dr["Zhuti"].ToString();
+			                  HtDdName.Text = HttpUtility.HtmlEncode(dr["Zhuti"].ToString());
 			              }
 			          if (dr != null)  //判断DataReader 是否为空
                         { 
