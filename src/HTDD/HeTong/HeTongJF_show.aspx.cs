@@ -38,10 +38,10 @@ namespace mivetia.HTDD.HeTong
 				         CpName.Text=List.TypeCodecrm("Mingcheng","qp_crm_ChangPin",dr["CpId"].ToString());
 				         CpId.Text=dr["CpId"].ToString(); 
 				         ShijianJh.Text=System.DateTime.Parse(dr["ShijianJh"].ToString()).ToShortDateString() ; 
-				         Shuliang.Text=dr["Shuliang"].ToString(); 
-				         Jieshouren.Text=dr["Jieshouren"].ToString(); 
-				         Beizhu.Text=dr["Beizhu"].ToString(); 
-				         Realname.Text=dr["Realname"].ToString(); 
+				         Shuliang.Text=HttpUtility.HtmlEncode(dr["Shuliang"].ToString()); 
+				         Jieshouren.Text=HttpUtility.HtmlEncode(dr["Jieshouren"].ToString()); 
+				         Beizhu.Text=HttpUtility.HtmlEncode(dr["Beizhu"].ToString()); 
+				         Realname.Text=HttpUtility.HtmlEncode(dr["Realname"].ToString()); 
 				         NowTimes.Text=System.DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString() ; 
 				      }
 				     if (dr != null)  //判断DataReader 是否为空
@@ -58,6 +58,10 @@ namespace mivetia.HTDD.HeTong
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
+	        if(Session["username"]==null)
+	        {
+		        return;
+	        }
 	        string sql="  Delete from qp_crm_HeTongJF  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
 	         List.ExeSql(sql);
 	         List.InsertLog("删除交付记录["+CpName.Text+"]","合同/订单");
