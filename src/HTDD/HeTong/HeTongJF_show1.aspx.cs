@@ -35,10 +35,10 @@ namespace mivetia.HTDD.HeTong
 				         CpName.Text=List.TypeCodecrm("Mingcheng","qp_crm_ChangPin",dr["CpId"].ToString());
 				         CpId.Text=dr["CpId"].ToString(); 
 				         ShijianJh.Text=System.DateTime.Parse(dr["ShijianJh"].ToString()).ToShortDateString() ; 
-				         Shuliang.Text=dr["Shuliang"].ToString(); 
-				         Jieshouren.Text=dr["Jieshouren"].ToString(); 
-				         Beizhu.Text=dr["Beizhu"].ToString(); 
-				         Realname.Text=dr["Realname"].ToString(); 
+				         Shuliang.Text=HttpUtility.HtmlEncode(dr["Shuliang"].ToString()); 
+				         Jieshouren.Text=HttpUtility.HtmlEncode(dr["Jieshouren"].ToString()); 
+				         Beizhu.Text=HttpUtility.HtmlEncode(dr["Beizhu"].ToString()); 
+				         Realname.Text=HttpUtility.HtmlEncode(dr["Realname"].ToString()); 
 				         NowTimes.Text=System.DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString() ; 
 				      }
 				     if (dr != null)  //判断DataReader 是否为空
