@@ -18,6 +18,7 @@ namespace mivetia.HTDD.HeTong
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -83,6 +84,11 @@ namespace mivetia.HTDD.HeTong
             {
                 string name = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string lastname = System.IO.Path.GetExtension(name);
+                if (List.IsScriptFile(name))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random ran = new Random();
                 string suiji = ran.Next(10000).ToString();
                 rename = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + suiji;
