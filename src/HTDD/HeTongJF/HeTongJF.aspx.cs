@@ -342,10 +342,17 @@ namespace mivetia.HTDD.HeTongJF
         protected void DelData_Click(object sender, EventArgs e)
         {
             string f;
+            if (Session["username"] == null)
+            {
+                return;
+            }
             f = CheckCbxDel();
+            string userName = Convert.ToString(Session["username"]).Replace("'", "''");
 
             string SqlProductType = "  Delete from qp_crm_HeTongJF "
-                                  + " where ID in (" + f + ")";
+                                  + " where ID in (" + f + ")"
+                                  + " and ID in (select A.id from [qp_crm_HeTongJF] as [A] inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id "
+                                  + " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.Username='" + userName + "')";
 
             List.ExeSql(SqlProductType);
 
