@@ -55,8 +55,8 @@ namespace mivetia.HTDD.HeTongJF
             string sql;
 
             sql = "insert into qp_crm_HeTongJF (Username,Realname,NowTimes,HtDd,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('";
-            sql += Session["Username"];
-            sql += "','" + Session["Realname"];
+            sql += List.GetFormatStr(Convert.ToString(Session["Username"]));
+            sql += "','" + List.GetFormatStr(Convert.ToString(Session["Realname"]));
             sql += "','" + DateTime.Now.ToShortDateString();
             sql += "','" + List.GetFormatStr(HtDd.Text);
             sql += "','" + List.GetFormatStr(CpId.Text);
