@@ -401,10 +401,14 @@ namespace mivetia.HTDD.HuiKuanJL
         /// <param name="e"></param>
         protected void DelData_Click(object sender, EventArgs e)   //删除记录
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             // 首先获得所有待删除的 ID
             string strID = CheckCbxDel();
             // 用查询的 ID 进行数据删除
-            string SqlTxt = "  Delete from qp_crm_HuiKuanJL  where ID in (" + strID + ")";
+            string SqlTxt = "  Delete from qp_crm_HuiKuanJL  where ID in (" + strID + ") and HtDd in (select [D].id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.Username='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')";
             List.ExeSql(SqlTxt);
             List.InsertLog("删除回款记录", "回款记录");
             DataBindToGridview(SortText.Value, CreateMidSql());
