@@ -65,6 +65,10 @@ namespace mivetia.HTDD.Jiankong
                 else
                 {
                     Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
+                    if (read != null)
+                    {
+                        read.Close();
+                    }
                     return;
                 }
                 if (read != null)
