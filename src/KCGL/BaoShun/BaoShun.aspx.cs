@@ -90,10 +90,10 @@ namespace mivetia.KCGL.BaoShun
         /// <param name="SqlCreate">中间语句</param>
         public void DataBindToGridview(string Sqlsort, String SqlCreate)
         {
-            string ConSql = "select A.*,B.Mingcheng as CpName,C.Name as CkName from [qp_crm_BaoShun] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0)";
+            string ConSql = "select A.*,B.Mingcheng as CpName,C.Name as CkName from [qp_crm_BaoShun] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0)";
             string Sql = ConSql + SqlCreate;
 
-            string SQLc = "select sum(A.Shuliang) as AllShuliang from [qp_crm_BaoShun] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0 " + SqlCreate + "";
+            string SQLc = "select sum(A.Shuliang) as AllShuliang from [qp_crm_BaoShun] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0 " + SqlCreate + "";
             SqlDataReader read = List.GetList(SQLc);
             if (read != null && read.Read())
             {
@@ -117,7 +117,7 @@ namespace mivetia.KCGL.BaoShun
                 read.Close();
             }
 
-            string bigSql = "select count(A.id) from [qp_crm_BaoShun] as [A] " + " inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0)";
+            string bigSql = "select count(A.id) from [qp_crm_BaoShun] as [A] " + " inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id " + " where 1=1 and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0)";
             CountsLabel.Text = "" + List.GetCount(bigSql + SqlCreate) + "";
 
             string SqlText = "" + Sql + " " + CheckSortText(Sqlsort) + "";
@@ -214,12 +214,12 @@ namespace mivetia.KCGL.BaoShun
                 ////  取出在TemplateField中绑定的相关列
                 int id = Convert.ToInt32(e.CommandArgument);
                 string cons = "Update qp_crm_BaoShun  " + "Set Zhuangtai='2'  where id='" + id + "'";
-                List.ExeSql(cons);
 
-                string constring6 = "select Shuliang,CpId,CkId from qp_crm_BaoShun where id='" + id + "'";
+                string constring6 = "select Shuliang,CpId,CkId from qp_crm_BaoShun where id='" + id + "' and Zhuangtai='1'";
                 SqlDataReader read = List.GetList(constring6);
                 if(read!=null&&read.Read())
                 {                   
+                    List.ExeSql(cons);
                     string SQLa = "select Shuliang from qp_crm_KuFangLB where CkId='" + read["CkId"].ToString() + "' and CpId='" + read["CpId"].ToString() + "'";
                     SqlDataReader Shuju = List.GetList(SQLa);
                     if (Shuju.Read())
