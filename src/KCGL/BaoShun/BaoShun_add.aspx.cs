@@ -44,7 +44,7 @@ namespace mivetia.KCGL.BaoShun
             {
                 if (decimal.Parse(dr["Shuliang"].ToString()) < decimal.Parse(Shuliang.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：[" + CpName.Text + "]在仓库：[" + CkId.SelectedItem.Text + "]剩余库存量为：[" + dr["Shuliang"].ToString() + "]小于报损量：[" + Shuliang.Text + "]不能进行报损！');</script>");
+                    Response.Write("<script language=javascript>alert('产品：[" + System.Web.HttpUtility.JavaScriptStringEncode(CpName.Text) + "]在仓库：[" + System.Web.HttpUtility.JavaScriptStringEncode(CkId.SelectedItem.Text) + "]剩余库存量为：[" + System.Web.HttpUtility.JavaScriptStringEncode(dr["Shuliang"].ToString()) + "]小于报损量：[" + System.Web.HttpUtility.JavaScriptStringEncode(Shuliang.Text) + "]不能进行报损！');</script>");
                 }
                 else
                 {
