@@ -51,7 +51,11 @@ namespace mivetia.KCGL.BaoYi
                         Shuliang.Text = mrd["Shuliang"].ToString();
                         Shuliangs.Text = mrd["Shuliang"].ToString();  
                         Riqi.Text = System.DateTime.Parse(mrd["Riqi"].ToString()).ToShortDateString();
-                        CkId.SelectedValue = mrd["CkId"].ToString();
+                        if (CkId.Items.FindByValue(mrd["CkId"].ToString()) != null)
+                        {
+                            CkId.SelectedValue = mrd["CkId"].ToString();
+                        }
+                        ViewState["CkId"] = mrd["CkId"].ToString();
                         Beizhu.Text = mrd["Beizhu"].ToString();
                     }
                     if (mrd != null)
@@ -79,7 +83,7 @@ namespace mivetia.KCGL.BaoYi
                 decimal sl = decimal.Parse(klrd["Shuliang"].ToString()) + decimal.Parse(Shuliangs.Text);
                 if (sl < decimal.Parse(Shuliang.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：[" + CpName.Text + "]在仓库：[" + CkId.SelectedItem.Text + "]剩余库存量为：[" + klrd["Shuliang"].ToString() + "]小于报溢量：[" + Shuliang.Text + "]不能进行报溢！');</script>");
+                    Response.Write("<script language=javascript>alert('产品：[" + HttpUtility.JavaScriptStringEncode(CpName.Text) + "]在仓库：[" + CkId.SelectedItem.Text + "]剩余库存量为：[" + klrd["Shuliang"].ToString() + "]小于报溢量：[" + Shuliang.Text + "]不能进行报溢！');</script>");
                 }
                 else
                 {
@@ -87,7 +91,10 @@ namespace mivetia.KCGL.BaoYi
                       "Shuliang='" + List.GetFormatStr(Shuliang.Text) + "',Riqi='" + List.GetFormatStr(Riqi.Text) + "'," +
                       "CkId='" + CkId.SelectedValue + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
                     List.ExeSql(sqlstr);
-                    string updatesq = "Update qp_crm_KuFangLB  Set Shuliang=Shuliang-" + Shuliangs.Text + "+" + Shuliang.Text + "" +
+                    string updatesq = "Update qp_crm_KuFangLB  Set Shuliang=Shuliang-" + Shuliangs.Text + "" +
+                        "  where CkId='" + List.GetFormatStr(Convert.ToString(ViewState["CkId"])) + "' and CpId='" + CpId.Text.Replace("'", "''") + "'";
+                    List.ExeSql(updatesq);
+                    updatesq = "Update qp_crm_KuFangLB  Set Shuliang=Shuliang+" + Shuliang.Text + "" +
                         "  where CkId='" + CkId.SelectedValue + "' and CpId='" + CpId.Text.Replace("'", "''") + "'";
                     List.ExeSql(updatesq);
                     List.Updatelsz_sl("14", Shuliang.Text, "0", "/KCGL/BaoYi/BaoYi_lsz.aspx", Request.QueryString["id"].ToString());
