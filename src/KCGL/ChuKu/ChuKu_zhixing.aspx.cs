@@ -29,7 +29,7 @@ namespace mivetia.KCGL.ChuKu
                 if (!Page.IsPostBack)
                 {
 
-                    string str = "select A.* from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id  where (CHARINDEX('" + Session["username"] + ",',B.KcUsername) > 0) and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'  ";
+                    string str = "select A.* from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id  where (CHARINDEX('" + List.GetFormatStr(Session["username"].ToString()) + ",',B.KcUsername) > 0) and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'  ";
                     SqlDataReader drr = List.GetList(str);
                     if (drr != null && drr.Read())
                     {
@@ -139,9 +139,9 @@ namespace mivetia.KCGL.ChuKu
             }
             else
             {
-                string sql = "select CkId from qp_crm_ChuKu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                string sql = "select A.CkId from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id  where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',B.KcUsername) > 0) and A.Zhuangtai='1' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                 SqlDataReader dr = List.GetList(sql);
-                if (dr != null && dr.Read())
+                if (Session["username"] != null && dr != null && dr.Read())
                 {
                     //更新库存
 
@@ -157,6 +157,15 @@ namespace mivetia.KCGL.ChuKu
                         List.Insertlsz("3", dr["CkId"].ToString(), drr["CpId"].ToString(), "0", drr["ShuLiang"].ToString(), "/KCGL/ChuKu/ChuKu_lsz.aspx", Request.QueryString["id"].ToString());
                     }
                     drr.Close();
+                }
+                else
+                {
+                    if (dr != null)
+                    {
+                        dr.Close();
+                    }
+                    Response.Write("<script language=javascript>alert('提交失败！');</script>");
+                    return;
                 }
                 if (dr != null)
                 {
