@@ -106,7 +106,7 @@ namespace mivetia.KCGL.ChuKuZhiJie
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
 
-            if (e.CommandName == "ShanChu")
+            if (e.CommandName == "ShanChu" && Session["username"] != null)
             {
                 int id = System.Convert.ToInt32(e.CommandArgument);
                 string strSql;
