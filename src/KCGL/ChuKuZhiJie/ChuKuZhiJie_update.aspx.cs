@@ -59,7 +59,10 @@ namespace mivetia.KCGL.ChuKuZhiJie
                         ViewState["CkId"] = reader["CkId"].ToString();
                         ViewState["id"] = reader["id"].ToString();
                         Riqi.Text = DateTime.Parse(reader["Riqi"].ToString()).ToShortDateString();
-                        CkId.SelectedValue = reader["CkId"].ToString();
+                        if (CkId.Items.FindByValue(reader["CkId"].ToString()) != null)
+                        {
+                            CkId.SelectedValue = reader["CkId"].ToString();
+                        }
                         Beizhu.Text = reader["Beizhu"].ToString();
 
 
@@ -112,6 +115,10 @@ namespace mivetia.KCGL.ChuKuZhiJie
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             if (e.CommandName == "ShanChu")
             {
                 int KeyId = Convert.ToInt32(e.CommandArgument);
@@ -122,6 +129,10 @@ namespace mivetia.KCGL.ChuKuZhiJie
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
 
             string strSql;
             strSql = "Update qp_crm_ChuKuZhiJie  Set " +
