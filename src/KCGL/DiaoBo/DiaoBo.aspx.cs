@@ -243,12 +243,12 @@ namespace mivetia.KCGL.DiaoBo
             if (e.CommandName == "CheXiao")//撤消
             {
                 int id = System.Convert.ToInt32(e.CommandArgument);
-                string strDelete = "Update qp_crm_DiaoBo  Set Zhuangtai='3'  where id='" + id + "'";
-                List.ExeSql(strDelete);
-                string sql = "select Shuliang,DrCkId,DcCkId,CpId from qp_crm_DiaoBo where id='" + id + "'";
+                string sql = "select Shuliang,DrCkId,DcCkId,CpId from qp_crm_DiaoBo where id='" + id + "' and Zhuangtai<>'3'";
                 SqlDataReader DorC = List.GetList(sql);
                 if (DorC != null && DorC.Read())
                 {
+                    string strDelete = "Update qp_crm_DiaoBo  Set Zhuangtai='3'  where id='" + id + "'";
+                    List.ExeSql(strDelete);
                     string sqlselect = "select Shuliang from qp_crm_KuFangLB where CkId='" + DorC["DcCkId"].ToString() + "' and CpId='" + DorC["CpId"].ToString() + "'";
                     SqlDataReader cxsl = List.GetList(sqlselect);
                     if (cxsl.Read())
