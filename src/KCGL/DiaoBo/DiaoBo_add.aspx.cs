@@ -37,6 +37,7 @@ namespace mivetia.KCGL.DiaoBo
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!this.Page.IsPostBack)
             {
@@ -77,7 +78,7 @@ namespace mivetia.KCGL.DiaoBo
             {
                 if (decimal.Parse(sdr["Shuliang"].ToString()) < decimal.Parse(Shuliang.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：[" + CpName.Text + "]在仓库：[" + DcCkId.SelectedItem.Text + "]剩余库存量为：[" + sdr["Shuliang"].ToString() + "]小于调出量：[" + Shuliang.Text + "]不能进行调拨！');</script>");
+                    Response.Write("<script language=javascript>alert('产品：[" + HttpUtility.JavaScriptStringEncode(CpName.Text) + "]在仓库：[" + HttpUtility.JavaScriptStringEncode(DcCkId.SelectedItem.Text) + "]剩余库存量为：[" + HttpUtility.JavaScriptStringEncode(sdr["Shuliang"].ToString()) + "]小于调出量：[" + HttpUtility.JavaScriptStringEncode(Shuliang.Text) + "]不能进行调拨！');</script>");
                 }
                 else
                 {
