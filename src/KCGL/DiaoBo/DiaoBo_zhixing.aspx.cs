@@ -127,6 +127,10 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             string str = "Update qp_crm_DiaoBo  Set  DcUser='" + Session["username"] + "',DcName='" + Session["realname"] + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 
@@ -135,6 +139,10 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton2_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             string str = "Update qp_crm_DiaoBo  Set  DrUser='" + Session["username"] + "',DrName='" + Session["realname"] + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 
@@ -148,13 +156,24 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton3_Click(object sender, EventArgs e)
         {
+            SqlDataReader drz = List.GetList("select Zhuangtai from qp_crm_DiaoBo where id='" + int.Parse(Request.QueryString["id"]) + "'");
+            bool yiZhixing = drz != null && drz.Read() && drz["Zhuangtai"].ToString() == "2";
+            if (drz != null)
+            {
+                drz.Close();
+            }
+            if (yiZhixing)
+            {
+                Response.Write("<script language=javascript>alert('该调拨已执行！');window.location.href='DiaoBo.aspx'</script>");
+                return;
+            }
             string sql = "select Shuliang from qp_crm_KuFangLB where CkId='" + this.ViewState["DcCkId"] + "' and CpId='" + List.GetFormatStr(CpId.Text) + "'";
             SqlDataReader dr = List.GetList(sql);
             if (dr != null && dr.Read())
             {
                 if (decimal.Parse(dr["Shuliang"].ToString()) < decimal.Parse(Shuliang.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：["+CpName.Text+"]在仓库：["+DcCkId.Text+"]剩余库存量为：["+dr["Shuliang"].ToString()+"]小于调出量：["+Shuliang.Text+"]不能进行调拨！');</script>");
+                    Response.Write("<script language=javascript>alert('产品：["+HttpUtility.JavaScriptStringEncode(CpName.Text)+"]在仓库：["+HttpUtility.JavaScriptStringEncode(DcCkId.Text)+"]剩余库存量为：["+HttpUtility.JavaScriptStringEncode(dr["Shuliang"].ToString())+"]小于调出量：["+HttpUtility.JavaScriptStringEncode(Shuliang.Text)+"]不能进行调拨！');</script>");
                 }
                 else
                 {
