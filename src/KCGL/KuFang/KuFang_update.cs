@@ -34,6 +34,7 @@ namespace mivetia.KCGL.KuFang
 			if(Session["username"]==null)
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
         
 			}
 			else
@@ -53,7 +54,7 @@ namespace mivetia.KCGL.KuFang
 						Name.Text=sdr["Name"].ToString();
 						KcUsername.Text=sdr["KcUsername"].ToString();
 						KcRealname.Text=sdr["KcRealname"].ToString();
-						if(sdr["did"]!=null && !"".Equals(sdr["did"].ToString()))
+						if(sdr["did"]!=null && !"".Equals(sdr["did"].ToString()) && DropShengfen.Items.FindByValue(sdr["did"].ToString())!=null)
 						{
 							this.DropShengfen.SelectedValue=sdr["did"].ToString();
 						}
