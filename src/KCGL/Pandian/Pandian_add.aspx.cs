@@ -60,6 +60,10 @@ namespace mivetia.KCGL.Pandian
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             string strSql;
             strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
             List.ExeSql(strSql);
@@ -68,12 +72,17 @@ namespace mivetia.KCGL.Pandian
 
             strSql = "select top 1 id  from qp_crm_Pandian where CkId='" + CkId.SelectedValue.Replace("'", "''") + "' and Zhuangtai=1 and username='" + Session["username"] + "' order by id desc";
             SqlDataReader sdr = List.GetList(strSql);
+            string newId = null;
             if (sdr.Read())
             {
-                List.InsertLog("新增库存盘点", "库存盘点");
-                Response.Redirect("PandianMx.aspx?id=" + sdr["id"].ToString() + "");
+                newId = sdr["id"].ToString();
             }
             sdr.Close();
+            if (newId != null)
+            {
+                List.InsertLog("新增库存盘点", "库存盘点");
+                Response.Redirect("PandianMx.aspx?id=" + newId + "");
+            }
         }
 
         protected void Button2_Click(object sender, EventArgs e)
