@@ -24,6 +24,7 @@ namespace mivetia.KCGL.Pandian
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {
@@ -43,7 +44,10 @@ namespace mivetia.KCGL.Pandian
                         this.ViewState["CkId"] = dr["CkId"].ToString();
                         this.ViewState["id"] = dr["id"].ToString();
                         Riqi.Text = DateTime.Parse(dr["Riqi"].ToString()).ToShortDateString();
-                        CkId.SelectedValue = dr["CkId"].ToString();
+                        if (CkId.Items.FindByValue(dr["CkId"].ToString()) != null)
+                        {
+                            CkId.SelectedValue = dr["CkId"].ToString();
+                        }
                         Beizhu.Text = dr["Beizhu"].ToString();
 
                     }
