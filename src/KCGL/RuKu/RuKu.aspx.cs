@@ -74,6 +74,7 @@ namespace mivetia.KCGL.RuKu
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!this.Page.IsPostBack)
             {
@@ -207,13 +208,13 @@ namespace mivetia.KCGL.RuKu
             if (e.CommandName == "CheXiao")
             {
                 int pid = Convert.ToInt32(e.CommandArgument);
-                string upsql = "Update qp_crm_RuKu  Set Zhuangtai='3'  where id='" + pid + "'";
-                List.ExeSql(upsql);
-
-                string sql = "select CkId from qp_crm_RuKu where id='" + pid + "'";
+                string sql = "select CkId from qp_crm_RuKu where id='" + pid + "' and Zhuangtai='2'";
                 SqlDataReader sdr = List.GetList(sql);
                 if (sdr != null && sdr.Read())
                 {
+                    string upsql = "Update qp_crm_RuKu  Set Zhuangtai='3'  where id='" + pid + "'";
+                    List.ExeSql(upsql);
+
                     string sqlmx = "select CpId,ShuLiang from qp_crm_RuKuMx where Keyid='" + pid + "'";
                     SqlDataReader sdrmx = List.GetList(sqlmx);
                     while (sdrmx.Read())
