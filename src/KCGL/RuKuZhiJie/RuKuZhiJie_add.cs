@@ -37,6 +37,7 @@ namespace mivetia.KCGL.RuKuZhiJie
 			if(Session["username"]==null)
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
 			}
 			else
 			{
@@ -72,8 +73,10 @@ namespace mivetia.KCGL.RuKuZhiJie
 			SqlDataReader sdrn=List.GetList(sqln);
 			if(sdrn.Read())
 			{
+				string newId = sdrn["id"].ToString();
+				sdrn.Close();
 				this.List.InsertLog("新增直接入库："+Biaoti.Text+"","直接入库"); 
-				Response.Redirect("RuKuZhiJieMx.aspx?id="+sdrn["id"].ToString()+"");
+				Response.Redirect("RuKuZhiJieMx.aspx?id="+newId+"");
 			}
 			sdrn.Close();
 		}
