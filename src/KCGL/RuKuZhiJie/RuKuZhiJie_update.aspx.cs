@@ -42,7 +42,10 @@ namespace mivetia.KCGL.RuKuZhiJie
                         ViewState["CkId"] = dr["CkId"].ToString();
                         ViewState["id"] = dr["id"].ToString();
                         Riqi.Text = DateTime.Parse(dr["Riqi"].ToString()).ToShortDateString();
-                        CkId.SelectedValue = dr["CkId"].ToString();
+                        if (CkId.Items.FindByValue(dr["CkId"].ToString()) != null)
+                        {
+                            CkId.SelectedValue = dr["CkId"].ToString();
+                        }
                         Beizhu.Text = dr["Beizhu"].ToString();
 
 
@@ -113,6 +116,10 @@ namespace mivetia.KCGL.RuKuZhiJie
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             string sql = "Update qp_crm_RuKuZhiJie  Set  Leixing='" + Leixing.SelectedValue.Replace("'", "''") + "',Biaoti='" + List.GetFormatStr(Biaoti.Text) + "',Riqi='" + List.GetFormatStr(Riqi.Text) + "',CkId='" + CkId.SelectedValue.Replace("'", "''") + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
 
             List.ExeSql(sql);
