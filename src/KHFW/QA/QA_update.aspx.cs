@@ -28,20 +28,26 @@ namespace mivetia.KHFW.QA
                 BindAttribute();
                 String SqlStr = "select * from qp_crm_QA where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                 SqlDataReader myreader=List.GetList(SqlStr);
+                try
+                {
                 if (myreader!=null&&myreader.Read())
                 {
                     Wenti.Text = myreader["Wenti"].ToString();
                     Content.Value=List.GetFormatStrbjq_show(myreader["Jieda"].ToString());
                     Neirong.Text = myreader["Neirong"].ToString();
-                    Feilei.SelectedValue = myreader["Feilei"].ToString();
+                    if (Feilei.Items.FindByValue(myreader["Feilei"].ToString()) != null) Feilei.SelectedValue = myreader["Feilei"].ToString();
                     Dianjilv.Text = myreader["Dianjilv"].ToString();
                     Zhuangtai.SelectedValue = myreader["Zhuangtai"].ToString();
-                    Realname.Text = " <a href='javascript:void(0)' class=\"LinkLine\" onclick='senduser(\"" + myreader["Username"] + "\")'>" + HttpUtility.HtmlEncode(myreader["Realname"].ToString()) + "</a>";
+                    Realname.Text = " <a href='javascript:void(0)' class=\"LinkLine\" onclick='senduser(\"" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(myreader["Username"].ToString())) + "\")'>" + HttpUtility.HtmlEncode(myreader["Realname"].ToString()) + "</a>";
                     NowTimes.Text = myreader["NowTimes"].ToString();
                 }
+                }
+                finally
+                {
                 if (myreader != null)
                 {
                     myreader.Close();
+                }
                 }
             }
         }
