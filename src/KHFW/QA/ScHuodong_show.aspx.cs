@@ -59,7 +59,7 @@ namespace mivetia.KHFW.QA
                         Feilei.Text = List.TypeCode("qp_crm_DataFile", reader["Feilei"].ToString());
                         Dianjilv.Text = reader["Dianjilv"].ToString();
                         Zhuangtai.Text = reader["Zhuangtai"].ToString().Replace("1", "正常").Replace("2", "停用");
-                        Realname.Text = "" + reader["Realname"].ToString() + "";
+                        Realname.Text = "" + Server.HtmlEncode(reader["Realname"].ToString()) + "";
                         NowTimes.Text = reader["NowTimes"].ToString();
                     }
                 }
