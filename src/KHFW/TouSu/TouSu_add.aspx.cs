@@ -55,10 +55,14 @@ namespace mivetia.KHFW.TouSu
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null)
+            {
+                return;
+            }
             // JieshuSj is always inserted empty. A RadioButtonList with nothing chosen gives an
             // empty SelectedValue, which is stored as ''. Session keys are case-insensitive, so
             // "Username" reads the same entry as "username".
-            string strSql = "insert into qp_crm_TouSu (KhId,Zhuti,Jiedai,Fenlei,Miaoshu,Shijian,Toushuren,Chengdu,Guocheng,Jieguo,JieshuSj,Fankui,Huifang,Beizhu,Username,Realname) values ('" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(Jiedai.Text) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Toushuren.Text) + "','" + List.GetFormatStr(Chengdu.SelectedValue) + "','" + List.GetFormatStr(Guocheng.Text) + "','" + List.GetFormatStr(Jieguo.SelectedValue) + "','','" + List.GetFormatStr(Fankui.Text) + "','" + List.GetFormatStr(Huifang.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["Username"] + "','" + Session["Realname"] + "')";
+            string strSql = "insert into qp_crm_TouSu (KhId,Zhuti,Jiedai,Fenlei,Miaoshu,Shijian,Toushuren,Chengdu,Guocheng,Jieguo,JieshuSj,Fankui,Huifang,Beizhu,Username,Realname) values ('" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(Jiedai.Text) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Toushuren.Text) + "','" + List.GetFormatStr(Chengdu.SelectedValue) + "','" + List.GetFormatStr(Guocheng.Text) + "','" + List.GetFormatStr(Jieguo.SelectedValue) + "','','" + List.GetFormatStr(Fankui.Text) + "','" + List.GetFormatStr(Huifang.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "')";
             List.ExeSql(strSql);
             List.InsertLog("新增投诉处理[" + Zhuti.Text + "]", "投诉处理");
             // The alert shows first, and the page then moves to the list.
