@@ -24,7 +24,7 @@ namespace mivetia.KHGZ.BaoJia
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
-                return;
+                Response.End();
             }
             //客户信息明细控件绑定
             if (this.Page.IsPostBack == false)
