@@ -27,8 +27,8 @@ namespace mivetia.KHGZ.DuiShou
 						//客户名称编号
 						KhId.Text = sdr["KhId"].ToString();
 						//名称
-																		Mingcheng.Text=sdr["Mingcheng"].ToString();
-																																				Baojia.Text=sdr["Baojia"].ToString();
+																		Mingcheng.Text=HttpUtility.HtmlEncode(sdr["Mingcheng"].ToString());
+																																				Baojia.Text=HttpUtility.HtmlEncode(sdr["Baojia"].ToString());
 																				//能力
 						Nengli.Text=List.TypeCode("qp_crm_DataFile",sdr["Nengli"].ToString());
 																		Chanpin.Text=List.TbToLb(sdr["Chanpin"].ToString());
@@ -38,7 +38,7 @@ namespace mivetia.KHGZ.DuiShou
 																		Beizhu.Text=List.TbToLb(sdr["Beizhu"].ToString());
 																								
 						//经办人
-						Realname.Text = sdr["Realname"].ToString();
+						Realname.Text = HttpUtility.HtmlEncode(sdr["Realname"].ToString());
 
 						//时间
 						NowTimes.Text = DateTime.Parse(sdr["NowTimes"].ToString()).ToShortDateString();
