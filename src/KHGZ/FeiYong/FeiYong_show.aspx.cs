@@ -34,11 +34,11 @@ namespace mivetia.KHGZ.FeiYong
                         jine.Text = dr["jine"].ToString();
                         Piaoshu.Text = dr["Piaoshu"].ToString();
                         Leibie.Text = List.TypeCode("qp_crm_DataFile", dr["Leibie"].ToString());
-                        Yongtu.Text = dr["Yongtu"].ToString();
-                        Beizhu.Text = dr["Beizhu"].ToString();
-                        Zhuangtai.Text = dr["Zhuangtai"].ToString().Replace("1", "等待审批").Replace("2", "通过审批").Replace("3", "拒绝审批");
-                        SpRealname.Text = dr["SpRealname"].ToString();
-                        Realname.Text = dr["Realname"].ToString();
+                        Yongtu.Text = HttpUtility.HtmlEncode(dr["Yongtu"].ToString());
+                        Beizhu.Text = HttpUtility.HtmlEncode(dr["Beizhu"].ToString());
+                        Zhuangtai.Text = HttpUtility.HtmlEncode(dr["Zhuangtai"].ToString().Replace("1", "等待审批").Replace("2", "通过审批").Replace("3", "拒绝审批"));
+                        SpRealname.Text = HttpUtility.HtmlEncode(dr["SpRealname"].ToString());
+                        Realname.Text = HttpUtility.HtmlEncode(dr["Realname"].ToString());
                         NowTimes.Text = DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
 
 
