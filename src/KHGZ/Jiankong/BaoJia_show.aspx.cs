@@ -53,11 +53,11 @@ namespace mivetia.KHGZ.Jiankong
                             CpName.Text = List.TypeCodecrm("Mingcheng", "qp_crm_ChangPin", tmpReader["CpId"].ToString());
                             KhId.Text = tmpReader["KhId"].ToString();
                             CpId.Text = tmpReader["CpId"].ToString();
-                            Baojia.Text = tmpReader["Baojia"].ToString();
-                            Zhuti.Text = tmpReader["Zhuti"].ToString();
+                            Baojia.Text = HttpUtility.HtmlEncode(tmpReader["Baojia"].ToString());
+                            Zhuti.Text = HttpUtility.HtmlEncode(tmpReader["Zhuti"].ToString());
                             Shijian.Text = DateTime.Parse(tmpReader["Shijian"].ToString()).ToShortDateString();
-                            Jieshouren.Text = tmpReader["Jieshouren"].ToString();
-                            BaoJiaren.Text = tmpReader["BaoJiaren"].ToString();
+                            Jieshouren.Text = HttpUtility.HtmlEncode(tmpReader["Jieshouren"].ToString());
+                            BaoJiaren.Text = HttpUtility.HtmlEncode(tmpReader["BaoJiaren"].ToString());
                             Jiaofu.Text = List.TbToLb(tmpReader["Jiaofu"].ToString());
                             Fukuan.Text = List.TbToLb(tmpReader["Fukuan"].ToString());
                             Yunshu.Text = List.TbToLb(tmpReader["Yunshu"].ToString());
