@@ -57,7 +57,7 @@ namespace mivetia.KHGZ.Jiankong
         }
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            if (Session["Realname"].ToString().Equals("管理员"))
+            if (Convert.ToString(Session["Realname"]).Equals("管理员"))
             {
                 string sql = " select *,B.Name as Names from qp_crm_RenWu as A inner join qp_crm_DataFile as B on A.leixing=B.id where 1=1 ";
                 string fanhui = sql + SqlCreate;
