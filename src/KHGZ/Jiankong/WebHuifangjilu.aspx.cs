@@ -43,7 +43,7 @@ namespace mivetia.KHGZ.Jiankong
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             //只有管理员显示记录
-            if (Session["Realname"].ToString().Equals("管理员"))
+            if (Convert.ToString(Session["Realname"]).Equals("管理员"))
             {
                 //得到GridView的数据
                 string sql = " select *,B.Name as Names from qp_crm_JiaoWang as A inner join qp_crm_DataFile as B on A.leixing=B.id where 1=1 " + SqlCreate;
