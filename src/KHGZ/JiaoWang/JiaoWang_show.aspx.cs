@@ -29,15 +29,15 @@ namespace mivetia.KHGZ.JiaoWang
                         KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
                         KhId.Text = dr["KhId"].ToString();
 
-                        Lxr.Text = dr["Lxr"].ToString();
-                        Zhuti.Text = dr["Zhuti"].ToString();
+                        Lxr.Text = HttpUtility.HtmlEncode(dr["Lxr"].ToString());
+                        Zhuti.Text = HttpUtility.HtmlEncode(dr["Zhuti"].ToString());
                         Shijian.Text = DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString();
                         Miaoshu.Text = List.TbToLb(dr["Miaoshu"].ToString());
                        
-                        Leixing.Text = List.TypeCode("qp_crm_DataFile", dr["Leixing"].ToString());
-                        CyUser.Text = dr["CyUser"].ToString();
-                        CyName.Text = dr["CyName"].ToString();
-                        Realname.Text = dr["Realname"].ToString();
+                        Leixing.Text = HttpUtility.HtmlEncode(List.TypeCode("qp_crm_DataFile", dr["Leixing"].ToString()));
+                        CyUser.Text = HttpUtility.HtmlEncode(dr["CyUser"].ToString());
+                        CyName.Text = HttpUtility.HtmlEncode(dr["CyName"].ToString());
+                        Realname.Text = HttpUtility.HtmlEncode(dr["Realname"].ToString());
                         NowTimes.Text = DateTime.Parse(dr["SetTimes"].ToString()).ToShortDateString();
 
 
