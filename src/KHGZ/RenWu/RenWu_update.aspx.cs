@@ -34,8 +34,8 @@ namespace mivetia.KHGZ.RenWu
                     Zhuti.Text = reader["Zhuti"].ToString();
                     Lxr.Text = reader["Lxr"].ToString();
                     Shijian.Text = reader["Shijian"].ToString();
-                    Zhuangtai.SelectedValue = reader["Zhuangtai"].ToString();
-                    Leixing.SelectedValue = reader["Leixing"].ToString();
+                    if (Zhuangtai.Items.FindByValue(reader["Zhuangtai"].ToString()) != null) Zhuangtai.SelectedValue = reader["Zhuangtai"].ToString();
+                    if (Leixing.Items.FindByValue(reader["Leixing"].ToString()) != null) Leixing.SelectedValue = reader["Leixing"].ToString();
                     Miaoshu.Text = reader["Miaoshu"].ToString();
                     CyUser.Text = reader["CyUser"].ToString();
                     CyName.Text = reader["CyName"].ToString();
@@ -65,7 +65,7 @@ namespace mivetia.KHGZ.RenWu
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string myStrSql = "Update qp_crm_RenWu   Set KhId='" + List.GetFormatStr(KhId.Text) + "',Lxr='" + List.GetFormatStr(Lxr.Text) + "',Zhuti='" + List.GetFormatStr(Zhuti.Text) + "',Shijian='" + List.GetFormatStr(Shijian.Text) + "',Zhuangtai='" + List.GetFormatStr(Zhuangtai.SelectedValue) + "',Leixing='" + List.GetFormatStr(Leixing.SelectedValue) + "',Miaoshu='" + List.GetFormatStr(Miaoshu.Text) + "',CyUser='" + List.GetFormatStr(CyUser.Text) + "',CyName='" + List.GetFormatStr(CyName.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
+            string myStrSql = "Update qp_crm_RenWu   Set KhId='" + List.GetFormatStr(KhId.Text) + "',Lxr='" + List.GetFormatStr(Lxr.Text) + "',Zhuti='" + List.GetFormatStr(Zhuti.Text) + "',Shijian='" + List.GetFormatStr(Shijian.Text) + "',Zhuangtai='" + List.GetFormatStr(Zhuangtai.SelectedValue) + "',Leixing='" + List.GetFormatStr(Leixing.SelectedValue) + "',Miaoshu='" + List.GetFormatStr(Miaoshu.Text) + "',CyUser='" + List.GetFormatStr(CyUser.Text) + "',CyName='" + List.GetFormatStr(CyName.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             List.ExeSql(myStrSql);
             if (CheckBox2.Checked == true)
             {
