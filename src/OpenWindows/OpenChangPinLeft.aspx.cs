@@ -135,7 +135,7 @@ namespace mivetia.OpenWindows
                     Nds.Add(tn);
 
                     //就是根据所传的ID在下一级加入子节点，使用递归
-                    BindTree(Nds[Nds.Count - 1].ChildNodes, NodeID);
+                    BindTree1(Nds[Nds.Count - 1].ChildNodes, NodeID);
 
                     string strSql2 = "select  id,Mingcheng,BianHao,Guige,Xinghao,Danwei  from [qp_crm_ChangPin]   where typeid='" + NodeID + "' and ifdel=0 and ZhuangTai='正常' and JSKucun=1 order by id desc";
                     SqlDataReader sdr2 = List.GetList(strSql2);
@@ -166,7 +166,7 @@ namespace mivetia.OpenWindows
                     Nds.Add(tn);
 
                     //就是根据所传的ID在下一级加入子节点，使用递归
-                    BindTree(Nds[Nds.Count - 1].ChildNodes, NodeID);
+                    BindTree1(Nds[Nds.Count - 1].ChildNodes, NodeID);
 
                     string strSql2 = "select  id,Mingcheng,BianHao,Guige,Xinghao,Danwei  from [qp_crm_ChangPin]   where typeid='" + NodeID + "' and ifdel=0 and ZhuangTai='正常' and JSKucun=1 order by id desc";
                     SqlDataReader sdr2 = List.GetList(strSql2);
