@@ -71,7 +71,7 @@ namespace mivetia.OpenWindows
                         newNode1.Expanded = true;
                         newNode1.ShowCheckBox = true;
 
-                        if ((Request.QueryString["requeststr"].ToString().IndexOf(newNode1.Value) < 0))
+                        if ((("," + Request.QueryString["requeststr"].ToString() + ",").IndexOf("," + newNode1.Value + ",") < 0))
                         {
                             newNode1.Checked = false;
                         }
@@ -108,7 +108,7 @@ namespace mivetia.OpenWindows
                         newNode1.Expanded = true;
                         newNode1.ShowCheckBox = true;
 
-                        if ((Request.QueryString["requeststr"].ToString().IndexOf(newNode1.Value) < 0))
+                        if ((("," + Request.QueryString["requeststr"].ToString() + ",").IndexOf("," + newNode1.Value + ",") < 0))
                         {
                             newNode1.Checked = false;
                         }
@@ -146,7 +146,7 @@ namespace mivetia.OpenWindows
             }
             System.Web.UI.ClientScriptManager cs = Page.ClientScript;
             Type cstype = this.GetType();
-            cs.RegisterStartupScript(cstype, "starup", "<script language= 'javascript'>sendFromChild('" + Message.Text + "','" + Message1.Text + "');</script>");
+            cs.RegisterStartupScript(cstype, "starup", "<script language= 'javascript'>sendFromChild('" + HttpUtility.JavaScriptStringEncode(Message.Text) + "','" + HttpUtility.JavaScriptStringEncode(Message1.Text) + "');</script>");
         }
 
     }
