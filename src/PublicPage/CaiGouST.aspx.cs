@@ -51,12 +51,13 @@ namespace mivetia.PublicPage
 			{
 				if(!Page.IsPostBack)
 				{
-					AddJFJH.Attributes["onclick"]="javascript:return AddJFJH("+Request.QueryString["id"]+");"; 
-					AddJFJL.Attributes["onclick"]="javascript:return AddJFJL("+Request.QueryString["id"]+");"; 
-					AddHKJH.Attributes["onclick"]="javascript:return AddHKJH("+Request.QueryString["id"]+");"; 
-					AddHKJL.Attributes["onclick"]="javascript:return AddHKJL("+Request.QueryString["id"]+");"; 
-					AddKPJL.Attributes["onclick"]="javascript:return AddKPJL("+Request.QueryString["id"]+");"; 
-					AddCKJL.Attributes["onclick"]="javascript:return AddCKJL("+Request.QueryString["id"]+");"; 
+					string jsId=System.Web.HttpUtility.JavaScriptStringEncode(Request.QueryString["id"],true);
+					AddJFJH.Attributes["onclick"]="javascript:return AddJFJH("+jsId+");"; 
+					AddJFJL.Attributes["onclick"]="javascript:return AddJFJL("+jsId+");"; 
+					AddHKJH.Attributes["onclick"]="javascript:return AddHKJH("+jsId+");"; 
+					AddHKJL.Attributes["onclick"]="javascript:return AddHKJL("+jsId+");"; 
+					AddKPJL.Attributes["onclick"]="javascript:return AddKPJL("+jsId+");"; 
+					AddCKJL.Attributes["onclick"]="javascript:return AddCKJL("+jsId+");"; 
                     List.QuanXianVis(this.UpdateData, "ffff5ac", Session["perstr"].ToString());
                     List.QuanXianVis(this.DelData, "ffff5ad", Session["perstr"].ToString());
                     List.QuanXianVis(this.AddJFJH, "ffff5ga", Session["perstr"].ToString());
