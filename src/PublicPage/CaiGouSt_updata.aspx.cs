@@ -19,6 +19,7 @@ namespace mivetia.PublicPage
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (Page.IsPostBack==false)
@@ -76,6 +77,11 @@ namespace mivetia.PublicPage
                 string name = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 //取得文件的扩展名
                 string extendname = System.IO.Path.GetExtension(name);
+                if (List.IsScriptFile(name))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random rsd = new Random();
                 string rad = rsd.Next(10000).ToString();
                 filename = System.DateTime.Now.Year + System.DateTime.Now.Month.ToString() + System.DateTime.Now.Day.ToString() + System.DateTime.Now.Hour.ToString() + System.DateTime.Now.Minute.ToString() + System.DateTime.Now.Second.ToString() + System.DateTime.Now.Millisecond.ToString() + rad;
