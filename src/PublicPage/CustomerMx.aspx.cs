@@ -177,6 +177,10 @@ namespace mivetia.PublicPage
         /// </summary>
         public void DataBindToGridview()
         { 
+             if (!CustomerAllowed())
+             {
+                 return;
+             }
              string sqlTuiJian = "select sum(A.jine) as AllShuliang ,sum(A.Hetonghao) as Allshul ,sum(A.Zbnummber) as Allzengp  from  [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  C.IfDel=0 and C.Username='" + List.GetFormatStr(Session["username"].ToString()) + "' and A.IfDel=0";
              SqlDataReader drTuiJian = List.GetList(sqlTuiJian);
             if (drTuiJian.Read())
@@ -246,6 +250,22 @@ namespace mivetia.PublicPage
              string strJsb = "select A.*,A.Username as AUsername,A.Realname as ARealname from [qp_crm_Jishiben] as [A]  where KhId='" + List.GetFormatStr(Request.QueryString["id"]) + "' order by A.id desc";
              GridView12.DataSource = List.GetGrid_Pages_not(strJsb);
              GridView12.DataBind();
+        }
+
+        private bool CustomerAllowed()
+        {
+            string usersql = "";
+            if (!Session["Realname"].ToString().Equals("管理员"))
+            {
+                usersql = "and Realname='" + List.GetFormatStr(Session["Realname"].ToString()) + "' ";
+            }
+            SqlDataReader dr = List.GetList("select id from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  IfDel=0 " + usersql);
+            bool ok = dr != null && dr.Read();
+            if (dr != null)
+            {
+                dr.Close();
+            }
+            return ok;
         }
         #endregion
 
@@ -381,6 +401,10 @@ namespace mivetia.PublicPage
 
         protected void DelData_Click(object sender, EventArgs e)
         {
+            if (Session["username"] == null || !CustomerAllowed())
+            {
+                return;
+            }
             string strIns = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
 
             List.ExeSql(strIns);
