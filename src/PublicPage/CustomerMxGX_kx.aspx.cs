@@ -426,7 +426,11 @@ namespace mivetia.PublicPage
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string strSql = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+            if (Session["username"] == null)
+            {
+                return;
+            }
+            string strSql = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (CHARINDEX(','+'" + Session["username"].ToString().Replace("'", "''") + "'+',',','+SharingUserKx+',')   >   0  and Sharing=2)";
             List.ExeSql(strSql);
             List.InsertLog("删除我的客户[" + Name.Text + "]", "我的客户");
             Response.Write("<script language=javascript>alert('删除成功！');window.opener.location.reload();window.close();</script>");
