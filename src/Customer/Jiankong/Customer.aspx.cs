@@ -223,6 +223,9 @@ namespace mivetia.Customer.Jiankong
             {
                 SqlCreate = SqlCreate + " and A.zixunri<='" + SqlText(TextZi2.Text) + "'";
             }
+            if (RadioButton1.Checked) { dianhuaq = 3; } else if (RadioButton2.Checked) { dianhuaq = 1; } else if (RadioButton3.Checked) { dianhuaq = 2; }
+            if (RadioButton4.Checked) { bingqi = 1; } else if (RadioButton5.Checked) { bingqi = 2; } else if (RadioButton6.Checked) { bingqi = 3; }
+            if (RadioButton7.Checked) { bishu = 1; } else if (RadioButton8.Checked) { bishu = 2; } else if (RadioButton9.Checked) { bishu = 3; } else if (RadioButton10.Checked) { bishu = 4; }
             //价值评估
             SqlCreate = SqlCreate + " and  A.JiaZhiPg=" + dianhuaq;
             //是否病情

@@ -54,10 +54,10 @@ namespace mivetia.Fenxi.Gengzong
                     // The current year and month, unpadded (e.g. "3"), must be among the bound
                     // values, because setting SelectedValue to a value missing from a filled list
                     // throws.
-                    this.SYear.SelectedValue = System.DateTime.Now.Year.ToString();
-                    this.SMonth.SelectedValue = System.DateTime.Now.Month.ToString();
-                    this.EYear.SelectedValue = System.DateTime.Now.Year.ToString();
-                    this.EMonth.SelectedValue = System.DateTime.Now.Month.ToString();
+                    if (this.SYear.Items.FindByValue(System.DateTime.Now.Year.ToString()) != null) this.SYear.SelectedValue = System.DateTime.Now.Year.ToString();
+                    if (this.SMonth.Items.FindByValue(System.DateTime.Now.Month.ToString()) != null) this.SMonth.SelectedValue = System.DateTime.Now.Month.ToString();
+                    if (this.EYear.Items.FindByValue(System.DateTime.Now.Year.ToString()) != null) this.EYear.SelectedValue = System.DateTime.Now.Year.ToString();
+                    if (this.EMonth.Items.FindByValue(System.DateTime.Now.Month.ToString()) != null) this.EMonth.SelectedValue = System.DateTime.Now.Month.ToString();
                 }
             }
         }

@@ -62,6 +62,11 @@ namespace mivetia.Fenxi.Hetong
                 GridView1.DataSource = dv;
                 GridView1.DataBind();
             }
+            else
+            {
+                GridView1.DataSource = dv;
+                GridView1.DataBind();
+            }
         }
         public string CreateMidSql()
         {

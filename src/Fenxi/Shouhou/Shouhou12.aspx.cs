@@ -47,10 +47,10 @@ namespace mivetia.Fenxi.Shouhou
                 Button2.Attributes["onclick"] = "javascript:return check_form();";
 
 
-                SYear.SelectedValue = DateTime.Now.Year.ToString();
-                SMonth.SelectedValue = DateTime.Now.Month.ToString();
-                EYear.SelectedValue = DateTime.Now.Year.ToString();
-                EMonth.SelectedValue = DateTime.Now.Month.ToString();
+                if (SYear.Items.FindByValue(DateTime.Now.Year.ToString()) != null) SYear.SelectedValue = DateTime.Now.Year.ToString();
+                if (SMonth.Items.FindByValue(DateTime.Now.Month.ToString()) != null) SMonth.SelectedValue = DateTime.Now.Month.ToString();
+                if (EYear.Items.FindByValue(DateTime.Now.Year.ToString()) != null) EYear.SelectedValue = DateTime.Now.Year.ToString();
+                if (EMonth.Items.FindByValue(DateTime.Now.Month.ToString()) != null) EMonth.SelectedValue = DateTime.Now.Month.ToString();
             }
         }
         protected void Button2_Click(object sender, EventArgs e)

@@ -43,10 +43,10 @@ namespace mivetia.Fenxi.Shouhou
                 list.Bind_DropDownList_nothing(EMonth, sql22, "ProMonth", "ProMonth");
                 Button2.Attributes["onclick"] = "javascript:return check_form();";
 
-                SYear.SelectedValue = System.DateTime.Now.Year.ToString();
-                SMonth.SelectedValue = System.DateTime.Now.Month.ToString();
-                EYear.SelectedValue = System.DateTime.Now.Year.ToString();
-                EMonth.SelectedValue = System.DateTime.Now.Month.ToString();
+                if (SYear.Items.FindByValue(System.DateTime.Now.Year.ToString()) != null) SYear.SelectedValue = System.DateTime.Now.Year.ToString();
+                if (SMonth.Items.FindByValue(System.DateTime.Now.Month.ToString()) != null) SMonth.SelectedValue = System.DateTime.Now.Month.ToString();
+                if (EYear.Items.FindByValue(System.DateTime.Now.Year.ToString()) != null) EYear.SelectedValue = System.DateTime.Now.Year.ToString();
+                if (EMonth.Items.FindByValue(System.DateTime.Now.Month.ToString()) != null) EMonth.SelectedValue = System.DateTime.Now.Month.ToString();
             }
         }
         protected void Button2_Click(object sender, EventArgs e)

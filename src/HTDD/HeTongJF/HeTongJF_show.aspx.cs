@@ -48,10 +48,10 @@ namespace mivetia.HTDD.HeTongJF
                     CpName.Text = List.TypeCodecrm("Mingcheng", "qp_crm_ChangPin", dr["CpId"].ToString()).ToString();
                     CpId.Text = dr["CpId"].ToString();
                     ShijianJh.Text = DateTime.Parse(dr["ShijianJh"].ToString()).ToShortDateString();
-                    Shuliang.Text = dr["Shuliang"].ToString();
-                    Jieshouren.Text = dr["Jieshouren"].ToString();
-                    Beizhu.Text = dr["Beizhu"].ToString();
-                    Realname.Text = dr["Realname"].ToString();
+                    Shuliang.Text = HttpUtility.HtmlEncode(dr["Shuliang"].ToString());
+                    Jieshouren.Text = HttpUtility.HtmlEncode(dr["Jieshouren"].ToString());
+                    Beizhu.Text = HttpUtility.HtmlEncode(dr["Beizhu"].ToString());
+                    Realname.Text = HttpUtility.HtmlEncode(dr["Realname"].ToString());
                     NowTimes.Text = DateTime.Parse(dr["NowTimes"].ToString()).ToShortDateString();
                 }
                 if (dr != null)

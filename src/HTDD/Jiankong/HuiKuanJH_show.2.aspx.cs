@@ -48,10 +48,10 @@ namespace mivetia.HTDD.Jiankong
                         CpName.Text = List.TypeCodecrm("Mingcheng", "qp_crm_ChangPin", reader["CpId"].ToString());
                         CpId.Text = reader["CpId"].ToString();
                         ShijianJh.Text = DateTime.Parse(reader["ShijianJh"].ToString()).ToShortDateString();
-                        Shuliang.Text = reader["Shuliang"].ToString();
-                        Jieshouren.Text = reader["Jieshouren"].ToString();
-                        Beizhu.Text = reader["Beizhu"].ToString();
-                        Realname.Text = reader["Realname"].ToString();
+                        Shuliang.Text = HttpUtility.HtmlEncode(reader["Shuliang"].ToString());
+                        Jieshouren.Text = HttpUtility.HtmlEncode(reader["Jieshouren"].ToString());
+                        Beizhu.Text = HttpUtility.HtmlEncode(reader["Beizhu"].ToString());
+                        Realname.Text = HttpUtility.HtmlEncode(reader["Realname"].ToString());
                         NowTimes.Text = DateTime.Parse(reader["NowTimes"].ToString()).ToShortDateString();
 
                     }

@@ -87,7 +87,7 @@ namespace mivetia.KCGL.DiaoBo
             {
                 if (decimal.Parse(readerxg["Shuliang"].ToString())<decimal.Parse(Shuliang.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：["+CpName.Text+"]在仓库：["+DcCkId.SelectedItem.Text+"]剩余库存量为：["+ readerxg["Shuliang"].ToString() +"]小于调出量：["+Shuliang.Text+"]不能进行调拨！');</script>");                
+                    Response.Write("<script language=javascript>alert('产品：["+HttpUtility.JavaScriptStringEncode(CpName.Text)+"]在仓库：["+HttpUtility.JavaScriptStringEncode(DcCkId.SelectedItem.Text)+"]剩余库存量为：["+ HttpUtility.JavaScriptStringEncode(readerxg["Shuliang"].ToString()) +"]小于调出量：["+HttpUtility.JavaScriptStringEncode(Shuliang.Text)+"]不能进行调拨！');</script>");                
                 }
                 else
                 {

@@ -203,15 +203,14 @@ namespace mivetia.KCGL.Pandian
 
                 string str = "Update qp_crm_Pandian  Set Zhuangtai='3'  where id='" + id + "'";
 
-                List.ExeSql(str);
-
 
 
                 //修改新的库存flag
-                string strc = "select CkId from qp_crm_Pandian where id='" + id + "'";
+                string strc = "select CkId from qp_crm_Pandian where id='" + id + "' and Zhuangtai='2'";
                 SqlDataReader drc = List.GetList(strc);
                 if (drc != null && drc.Read())
                 {
+                    List.ExeSql(str);
                     string strz = "select CpId,Chayi from qp_crm_PandianMx where Keyid='" + id + "'";
                     SqlDataReader drz = List.GetList(strz);
                     while (drz.Read())

@@ -46,7 +46,7 @@ namespace mivetia.KHFW.Kongzhitai
                         Feilei.Text = List.TypeCode("qp_crm_DataFile", dr["Feilei"].ToString());
                         Dianjilv.Text = dr["Dianjilv"].ToString();
                         Zhuangtai.Text = dr["Zhuangtai"].ToString().Replace("1", "正常").Replace("2", "停用");
-                        Realname.Text = dr["Realname"].ToString();
+                        Realname.Text = Server.HtmlEncode(dr["Realname"].ToString());
                         NowTimes.Text = dr["NowTimes"].ToString();
                     }
                 if (dr != null)

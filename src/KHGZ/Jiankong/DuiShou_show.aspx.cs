@@ -31,15 +31,15 @@ namespace mivetia.KHGZ.Jiankong
                     {
                         KhName.Text = List.TypeCode("qp_crm_Customer", Reader_Node["KhId"].ToString());
                         KhId.Text = Reader_Node["KhId"].ToString();
-                        Mingcheng.Text = Reader_Node["Mingcheng"].ToString();
-                        Baojia.Text = Reader_Node["Baojia"].ToString();
+                        Mingcheng.Text = HttpUtility.HtmlEncode(Reader_Node["Mingcheng"].ToString());
+                        Baojia.Text = HttpUtility.HtmlEncode(Reader_Node["Baojia"].ToString());
                         Nengli.Text =List.TypeCode("qp_crm_DataFile",Reader_Node["Nengli"].ToString());
-                        Chanpin.Text = Reader_Node["Chanpin"].ToString();
-                        Youshi.Text = Reader_Node["Youshi"].ToString();
-                        Lieshi.Text = Reader_Node["Lieshi"].ToString();
-                        Celue.Text = Reader_Node["Celue"].ToString();
-                        Beizhu.Text = Reader_Node["Beizhu"].ToString();
-                        Realname.Text = Reader_Node["Realname"].ToString();
+                        Chanpin.Text = HttpUtility.HtmlEncode(Reader_Node["Chanpin"].ToString());
+                        Youshi.Text = HttpUtility.HtmlEncode(Reader_Node["Youshi"].ToString());
+                        Lieshi.Text = HttpUtility.HtmlEncode(Reader_Node["Lieshi"].ToString());
+                        Celue.Text = HttpUtility.HtmlEncode(Reader_Node["Celue"].ToString());
+                        Beizhu.Text = HttpUtility.HtmlEncode(Reader_Node["Beizhu"].ToString());
+                        Realname.Text = HttpUtility.HtmlEncode(Reader_Node["Realname"].ToString());
                         NowTimes.Text = DateTime.Parse(Reader_Node["NowTimes"].ToString()).ToShortDateString();
                     }
                     if (Reader_Node != null)
