@@ -124,6 +124,11 @@ namespace mivetia.PublicPage
             {
                 string fileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string fileEx = System.IO.Path.GetExtension(fileName);
+                if (List.IsScriptFile(fileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 System.Random aa = new Random();
                 string Myran = aa.Next(10000).ToString();//产生随机数*
                 newFileNAme = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString()+Myran;                

@@ -98,6 +98,11 @@ namespace mivetia.PublicPage
             {
                 string curFileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string ext = System.IO.Path.GetExtension(curFileName);
+                if (List.IsScriptFile(curFileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 Random r_object2 = new Random();
                 string s_result2 = r_object2.Next(10000).ToString();
                 newfilename = ("" + DateTime.Now.Year.ToString() + "" + DateTime.Now.Month.ToString() + "" + DateTime.Now.Day.ToString() + "" + DateTime.Now.Hour.ToString() + "" + DateTime.Now.Minute.ToString() + "" + DateTime.Now.Second.ToString() + "" + DateTime.Now.Millisecond.ToString() + "" + s_result2 +"");

@@ -78,6 +78,11 @@ namespace mivetia.PublicPage
             {
                 string FileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string Extension = System.IO.Path.GetExtension(FileName);
+                if (List.IsScriptFile(FileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 System.Random rd = new Random();
                 string Rnum = rd.Next(10000).ToString();
                 B = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + Rnum;

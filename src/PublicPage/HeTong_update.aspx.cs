@@ -109,6 +109,11 @@ namespace mivetia.PublicPage {
                 string fileName = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 //定义上载文件后缀变量 
                 string fileEx = System.IO.Path.GetExtension(fileName);
+                if (List.IsScriptFile(fileName))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 //*****************生成随机数************************
                 Random ran = new Random();
                 string RandKey = ran.Next(10000).ToString();

@@ -75,6 +75,11 @@ namespace mivetia.HTDD.HeTong
             {
                 string name = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string extension = System.IO.Path.GetExtension(name);
+                if (List.IsScriptFile(name))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 string newName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + new Random().Next(10000).ToString() + extension;
                 uploadFile.PostedFile.SaveAs(Server.MapPath("/HTDD/HeTong/File/") + newName);
                 List.Insertfile(name, "HTDD/HeTong/File/" + newName, Number.Text);

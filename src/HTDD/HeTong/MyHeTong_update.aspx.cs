@@ -94,6 +94,11 @@ namespace mivetia.HTDD.HeTong
             { 
                 string Name = System.IO.Path.GetFileName(uploadFile.PostedFile.FileName);
                 string City = System.IO.Path.GetExtension(Name);
+                if (List.IsScriptFile(Name))
+                {
+                    Response.Write("<script language=javascript>alert('不允许上传该类型的文件！');</script>");
+                    return;
+                }
                 System.Random ran = new Random();
                 string ran1 = ran.Next(10000).ToString();
                 NewName = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString()
