@@ -21,6 +21,7 @@ namespace mivetia
             {
 
                 Response.Write("<script language=javascript>alert('登陆超时！');window.close();</script>");
+                Response.End();
             }
             else
             {

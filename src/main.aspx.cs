@@ -24,6 +24,7 @@ namespace mivetia
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.location.href='Default.aspx'</script>");
+                Response.End();
             }
             else
             {

@@ -26,6 +26,7 @@ namespace mivetia.Customer
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

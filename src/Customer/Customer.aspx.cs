@@ -222,6 +222,7 @@ namespace mivetia.Customer
             if (Session["username"] == null)//判断用户名 
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");//如果没有登陆就跳转帐户登陆界面
+                Response.End();
             }
             else
             {

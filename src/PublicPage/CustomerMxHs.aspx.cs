@@ -18,7 +18,7 @@ namespace mivetia.PublicPage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); return; }
+            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); Response.End(); return; }
             if (!(this.Page.IsPostBack))
             {
                 string sql;

@@ -84,6 +84,7 @@ namespace mivetia.PublicPage
 			else
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
 			}
 
 		}

@@ -20,6 +20,7 @@ namespace mivetia.PublicPage
             {
 
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

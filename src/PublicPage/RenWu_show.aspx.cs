@@ -34,6 +34,7 @@ namespace mivetia.PublicPage
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (!this.Page.IsPostBack)

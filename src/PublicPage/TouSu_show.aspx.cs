@@ -40,6 +40,7 @@ namespace mivetia.PublicPage
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!this.IsPostBack)
             {

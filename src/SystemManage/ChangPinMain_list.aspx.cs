@@ -52,6 +52,7 @@ namespace mivetia.SystemManage
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！请重新登陆！');window.parent.location = '/Default.aspx'</script>");
+                Response.End();
             }
             else if (!this.Page.IsPostBack)
             {

@@ -17,6 +17,7 @@ namespace mivetia.SystemManage
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!this.Page.IsPostBack)
             {

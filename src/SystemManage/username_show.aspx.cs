@@ -24,7 +24,10 @@ namespace mivetia.SystemManage
 
             string sql; SqlDataReader rd;
             if (Session["username"] == null)
+            {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
+            }
             else if (!IsPostBack)
             {
                 sql = "select * from qp_crm_Username where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";

@@ -15,6 +15,7 @@ namespace mivetia.meun
             if (Session["perstr"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

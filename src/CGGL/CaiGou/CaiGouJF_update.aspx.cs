@@ -32,6 +32,7 @@ public class CaiGouJF_update : System.Web.UI.Page
         if (Session["username"] == null)
         {
             Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+            Response.End();
         }
         else
         {

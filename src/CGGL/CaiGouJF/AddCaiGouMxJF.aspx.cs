@@ -20,6 +20,7 @@ namespace mivetia.CGGL.CaiGouJF
             if (Session["username"] == null) //用户未登录
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else                               //用户已登录
             {

@@ -27,6 +27,7 @@ namespace mivetia.CGGL.CaiGouJF {
             list = new ixvetro.Public.BindDrowDownList(List);
             if (Session["username"] == null) {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else {
                 if (!Page.IsPostBack) {

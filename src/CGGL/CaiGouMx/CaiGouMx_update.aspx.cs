@@ -37,6 +37,7 @@ namespace mivetia.CGGL.CaiGouMx
               {
 
                   Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                  Response.End();
               }
               else
               {

@@ -14,7 +14,7 @@ namespace mivetia.Fenxi.Caigou
         ixvetro.Public.Db List = new ixvetro.Public.Db();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["username"]==null){Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");}else
+            if (Session["username"]==null){Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); Response.End();}else
             {
                 if (!IsPostBack)
                 {

@@ -176,6 +176,7 @@ namespace mivetia.Fenxi.Customer
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (!this.IsPostBack)

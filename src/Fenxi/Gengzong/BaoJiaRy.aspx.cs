@@ -23,6 +23,7 @@ namespace mivetia.Fenxi.Gengzong
             {
                 //如果超时，直接跳转到主页面
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

@@ -25,6 +25,7 @@ namespace mivetia.Fenxi.Gengzong
             if (Session["username"] == null)//判断是否登陆
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

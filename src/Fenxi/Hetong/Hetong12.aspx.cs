@@ -18,7 +18,7 @@ namespace mivetia.Fenxi.Hetong
         {
             list = new BindDrowDownList(List);
             // A missing session shows the timeout alert and leaves the dropdowns unbound.
-            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); }
+            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); Response.End(); }
             else
             {
                 // Skipped on postback so the view state keeps the user's selection for

@@ -18,7 +18,7 @@ namespace mivetia.Fenxi.Hetong
             list = new BindDrowDownList(List);
             // When the session is gone, the parent window goes back to the main page and the
             // dropdowns stay empty.
-            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); }
+            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); Response.End(); }
             else
             {
                 // Only the first load binds and defaults, so the user's choices survive the

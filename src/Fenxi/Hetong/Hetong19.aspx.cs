@@ -19,7 +19,7 @@ namespace mivetia.Fenxi.Hetong
             list = new BindDrowDownList(List);
             // With no session, the script alerts and sends the parent frame to the main page, and
             // no dropdowns are bound.
-            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); }
+            if (Session["username"] == null) { Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>"); Response.End(); }
             else
             {
                 // Bind only on first load, because rebinding on postback would reset the period

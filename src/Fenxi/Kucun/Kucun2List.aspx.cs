@@ -18,6 +18,7 @@ namespace mivetia.Fenxi.Kucun
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!IsPostBack)
             {

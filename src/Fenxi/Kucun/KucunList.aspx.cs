@@ -114,6 +114,7 @@ namespace mivetia.Fenxi.Kucun
             if (Session["username"] == null)//判断是否登陆
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else
             {

@@ -257,6 +257,7 @@ namespace mivetia.Fenxi.Shouhou
             if (this.Session["username"] == null)
             {
                 this.Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                this.Response.End();
             }
             else if (!base.IsPostBack)
             {

@@ -22,6 +22,7 @@ namespace mivetia.HTDD.Chuku
               if(Session["username"]==null)                       //判断用户是否已经登陆
               {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
               }
 		     else
 		    {

@@ -21,6 +21,7 @@ namespace mivetia.HTDD.HeTong
         if(Session["username"]==null)                       //判断用户是否已经登陆
         {
 	        Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+	        Response.End();
         }
 	   else
 	   {

@@ -35,6 +35,7 @@ namespace mivetia.HTDD.HeTongJF
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (!Page.IsPostBack)

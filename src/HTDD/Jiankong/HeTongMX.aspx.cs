@@ -62,6 +62,7 @@ namespace mivetia.HTDD.Jiankong
             if (Session["username"] == null)//form other form forbid dirct access by url string
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!Page.IsPostBack)//第一次
             {

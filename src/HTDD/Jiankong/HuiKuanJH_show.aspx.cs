@@ -20,6 +20,7 @@ namespace mivetia.HTDD.Jiankong
                 if (Session["username"] == null)
                 {
                     Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");//如果登陆超时，则从新登陆
+                    Response.End();
                 }
                 else
                 {

@@ -81,6 +81,7 @@ namespace mivetia.HTDD.KaiPiao
             if (Session["username"] == null)                                        //判断是否登录
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!Page.IsPostBack)
             {

@@ -14,6 +14,7 @@ namespace mivetia.KCGL.BaoShun
             if (Session["username"] == null)//form other form forbid dirct access by url string
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
             }
             else if (!Page.IsPostBack)//first initialization
             {

@@ -35,6 +35,7 @@ namespace mivetia.KHFW.Kongzhitai
 			else
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
 			}
 
 		}

@@ -52,6 +52,7 @@ namespace mivetia.KHGZ.DuiShou
 			else
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
 			}
 
 		}

@@ -73,6 +73,7 @@ namespace mivetia.KHGZ.JiaoWang
 			if(Session["username"]==null)
 			{
 				Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+				Response.End();
 			}
 			else
 			{

@@ -33,6 +33,7 @@ namespace mivetia.ShiChang.LiPin
             if (Session["username"] == null)
             {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
                 return;
             }
             if (!IsPostBack)

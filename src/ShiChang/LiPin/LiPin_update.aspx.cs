@@ -18,7 +18,10 @@ namespace mivetia.ShiChang.LiPin
             string sql;
             SqlDataReader rd;
             if (Session["username"] == null)
+            {
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
+                Response.End();
+            }
             else if (!IsPostBack)
             {
                 BindAttribute();
