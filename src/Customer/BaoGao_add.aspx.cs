@@ -107,7 +107,7 @@ namespace mivetia.Customer
             //简单方式
             string sql = "select A.*"
                      + " from [qp_crm_BaoGao] as [A]"
-                     + "  where A.Username='" + Session["username"] + "'";
+                     + "  where A.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string orderstr = sql + SqlCreate;
             string str = "";
             str = "" + orderstr + " " + OrderClause(Sqlsort) + "";
@@ -115,7 +115,7 @@ namespace mivetia.Customer
             this.GridView1.DataBind();
 
             //实现分页记录数
-            string jilu = "select count(A.id)" + " from [qp_crm_BaoGao] as [A]" + "  where A.Username='" + Session["username"] + "'";
+            string jilu = "select count(A.id)" + " from [qp_crm_BaoGao] as [A]" + "  where A.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string tmp2 = jilu + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(tmp2) + "";
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);

@@ -107,7 +107,7 @@ namespace mivetia.Customer
 
             string Sqlqx = "select A.SharingUserZd,A.SharingUserKx,A.id,A.Name,A.ZhuJiJc,A.JieDuan,A.ZhongLei,A.SetTimes,A.UpdateTimes,A.Username,A.Realname,B.Name as JieDuanName,C.Name as ZhongLeiName from [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id "
 + " inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=0 " +
-"and ((CHARINDEX('," + Session["username"] + ",',','+SharingUserZd+',')   >   0  and Sharing=2) or (CHARINDEX('," + Session["username"] + ",',','+SharingUserKx+',')   >   0  and Sharing=2))";
+"and ((CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',','+SharingUserZd+',')   >   0  and Sharing=2) or (CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',','+SharingUserKx+',')   >   0  and Sharing=2))";
 
 
 
@@ -119,7 +119,7 @@ namespace mivetia.Customer
 
             string Sqlqxcount = "select count(A.id) from  [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id "
 + " inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=0 " +
-"and ((CHARINDEX('," + Session["username"] + ",',','+SharingUserZd+',')   >   0  and Sharing=2) or (CHARINDEX('," + Session["username"] + ",',','+SharingUserKx+',')   >   0  and Sharing=2))";
+"and ((CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',','+SharingUserZd+',')   >   0  and Sharing=2) or (CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',','+SharingUserKx+',')   >   0  and Sharing=2))";
 
             string Sqlqxsumcount = Sqlqxcount + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(Sqlqxsumcount) + "";

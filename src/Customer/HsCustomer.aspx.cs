@@ -84,13 +84,13 @@ namespace mivetia.Customer
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             Sqlsort = SortSql(Sqlsort);
-            string sqlwhere = "select A.id,A.Name,A.ZhuJiJc,A.JieDuan,A.ZhongLei,A.SetTimes,A.UpdateTimes,B.Name as JieDuanName,C.Name as ZhongLeiName from [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=1 and A.Username='" + Session["Username"] + "'";
+            string sqlwhere = "select A.id,A.Name,A.ZhuJiJc,A.JieDuan,A.ZhongLei,A.SetTimes,A.UpdateTimes,B.Name as JieDuanName,C.Name as ZhongLeiName from [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=1 and A.Username='" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "'";
 
             string Strsql = sqlwhere + SqlCreate;
             string sql = "" + Strsql + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(sql);
             GridView1.DataBind();
-            string sqlAll = "select count(A.id) from  [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=1 and A.Username='" + Session["Username"] + "'";
+            string sqlAll = "select count(A.id) from  [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=1 and A.Username='" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "'";
 
             string SqlAll = sqlAll + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(SqlAll) + "";

@@ -60,7 +60,7 @@ namespace mivetia.OpenWindows
 
         public void DataBindToGridview(string SqlCreate)
         {
-            string sqlwdjf = "select A.id,A.Zhuti,C.ZhuJi as GysName from [qp_crm_CaiGou] as [A] inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and  CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and A.IfDel=0";
+            string sqlwdjf = "select A.id,A.Zhuti,C.ZhuJi as GysName from [qp_crm_CaiGou] as [A] inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and  CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and A.IfDel=0";
 
             string sqlString = sqlwdjf + SqlCreate;
 

@@ -44,7 +44,7 @@ namespace mivetia.OpenWindows
         }
         public void DataBindToGridview(string SqlCreate)
         {
-            string Cmd = "select A.id,A.Zhuti,C.ZhuJiJc as KhName from [qp_crm_HeTong] as [A] inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+Session["username"]+"')+',') > 0 and A.IfDel=0";
+            string Cmd = "select A.id,A.Zhuti,C.ZhuJiJc as KhName from [qp_crm_HeTong] as [A] inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"')+',') > 0 and A.IfDel=0";
             string SqlCmd = Cmd + SqlCreate;
             string SqlCreatePages = string.Empty;
             SqlCreatePages = "" + SqlCmd + " order by A.id desc";

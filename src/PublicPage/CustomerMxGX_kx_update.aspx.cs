@@ -28,7 +28,7 @@ namespace mivetia.PublicPage
                 {
                     BindDroList();
                     BindAttribute();
-                    string ssql = "select * from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (CHARINDEX(',"+Session["username"]+",',','+SharingUserKx+',')   >   0  and Sharing=2)";
+                    string ssql = "select * from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (CHARINDEX(',"+List.GetFormatStr(Convert.ToString(Session["username"]))+",',','+SharingUserKx+',')   >   0  and Sharing=2)";
                     SqlDataReader reader = List.GetList(ssql);
                     if (reader != null && reader.Read())
                     {

@@ -31,7 +31,7 @@ namespace mivetia.PublicPage
                 }
                 else
                 {
-                    Realname = "and Realname='" + Session["Realname"].ToString() + "' ";
+                    Realname = "and Realname='" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "' ";
                 }
 
                  id = Request.QueryString["id"].ToString();

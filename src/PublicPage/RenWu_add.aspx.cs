@@ -66,7 +66,7 @@ namespace mivetia.PublicPage
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string sql01 = "insert into qp_crm_RenWu (Zhuti,KhId,Lxr,Shijian,Zhuangtai,Leixing,Miaoshu,CyUser,CyName,Username,Realname,SetTimes) values ('" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Lxr.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + Zhuangtai.SelectedValue + "','" + Leixing.SelectedValue + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(CyUser.Text) + "','" + List.GetFormatStr(CyName.Text) + "','" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "')";
+            string sql01 = "insert into qp_crm_RenWu (Zhuti,KhId,Lxr,Shijian,Zhuangtai,Leixing,Miaoshu,CyUser,CyName,Username,Realname,SetTimes) values ('" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Lxr.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + Zhuangtai.SelectedValue + "','" + Leixing.SelectedValue + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(CyUser.Text) + "','" + List.GetFormatStr(CyName.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "')";
             List.ExeSql(sql01);
             if (CheckBox2.Checked == true)
             {                

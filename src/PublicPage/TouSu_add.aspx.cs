@@ -67,7 +67,7 @@ namespace mivetia.PublicPage
                   List.GetFormatStr(Chengdu.SelectedValue) + "','" + List.GetFormatStr(Guocheng.Text) + "','" +
                   List.GetFormatStr(Jieguo.SelectedValue) + "','','" +
                   List.GetFormatStr(Fankui.Text) + "','" + List.GetFormatStr(Huifang.Text) + "','" +
-                  List.GetFormatStr(Beizhu.Text) + "','" + Session["Username"] + "','" + Session["Realname"] + "')";
+                  List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "')";
             List.ExeSql(SqlInsert);
             List.InsertLog("新增投诉处理[" + Zhuti.Text + "]", "投诉处理");
             Response.Write("<script language=javascript>alert('提交成功！');window.close()</script>");

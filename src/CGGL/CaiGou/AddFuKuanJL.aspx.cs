@@ -73,7 +73,7 @@ namespace mivetia.CGGL.CaiGou
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string webUrl = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(HuikuanRq.Text) + "','" + List.GetFormatStr(Qici.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(WbBeizhu.Text) + "','" + List.GetFormatStr(Fapiao.SelectedValue) + "','" + List.GetFormatStr(Fangshi.SelectedValue) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
+            string webUrl = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(HuikuanRq.Text) + "','" + List.GetFormatStr(Qici.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(WbBeizhu.Text) + "','" + List.GetFormatStr(Fapiao.SelectedValue) + "','" + List.GetFormatStr(Fangshi.SelectedValue) + "','" + List.GetFormatStr(Fenlei.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(webUrl);
             string jur = "Update qp_crm_FuKuanJH   Set  Huikuan='2' where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(jur);

@@ -72,8 +72,8 @@ namespace mivetia.CGGL.CaiGou
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string sqlstr = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + Session["Username"]
-                            + "','" + Session["Realname"] + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(this.HuikuanRq.Text)
+            string sqlstr = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"]))
+                            + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(this.HuikuanRq.Text)
                             + "','" + List.GetFormatStr(this.Qici.SelectedValue) + "','" + List.GetFormatStr(this.Jine.Text) + "','" + List.GetFormatStr(this.WbBeizhu.Text)
                             + "','" + List.GetFormatStr(this.Fapiao.SelectedValue) + "','" + List.GetFormatStr(this.Fangshi.SelectedValue) + "','" + List.GetFormatStr(this.Fenlei.SelectedValue) + "','" + List.GetFormatStr(this.Beizhu.Text) + "')";
             List.ExeSql(sqlstr);

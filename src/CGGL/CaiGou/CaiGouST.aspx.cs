@@ -40,7 +40,7 @@ namespace mivetia.CGGL.CaiGou
                 List.QuanXianVis(AddHKJL, "eeee5b", Session["perstr"].ToString());
                 List.QuanXianVis(AddKPJL, "eeee6b", Session["perstr"].ToString());
                 List.QuanXianVis(AddCKJL, "eeee7", Session["perstr"].ToString());
-                string Sql = "select * from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Username='" + Session["username"] + "'";
+                string Sql = "select * from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
                 SqlDataReader rsd = List.GetList(Sql);
                 if (rsd != null && rsd.Read())
                 {
@@ -111,7 +111,7 @@ namespace mivetia.CGGL.CaiGou
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string Sql = "  Delete from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Username='" + Session["username"] + "'";
+            string Sql = "  Delete from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             List.ExeSql(Sql);
 
             List.InsertLog("删除采购订单[" + Zhuti.Text + "]", "采购订单");

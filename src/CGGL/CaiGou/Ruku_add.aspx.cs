@@ -47,12 +47,12 @@ namespace mivetia.CGGL.CaiGou
         protected void Button1_Click(object sender, EventArgs e)
         {
             string sql;
-            sql = "insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(Request.QueryString["id"].ToString()) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            sql = "insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(Request.QueryString["id"].ToString()) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(sql);
 
 
             string sql2;
-            sql2 = "select top 1 id  from qp_crm_RuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + Session["username"] + "' order by id desc";
+            sql2 = "select top 1 id  from qp_crm_RuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
 
 
             SqlDataReader dr;
@@ -69,7 +69,7 @@ namespace mivetia.CGGL.CaiGou
         protected void Button3_Click(object sender, EventArgs e)
         {
             string sql;
-            sql = "insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(Request.QueryString["id"].ToString()) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            sql = "insert into qp_crm_RuKu (Biaoti,CgId,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(Request.QueryString["id"].ToString()) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(sql);
 
             List.InsertLog("新增采购入库：" + this.Biaoti.Text + "", "采购入库");

@@ -42,7 +42,7 @@ namespace mivetia.CGGL.CaiGou
                 if (!this.IsPostBack)
                 {
                     DelData.Attributes.Add("onclick", "javascript:return zx();");
-                    string Sqlstr = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0  and  D.Username='" + Session["username"] + "' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    string Sqlstr = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0  and  D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                     SqlDataReader dr = List.GetList(Sqlstr);
                     if (dr != null && dr.Read())
                     {
@@ -82,7 +82,7 @@ namespace mivetia.CGGL.CaiGou
         }
         public void DataBindToGridview(string Sqlsort)
         {
-            string Sql = "select A.*,B.Mingcheng from [qp_crm_RuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Keyid in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + Session["username"] + "')";
+            string Sql = "select A.*,B.Mingcheng from [qp_crm_RuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Keyid in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
             GridView1.DataSource = List.GetGrid_Pages_not(Sql);
             GridView1.DataBind();
         }
@@ -104,7 +104,7 @@ namespace mivetia.CGGL.CaiGou
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string sql = "  Delete from qp_crm_RuKu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Zhuangtai<>'2' and id in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + Session["username"] + "')";
+            string sql = "  Delete from qp_crm_RuKu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Zhuangtai<>'2' and id in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
             List.ExeSql(sql);
             List.InsertLog("删除采购入库", "采购订单");
             Response.Write("<script language=javascript>alert('删除成功！');window.close()</script>"); 

@@ -58,7 +58,7 @@ namespace mivetia.CGGL.CaiGouJF
             //插入
             string sql = "insert into qp_crm_CaiGouJF (Username,Realname,NowTimes,CgId,"
                 + "CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('"
-                 + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString()
+                 + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString()
                  + "','" + List.GetFormatStr(CgId.Text)
                  + "','" + List.GetFormatStr(CpId.Text)
                  + "','" + List.GetFormatStr(ShijianJh.Text)

@@ -61,7 +61,7 @@ namespace mivetia.CGGL.CaiGouJF
                 return;
             }
             string presql;
-            presql = "insert into qp_crm_CaiGouJF (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(ShijianJh.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Jieshouren.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
+            presql = "insert into qp_crm_CaiGouJF (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(ShijianJh.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Jieshouren.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(presql);
             List.InsertLog("新增交付记录[" + CpName.Text + "]", "交付记录");
             

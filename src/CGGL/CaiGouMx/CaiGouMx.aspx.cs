@@ -91,14 +91,14 @@ namespace mivetia.CGGL.CaiGouMx
         }
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            string sqlstr = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+            string sqlstr = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string SqlCreates = sqlstr + SqlCreate;
             string mysqlstr;
             string mycountstr;
             mysqlstr = "" + SqlCreates + " " + GetOrderBySql(Sqlsort) + "";
             GridView1.DataSource = List.GetGrid_Pages_not(mysqlstr);
             GridView1.DataBind();
-            mycountstr = "select count(A.id) from  [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+            mycountstr = "select count(A.id) from  [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string mycountstr1 = mycountstr + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(mycountstr1) + "";
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);

@@ -48,7 +48,7 @@ namespace mivetia.CGGL.Fapiao
             //插入
             string sql = "insert into qp_crm_Fapiao (Username,Realname,NowTimes,CgId,"
                 + "Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values ('"
-                 + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString()
+                 + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString()
                  + "','" + List.GetFormatStr(CgId.Text)
                  + "','" + List.GetFormatStr(Neirong.Text)
                  + "','" + List.GetFormatStr(Leixing.SelectedValue)

@@ -119,7 +119,7 @@ namespace mivetia.CGGL.FuKuanJH
         }
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            string Sqlstr = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+            string Sqlstr = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Sqlstr1 = Sqlstr + SqlCreate;
 
             string Sql = "";
@@ -129,11 +129,11 @@ namespace mivetia.CGGL.FuKuanJH
             GridView1.DataBind();
 
             //=====================
-            string Sqlstr2 = "select count(A.id) from [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+            string Sqlstr2 = "select count(A.id) from [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Sqlstr3 = Sqlstr2 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(Sqlstr3) + "";
             //============sum
-            string sqlhj = "select sum(A.Jine) as AllShuliang from  [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "' " + SqlCreate + " ";
+            string sqlhj = "select sum(A.Jine) as AllShuliang from  [qp_crm_FuKuanJH] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' " + SqlCreate + " ";
             SqlDataReader dr = List.GetList(sqlhj);
             if (dr != null && dr.Read())
             {

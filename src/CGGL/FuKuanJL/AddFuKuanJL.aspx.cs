@@ -69,7 +69,7 @@ namespace mivetia.CGGL.FuKuanJL
                 return;
             }
 
-            string Cstr = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(this.CgId.Text) + "','" + List.GetFormatStr(this.HuikuanRq.Text) + "','" + this.Qici.SelectedValue + "','" + List.GetFormatStr(this.Jine.Text) + "','" + List.GetFormatStr(this.WbBeizhu.Text) + "','" + this.Fapiao.SelectedValue + "','" + this.Fangshi.SelectedValue + "','" + this.Fenlei.SelectedValue + "','" + List.GetFormatStr(this.Beizhu.Text) + "')";
+            string Cstr = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(this.CgId.Text) + "','" + List.GetFormatStr(this.HuikuanRq.Text) + "','" + this.Qici.SelectedValue + "','" + List.GetFormatStr(this.Jine.Text) + "','" + List.GetFormatStr(this.WbBeizhu.Text) + "','" + this.Fapiao.SelectedValue + "','" + this.Fangshi.SelectedValue + "','" + this.Fenlei.SelectedValue + "','" + List.GetFormatStr(this.Beizhu.Text) + "')";
             List.ExeSql(Cstr);
 
             //同过ID作为条件更新回款状态

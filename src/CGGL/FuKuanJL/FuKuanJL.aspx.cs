@@ -118,7 +118,7 @@ namespace mivetia.CGGL.FuKuanJL
         /// <param name="SqlCreate">string 查询条件</param>
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            string presql = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='"+Session["username"]+"'";//编写SQL语句之前
+            string presql = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"'";//编写SQL语句之前
             string presql1 = presql + SqlCreate;
             string nowsql;          //编写SQL语句之后
             nowsql = "" + presql1 + " " + CheckSortOrder(Sqlsort) + "";
@@ -127,11 +127,11 @@ namespace mivetia.CGGL.FuKuanJL
             GridView1.DataBind();
             //计算记录总数
             string checkselect;                         //搜索
-            checkselect = "select count(A.id) from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='"+Session["username"]+"'";
+            checkselect = "select count(A.id) from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"'";
             nowsql = checkselect + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(nowsql) + "";
             string mysql;     //计算
-            mysql = "select sum(A.Jine) as AllShuliang from  [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "' " + SqlCreate + " ";
+            mysql = "select sum(A.Jine) as AllShuliang from  [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' " + SqlCreate + " ";
             //条件过滤求和
 
             SqlDataReader rs = List.GetList(mysql);

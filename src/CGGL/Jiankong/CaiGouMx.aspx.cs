@@ -92,14 +92,14 @@ namespace mivetia.CGGL.Jiankong
             Sqlsort = SortClause(Sqlsort);
             string SqlString = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName,D.Username,D.Realname from [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " 
                              + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id "
-                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
             string Create = SqlString + SqlCreate;
             string allString = "" + Create + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(allString);
             GridView1.DataBind();
             string allString2 = "select count(A.id) from  [qp_crm_CaiGouMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id "
                             + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id "
-                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
             string Create2 = allString2 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(Create2) + "";
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);

@@ -52,7 +52,7 @@ public class CaiGouST : System.Web.UI.Page
         {
             if (!this.IsPostBack)
             {
-                string sqlStr = "select * from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(Username,(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')) > 0 ";
+                string sqlStr = "select * from qp_crm_CaiGou  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(Username,(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')) > 0 ";
                 SqlDataReader sqlReader = List.GetList(sqlStr);
                 if ((sqlReader != null) && (sqlReader.Read()))
                 {

@@ -82,7 +82,7 @@ namespace mivetia.CGGL.Jiankong
                               + "id as GysId,D.Zhuti as CgName,D.Username,D.Realname from [qp_crm_FuKuanJH] as [A]"
                               + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  "
                               + "inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 "
-                              + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                              + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
             string Strsql = sqlwhere + SqlCreate;
             string sql = "" + Strsql + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(sql);
@@ -90,14 +90,14 @@ namespace mivetia.CGGL.Jiankong
             string sqlAll = "select count(A.id) from [qp_crm_FuKuanJH] as [A]"
                             + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  "
                             + "inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 "
-                            + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                            + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
             string SqlAll = sqlAll + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(SqlAll) + "";
 
             string sqlAll1 = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJH] as [A]"
                             + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  "
                             + "inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 "
-                            + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 " + SqlCreate+" ";
+                            + "and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 " + SqlCreate+" ";
             SqlDataReader dr = List.GetList(sqlAll1);
             if (dr != null && dr.Read())
             {

@@ -27,7 +27,7 @@ namespace mivetia.CGGL.Jiankong
             {
                 if (!this.Page.IsPostBack)
                 {
-                    string sql = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0  and  CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    string sql = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0  and  CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                     SqlDataReader dr;
                     dr = List.GetList(sql);
                     if (dr != null && dr.Read())

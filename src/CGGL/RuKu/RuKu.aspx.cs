@@ -100,14 +100,14 @@ namespace mivetia.CGGL.RuKu
             Sqlsort = SortClause(Sqlsort);
             string SqlString = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName,B.Name as CkName from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id "
                              + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id "
-                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+                             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Create = SqlString + SqlCreate;
             string allString = "" + Create + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(allString);
             GridView1.DataBind();
             string allString2 = "select count(A.id) from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id "
             + "  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id "
-             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + Session["username"] + "'";
+             + " inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Create2 = allString2 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(Create2) + "";
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);

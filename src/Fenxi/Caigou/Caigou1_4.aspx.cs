@@ -37,7 +37,7 @@ namespace mivetia.Fenxi.Caigou
                         string countallssql;
                         // Uses the same supervisor scope as the plan list. A NULL sum is stored as
                         // "0".
-                        countallssql = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                        countallssql = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
                         SqlDataReader readercounts = List.GetList(countallssql);
                         if (readercounts.Read())
                         {
@@ -74,7 +74,7 @@ namespace mivetia.Fenxi.Caigou
                             while (readers.Read())
                             {
                                 string countsql;
-                                countsql = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and A.Fangshi='" + readers["id"] + "'";
+                                countsql = "select sum(A.Jine) as AllShuliang from [qp_crm_FuKuanJL] as [A]  inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id where C.IfDel=0 and CHARINDEX(','+D.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and A.Fangshi='" + readers["id"] + "'";
                                 SqlDataReader reader = List.GetList(countsql);
 
                                 if (reader.Read())

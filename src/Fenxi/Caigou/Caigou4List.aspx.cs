@@ -31,7 +31,7 @@ namespace mivetia.Fenxi.Caigou
                         ViewState["Endtime"] = "" + CheckNumber(Request.QueryString["EYear"].ToString()) + "-" + CheckNumber(Request.QueryString["EMonth"].ToString()) + "-01";
                         ViewState["Endtime"] = "" + DateTime.Parse(ViewState["Endtime"].ToString()).AddMonths(1).AddDays(-1) + "";
 
-                        string sqls = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0   and ((Riqi between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Riqi,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Riqi,'" + ViewState["Endtime"] + "')=0)";
+                        string sqls = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0   and ((Riqi between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Riqi,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Riqi,'" + ViewState["Endtime"] + "')=0)";
                         SqlDataReader drs = List.GetList(sqls);
                         if (drs.Read())
                         {
@@ -60,7 +60,7 @@ namespace mivetia.Fenxi.Caigou
                             SqlDataReader dr = List.GetList(sql);
                             while (dr.Read())
                             {
-                                string sqlss = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0   and Year(Riqi)='" + dr["ProYear"] + "' and  Month(Riqi)='" + dr["ProMonth"] + "' ";
+                                string sqlss = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0   and Year(Riqi)='" + dr["ProYear"] + "' and  Month(Riqi)='" + dr["ProMonth"] + "' ";
                                 SqlDataReader drss = List.GetList(sqlss);
                                 if (drss.Read())
                                 {

@@ -293,9 +293,9 @@ namespace mivetia.Fenxi.Caigou
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             Sqlsort = SafeSort(Sqlsort);
-            string Sql = "select A.id,A.Zhuti,A.GysId,A.Riqi,A.Jine,A.Fenlei,A.Zhuangtai,A.Username,A.Realname,B.Name as FenleiName,C.ZhuJi as GysName from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  and  C.IfDel=0 and A.IfDel=0";
+            string Sql = "select A.id,A.Zhuti,A.GysId,A.Riqi,A.Jine,A.Fenlei,A.Zhuangtai,A.Username,A.Realname,B.Name as FenleiName,C.ZhuJi as GysName from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  and  C.IfDel=0 and A.IfDel=0";
             string SqlCounta = Sql + SqlCreate;
-            string strSQL1 = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  " + SqlCreate + " ";
+            string strSQL1 = "select sum(A.Jine) as AllShuliang from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  " + SqlCreate + " ";
             SqlDataReader dr;
             dr = List.GetList(strSQL1);
             if (dr != null && dr.Read())
@@ -324,7 +324,7 @@ namespace mivetia.Fenxi.Caigou
             {
                 dr.Close();
             }
-            string strSQL2 = "select sum(D.jine) as AllShuliang from  [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id " + " inner join [qp_crm_FuKuanJL] as [D] on [D].[CgId] = [A].id " + " where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 " + SqlCreate + " ";
+            string strSQL2 = "select sum(D.jine) as AllShuliang from  [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id " + " inner join [qp_crm_FuKuanJL] as [D] on [D].[CgId] = [A].id " + " where C.IfDel=0 and A.IfDel=0  and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 " + SqlCreate + " ";
             dr = List.GetList(strSQL2);
             if (dr != null && dr.Read())
             {
@@ -348,7 +348,7 @@ namespace mivetia.Fenxi.Caigou
             string grid_Sql = "" + SqlCounta + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(grid_Sql);
             GridView1.DataBind();
-            string strSQL = "select count(A.id) from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+            string strSQL = "select count(A.id) from [qp_crm_CaiGou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id " + " inner join [qp_crm_GongyinShang] as [C] on [A].[GysId] = [C].id where C.IfDel=0 and A.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             string counta_Sql = "" + strSQL + "" + SqlCreate + "";
             CountsLabel.Text = "" + List.GetCount(counta_Sql) + "";
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);

@@ -217,7 +217,7 @@ namespace mivetia.Fenxi.Customer
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             string Sql = "select A.id,A.Name,A.ZhuJiJc,A.Username,A.Realname,A.JieDuan,A.ZhongLei,A.SetTimes,A.UpdateTimes,B.Name as JieDuanName,C.Name as ZhongLeiName from [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=0 and "
-              + "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+              + "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
 
             string strSql = Sql + SqlCreate;
 
@@ -225,7 +225,7 @@ namespace mivetia.Fenxi.Customer
             GridView1.DataSource = List.GetGrid_Pages_not(queryDetail);
             GridView1.DataBind();
             string Sql1 = "select count(A.id) from  [qp_crm_Customer] as [A] inner join [qp_crm_DataFile] as [B] on [A].[JieDuan] = [B].id  inner join [qp_crm_DataFile] as [C] on [A].[ZhongLei] = [C].id where A.IfDel=0  and "
-              + "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+              + "   CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
 
             string queryAll = Sql1 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(queryAll) + "";

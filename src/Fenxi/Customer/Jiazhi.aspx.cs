@@ -28,7 +28,7 @@ namespace mivetia.Fenxi.Customer
                       try
                       {
                           //客户数
-                          string sqls = "select count(id) from qp_crm_Customer where IfDel=0  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                          string sqls = "select count(id) from qp_crm_Customer where IfDel=0  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
                           string AllShuliang = "" + List.GetCount(sqls) + "";
                           if (AllShuliang == "0")
                           {
@@ -41,7 +41,7 @@ namespace mivetia.Fenxi.Customer
                               SqlDataReader dr = List.GetList(sql);
                               while (dr.Read())
                               {
-                                  string sqld = "select count(id) from qp_crm_Customer where IfDel=0 and JiaZhiPg='" + dr["id"].ToString() + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                                  string sqld = "select count(id) from qp_crm_Customer where IfDel=0 and JiaZhiPg='" + dr["id"].ToString() + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
                                   string shuliang = "" + List.GetCount(sqld) + "";
                                   q = q + 1;
                                   if (shuliang != "0")
@@ -61,7 +61,7 @@ namespace mivetia.Fenxi.Customer
                                                            "<td class=\"newtd2\"><div align=\"center\"><a href=\"javascript:void(0)\" onclick=\"openfrom('JiaZhiPg=" + dr["id"].ToString() + "')\">详情</a></div></td> </tr>";
                               }
                               dr.Close();
-                              string sqlsm = "select count(id) from qp_crm_Customer where IfDel=0 and JiaZhiPg='0'  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0";
+                              string sqlsm = "select count(id) from qp_crm_Customer where IfDel=0 and JiaZhiPg='0'  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
                               string baobeishuliang = "" + List.GetCount(sqlsm) + "";
 
                               if (baobeishuliang != "0")

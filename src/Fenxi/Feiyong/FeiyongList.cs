@@ -289,12 +289,12 @@ namespace mivetia.Fenxi.Feiyong
         {
 
             string dbSql = "select A.*,B.Name as LeibieName,C.ZhuJiJc as KhName,C.Username,C.Realname  from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id " +
-                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+Session["username"]+"')+',') > 0";
+                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"')+',') > 0";
             dbSql = dbSql + SqlCreate;
 
             string SqlTongJi;
             SqlTongJi = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id " +
-                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 " + SqlCreate + " ";
+                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 " + SqlCreate + " ";
             SqlDataReader dr = List.GetList(SqlTongJi);
             if (dr != null && dr.Read())
             {
@@ -326,7 +326,7 @@ namespace mivetia.Fenxi.Feiyong
             //显示统计内容
             string strSql;
             strSql = "select count(A.id) from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id " +
-                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+                        " inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             CountsLabel.Text = "" + List.GetCount(strSql + SqlCreate) + ""; //实际产生的记录数
             AllPageLabel.Text = System.Convert.ToString(GridView1.PageCount);//统计总的页数
             CurrentlyPageLabel.Text = System.Convert.ToString(GridView1.PageIndex + 1);//统计当前页

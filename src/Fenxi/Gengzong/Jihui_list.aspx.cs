@@ -216,13 +216,13 @@ namespace mivetia.Fenxi.Gengzong
 
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            string mysql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.QdRiqi,A.Keneng,A.Jieduan,A.Zhuangtai,C.Username,C.Realname,A.Jieduan,datediff(dd,JdShijian,getdate()) as JdTl,B.Name as JieduanName,C.ZhuJiJc as KhName from [qp_crm_JiHui] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Jieduan] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+            string mysql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.QdRiqi,A.Keneng,A.Jieduan,A.Zhuangtai,C.Username,C.Realname,A.Jieduan,datediff(dd,JdShijian,getdate()) as JdTl,B.Name as JieduanName,C.ZhuJiJc as KhName from [qp_crm_JiHui] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Jieduan] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             string allsql = mysql + SqlCreate;
             string mysqlDs = "" + allsql + " " + SafeSort(Sqlsort) + "";
             GridView1.DataSource = List.GetGrid_Pages_not(mysqlDs);
             GridView1.DataBind();
 
-            string SqlCount1 = "select count(A.id) from  [qp_crm_JiHui] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Jieduan] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+            string SqlCount1 = "select count(A.id) from  [qp_crm_JiHui] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Jieduan] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             string allsql1 = SqlCount1 + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(allsql1) + "";
 

@@ -34,7 +34,7 @@ namespace mivetia.Fenxi.Hetong
 
                     this.ViewState["Endtime"] =""+DateTime.Parse(""+Request.QueryString["EYear"].ToString()+"-"+Request.QueryString["EMonth"].ToString()+"-01").AddMonths(1).AddDays(-1)+"";
 
-                    string sql = "select count(A.id) from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+Session["username"]+"')+',') > 0 and A.IfDel=0  and ((QyShijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,QyShijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,QyShijian,'" + ViewState["Endtime"] + "')=0)";
+                    string sql = "select count(A.id) from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"')+',') > 0 and A.IfDel=0  and ((QyShijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,QyShijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,QyShijian,'" + ViewState["Endtime"] + "')=0)";
 
                     string listcount = "" + List.GetCount(sql) + "";
 
@@ -50,7 +50,7 @@ namespace mivetia.Fenxi.Hetong
                     SqlDataReader MonthList = List.GetList(MonthSql);
                     while (MonthList.Read())
                     {
-                        string sql1 = "select count(A.id) from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+Session["username"]+"')+',') > 0 and A.IfDel=0 and Year(QyShijian)='"+MonthList["ProYear"]+"' and  Month(QyShijian)='"+MonthList["ProMonth"]+"' ";
+                        string sql1 = "select count(A.id) from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"')+',') > 0 and A.IfDel=0 and Year(QyShijian)='"+MonthList["ProYear"]+"' and  Month(QyShijian)='"+MonthList["ProMonth"]+"' ";
 
                         string listcount1 = "" + List.GetCount(sql1) + "";
                         r++;

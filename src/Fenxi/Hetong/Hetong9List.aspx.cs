@@ -70,7 +70,7 @@ namespace mivetia.Fenxi.Hetong
                     while (Rmonth1.Read())
                     {
                         decimal jine_all_count = 0;
-                        string shuju = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  and  Year(QyShijian)='" + Rmonth1["ProYear"] + "' and  Month(QyShijian)='" + Rmonth1["ProMonth"] + "' and C.username='" + Ruser["username"] + "'";
+                        string shuju = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  and  Year(QyShijian)='" + Rmonth1["ProYear"] + "' and  Month(QyShijian)='" + Rmonth1["ProMonth"] + "' and C.username='" + Ruser["username"] + "'";
                         SqlDataReader shujuReader = List.GetList(shuju);
                         while (shujuReader.Read())
                         {
@@ -110,7 +110,7 @@ namespace mivetia.Fenxi.Hetong
                     while (Ruser1.Read())
                     {
                         decimal jine_all_wb = 0;//新版本的
-                        string wb = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id  where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and Year(QyShijian)='" + Rcount["ProYear"] + "' and  Month(QyShijian)='" + Rcount["ProMonth"] + "' and C.username='" + Ruser1["username"] + "'";
+                        string wb = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id  where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and Year(QyShijian)='" + Rcount["ProYear"] + "' and  Month(QyShijian)='" + Rcount["ProMonth"] + "' and C.username='" + Ruser1["username"] + "'";
                         SqlDataReader wbReader = List.GetList(wb);
                         while (wbReader.Read())
                         {
@@ -139,7 +139,7 @@ namespace mivetia.Fenxi.Hetong
                 }
                 Rcount.Close();
                 decimal jinealls = 0;//所有时间段总合计
-                string all = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id  where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and ((QyShijian between '" + this.ViewState["Starttime"] + "'and  '" + this.ViewState["Endtime"] + "') or datediff(dd,QyShijian,'" + this.ViewState["Starttime"] + "')=0 or datediff(dd,QyShijian,'" + this.ViewState["Endtime"] + "')=0) and C.username in (" + ruyuan + ")";
+                string all = "select A.Jine,(select sum(Jine) as AllShuliang from [qp_crm_HuiKuanJL]  where HtDd=A.id) as huikuan from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id  where C.IfDel=0 and  CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and ((QyShijian between '" + this.ViewState["Starttime"] + "'and  '" + this.ViewState["Endtime"] + "') or datediff(dd,QyShijian,'" + this.ViewState["Starttime"] + "')=0 or datediff(dd,QyShijian,'" + this.ViewState["Endtime"] + "')=0) and C.username in (" + ruyuan + ")";
                 SqlDataReader all1 = List.GetList(all);
                 while (all1.Read())
                 {

@@ -220,15 +220,15 @@ namespace mivetia.Fenxi.Hetong
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             Sqlsort = SafeSort(Sqlsort);
-            string SqlMan = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName,C.Username,C.Realname from [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+            string SqlMan = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName,C.Username,C.Realname from [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             SqlMan = SqlMan + SqlCreate;
             string FSql = "" + SqlMan + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(FSql);
             GridView1.DataBind();
-            string FSqlCount = "select count(A.id) from  [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+            string FSqlCount = "select count(A.id) from  [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
             FSqlCount = FSqlCount + SqlCreate;
             this.CountsLabel.Text = "" + List.GetCount(FSqlCount) + "";
-            string SqlAll = "select sum(A.Jine) as AllShuliang from  [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  " + SqlCreate + " ";
+            string SqlAll = "select sum(A.Jine) as AllShuliang from  [qp_crm_HuiKuanJH] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  " + SqlCreate + " ";
             SqlDataReader List_Reader_Left_QQ = List.GetList(SqlAll);
             if (List_Reader_Left_QQ != null)
             {

@@ -34,7 +34,7 @@ namespace mivetia.Fenxi.Shouhou
 
                     this.ViewState["Endtime"] =""+DateTime.Parse(""+Request.QueryString["EYear"].ToString()+"-"+Request.QueryString["EMonth"].ToString()+"-01").AddMonths(1).AddDays(-1)+"";
 
-                    string sql = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and ((Shijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Shijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Shijian,'" + ViewState["Endtime"] + "')=0)";
+                    string sql = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and ((Shijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Shijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Shijian,'" + ViewState["Endtime"] + "')=0)";
 
                     string listcount = "" + List.GetCount(sql) + "";
 
@@ -51,7 +51,7 @@ namespace mivetia.Fenxi.Shouhou
                     SqlDataReader MonthList = List.GetList(MonthSql);
                     while (MonthList.Read())
                     {
-                        string sql1 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and Year(Shijian)='"+MonthList["ProYear"]+"' and  Month(Shijian)='"+MonthList["ProMonth"]+"' ";
+                        string sql1 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and Year(Shijian)='"+MonthList["ProYear"]+"' and  Month(Shijian)='"+MonthList["ProMonth"]+"' ";
 
                         string listcount1 = "" + List.GetCount(sql1) + "";
                         r++;

@@ -67,13 +67,13 @@ namespace mivetia.HTDD.Chuku
         protected void Button1_Click(object sender, EventArgs e)
         {
             string sqlstrt;
-            sqlstrt = "insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            sqlstrt = "insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(sqlstrt);
 
             //获取编号
 
              string sqlstrt2;
-            sqlstrt2 = "select top 1 id  from qp_crm_ChuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + Session["username"] + "' order by id desc";
+            sqlstrt2 = "select top 1 id  from qp_crm_ChuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
             SqlDataReader read = List.GetList(sqlstrt2);
             if (read.Read())
             {
@@ -102,7 +102,7 @@ namespace mivetia.HTDD.Chuku
         protected void Button3_Click(object sender, EventArgs e)
         {
             string sqlstrt;
-            sqlstrt = "insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            sqlstrt = "insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
 
             List.ExeSql(sqlstrt);
 

@@ -42,7 +42,7 @@ namespace mivetia.HTDD.Chuku
                 sql = "select A.* from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id "
                     +" inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id "
                     +" inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 "
-                    +" and  C.Username='" + Session["username"] + "' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    +" and  C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
 
                 dr = List.GetList(sql);
                 if (dr != null && dr.Read())

@@ -73,11 +73,11 @@ namespace mivetia.HTDD.HeTong
                     + List.GetFormatStr(Riqi.Text) + "','"
                     + List.GetFormatStr(CkId.SelectedValue) + "','1','"
                     + List.GetFormatStr(Beizhu.Text) + "','"
-                    + Session["username"] + "','"
-                    + Session["realname"] + "')";
+                    + List.GetFormatStr(Convert.ToString(Session["username"])) + "','"
+                    + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(Sql);
             
-            string Clsql = "select top 1 id  from qp_crm_ChuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + Session["username"] + "' order by id desc";
+            string Clsql = "select top 1 id  from qp_crm_ChuKu where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and Zhuangtai=1 and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
             System.Data.SqlClient.SqlDataReader dr = List.GetList(Clsql);
             if (dr.Read())
             {
@@ -102,8 +102,8 @@ namespace mivetia.HTDD.HeTong
                     + List.GetFormatStr(Riqi.Text) + "','"
                     + List.GetFormatStr(CkId.SelectedValue) + "','1','"
                     + List.GetFormatStr(Beizhu.Text) + "','"
-                    + Session["username"] + "','"
-                    + Session["realname"] + "')";
+                    + List.GetFormatStr(Convert.ToString(Session["username"])) + "','"
+                    + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(Sql);
             List.InsertLog("新增销售出库："+Biaoti.Text+"", "销售出库");
             Response.Write("<script language=javascript>alert('提交成功！');window.close()</script>");

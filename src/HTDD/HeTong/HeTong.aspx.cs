@@ -136,7 +136,7 @@ namespace mivetia.HTDD.HeTong
             string sqlwhere = "select sum(A.jine) as AllShuliang ,sum(A.Hetonghao) as Allgeshu ,sum(A.Zbnummber) as Allzbshu from  [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id ";
             sqlwhere += " where C.IfDel=0 ";
             if (Session["username"] != null && !"admin".Equals(Session["username"]))
-                sqlwhere += " and C.Username='" + Session["username"] + "'";
+                sqlwhere += " and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             sqlwhere += " and A.IfDel=0 " + SqlCreate + " ";
 
             SqlDataReader _dr = List.GetList(sqlwhere);
@@ -192,7 +192,7 @@ namespace mivetia.HTDD.HeTong
             
             Sqlwhere = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.Fenlei,A.Zhuangtai,A.KaishiRi,A.JieshuRi,A.Jine,A.HtDd,B.Name as FenleiName,C.ZhuJiJc as KhName,C.Name as Names,A.Hetonghao,D.Name as Didian,A.Zbnummber as Zpsl from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id   where C.IfDel=0 ";
             if (Session["username"] != null && !"admin".Equals(Session["username"]))
-                Sqlwhere += " and C.Username='" + Session["username"] + "'";
+                Sqlwhere += " and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             Sqlwhere += " and A.IfDel=0";
             String sqlall = Sqlwhere + SqlCreate;
             String sqlall1 = "" + sqlall + " " + Sqlsort + "";
@@ -202,7 +202,7 @@ namespace mivetia.HTDD.HeTong
             string countwhere;
             countwhere = "select count(A.id) from [qp_crm_HeTong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 ";
             if (Session["username"] != null && !"admin".Equals(Session["username"]))
-                countwhere += " and C.Username='" + Session["username"] + "'";
+                countwhere += " and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             countwhere += " and A.IfDel=0";
             String sqlcount = countwhere + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(sqlcount) + "";

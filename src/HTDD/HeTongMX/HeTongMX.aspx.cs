@@ -87,7 +87,7 @@ namespace mivetia.HTDD.HeTongMX
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
 
-            string StrSql = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName from [qp_crm_DingDanMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string StrSql = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName from [qp_crm_DingDanMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string SelectSql = StrSql + SqlCreate;
 
             //查询
@@ -99,7 +99,7 @@ namespace mivetia.HTDD.HeTongMX
 
             //统计 
             string CountSql; 
-            CountSql = "select count(A.id) from [qp_crm_DingDanMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            CountSql = "select count(A.id) from [qp_crm_DingDanMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
      
             string CountSelectSql = CountSql + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(CountSelectSql) + "";

@@ -126,7 +126,7 @@ namespace mivetia.HTDD.HuiKuanJH
 
             string PageSql = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName from [qp_crm_HuiKuanJH] as [A] " +
                              " inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
-                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string SqlCreate_temp = PageSql + SqlCreate;
 
             //绑定GridView1所需数据
@@ -139,13 +139,13 @@ namespace mivetia.HTDD.HuiKuanJH
             string CountSql;
             CountSql = "select count(A.id) from [qp_crm_HuiKuanJH] as [A] " +
                       " inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
-                      " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'" + SqlCreate;
+                      " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'" + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(CountSql) + "";    //纯数据显示
 
             string ShuliangSql;
             ShuliangSql = "select sum(A.Jine) as AllShuliang from [qp_crm_HuiKuanJH] as [A] " +
                       " inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
-                      " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "' " + SqlCreate + " ";
+                      " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' " + SqlCreate + " ";
             SqlDataReader sr = List.GetList(ShuliangSql);
             if (sr != null && sr.Read() == true)
             {

@@ -45,7 +45,7 @@ namespace mivetia.HTDD.HuiKuanJH
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            String ConSql = "insert into qp_crm_HuiKuanJH (Username,Realname,NowTimes,HtDd,HuikuanRq,Qici,Jine,WbBeizhu,Huikuan,Beizhu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(HuikuanRq.Text) + "','" + List.GetFormatStr(Qici.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(WbBeizhu.Text) + "','" + List.GetFormatStr(Huikuan.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
+            String ConSql = "insert into qp_crm_HuiKuanJH (Username,Realname,NowTimes,HtDd,HuikuanRq,Qici,Jine,WbBeizhu,Huikuan,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(HuikuanRq.Text) + "','" + List.GetFormatStr(Qici.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(WbBeizhu.Text) + "','" + List.GetFormatStr(Huikuan.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(ConSql);
             List.InsertLog("新增回款计划", "合同/订单");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='HuiKuanJH.aspx'</script>");

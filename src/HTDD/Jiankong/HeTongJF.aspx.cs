@@ -111,7 +111,7 @@ namespace mivetia.HTDD.Jiankong
             string PageSql = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName,C.Username,C.Realname " +
                              "from [qp_crm_HeTongJF] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " +
                              " inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
-                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 ";
+                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 ";
 
 
             string SqlCreate_temp = PageSql + SqlCreate;
@@ -126,7 +126,7 @@ namespace mivetia.HTDD.Jiankong
             string CountSql;
             CountSql = "select count(A.id) from [qp_crm_HeTongJF] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " +
                              " inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
-                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0" + SqlCreate;
+                             " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0" + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(CountSql) + "";    //纯数据显示
 
 

@@ -40,7 +40,7 @@ namespace mivetia.HTDD.Jiankong
                 string sqlstrt;
 
                 #region 修改时显示相关信息
-                sqlstrt = "select A.* from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0  and  A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                sqlstrt = "select A.* from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0  and  A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                 SqlDataReader read = List.GetList(sqlstrt);
                 if (read != null && read.Read())
                 {
@@ -129,7 +129,7 @@ namespace mivetia.HTDD.Jiankong
         //合同须属于被监控人员
         private string JianKongHeTongTiaojian()
         {
-            return " and exists (select 1 from [qp_crm_HeTong] as [H] inner join [qp_crm_Customer] as [C] on [H].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"] + "')+',') > 0 and H.IfDel=0 and H.id='" + List.GetFormatStr(Request.QueryString["id"]) + "')";
+            return " and exists (select 1 from [qp_crm_HeTong] as [H] inner join [qp_crm_Customer] as [C] on [H].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 and H.IfDel=0 and H.id='" + List.GetFormatStr(Request.QueryString["id"]) + "')";
         }
 
         #endregion

@@ -50,7 +50,7 @@ namespace mivetia.KCGL.BaoShun
             {
                 if (!IsPostBack)
                 {
-                    string SQL = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                    string SQL = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                     list.Bind_DropDownList_kong(CkId, SQL, "id", "Name");
                     BindAttribute();
                     DataBindToGridview(SortText.Value, CreateMidSql());

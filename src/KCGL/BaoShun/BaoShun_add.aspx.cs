@@ -19,7 +19,7 @@ namespace mivetia.KCGL.BaoShun
             else if (!Page.IsPostBack)//first initialization
             {
                 BindAttribute();
-                string sql = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                string sql = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                 list.Bind_DropDownList_kong(CkId, sql, "id", "Name");
                 Riqi.Text = DateTime.Now.ToShortDateString();
             }
@@ -49,14 +49,14 @@ namespace mivetia.KCGL.BaoShun
                 }
                 else
                 {
-                    string sql = "insert into qp_crm_BaoShun (CpId,Shuliang,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+                    string sql = "insert into qp_crm_BaoShun (CpId,Shuliang,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
                     List.ExeSql(sql);
 
                     //同时更新产品库存量  state 1在审批中不能修改
                     string sql2 = "Update qp_crm_KuFangLB  Set Shuliang=Shuliang-" + decimal.Parse(Shuliang.Text).ToString(System.Globalization.CultureInfo.InvariantCulture) + "  where CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and CpId='" + List.GetFormatStr(CpId.Text) + "'";
                     List.ExeSql(sql2);
                     //须放在 insert 后面  数据库中的Id 采用自动编号
-                    string sqlid = "select top 1 id  from qp_crm_BaoShun where CpId='" + List.GetFormatStr(CpId.Text) + "' and CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and username='" + Session["username"] + "' order by id desc";
+                    string sqlid = "select top 1 id  from qp_crm_BaoShun where CpId='" + List.GetFormatStr(CpId.Text) + "' and CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
                     System.Data.SqlClient.SqlDataReader qbdr = List.GetList(sqlid);
                     if (qbdr.Read())
                     {

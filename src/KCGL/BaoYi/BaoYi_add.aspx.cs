@@ -40,7 +40,7 @@ namespace mivetia.KCGL.BaoYi
             {
                 BindAttribute();//绑定对应客户端属性  必需先绑定,不然js会失效
 
-                sqlstr = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                sqlstr = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                 list.Bind_DropDownList_kong(CkId, sqlstr, "id", "Name");//绑定库房搜索
 
                 Riqi.Text = System.DateTime.Now.ToShortDateString();
@@ -64,7 +64,7 @@ namespace mivetia.KCGL.BaoYi
             string sqlstr, sqlstr1;
             SqlDataReader dr;
 
-            sqlstr = "insert into qp_crm_BaoYi (CpId,Shuliang,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            sqlstr = "insert into qp_crm_BaoYi (CpId,Shuliang,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(CkId.SelectedValue) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(sqlstr);
 
             //加库存
@@ -86,7 +86,7 @@ namespace mivetia.KCGL.BaoYi
                 dr.Close();
             }
             //取id
-            sqlstr = "select top 1 id  from qp_crm_BaoYi where CpId='" + List.GetFormatStr(CpId.Text) + "' and CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and username='" + Session["username"] + "' order by id desc";
+            sqlstr = "select top 1 id  from qp_crm_BaoYi where CpId='" + List.GetFormatStr(CpId.Text) + "' and CkId='" + List.GetFormatStr(CkId.SelectedValue) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
             dr = List.GetList(sqlstr);
             if (dr.Read())
             {

@@ -40,7 +40,7 @@ namespace mivetia.KCGL.BaoYi
                 if (!this.Page.IsPostBack)
                 {
                     BindAttribute();
-                    string tsql1 = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                    string tsql1 = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                     list.Bind_DropDownList_kong(CkId, tsql1, "id", "Name");
 
                     string oldsql = "select * from qp_crm_BaoYi  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'  ";

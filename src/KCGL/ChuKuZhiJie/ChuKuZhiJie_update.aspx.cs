@@ -42,7 +42,7 @@ namespace mivetia.KCGL.ChuKuZhiJie
                 {
                     BindAttribute();
 
-                    string sReader3 = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                    string sReader3 = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
 
                     list.Bind_DropDownList_kong(CkId, sReader3, "id", "Name");
 

@@ -116,14 +116,14 @@ namespace mivetia.KCGL.DiaoBo
             }
 
             string SqlStr = "select A.Username as AUsername,A.Realname as ARealname,A.*,B.Mingcheng as CpName,C.Name as DrCkName, D.Name as DcCkName from [qp_crm_DiaoBo] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " + " inner join [qp_crm_KuFang] as [C] on [A].[DrCkId] = [C].id " +
-           " inner join [qp_crm_KuFang] as [D] on [A].[DcCkId] = [D].id where 1=1 and (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0 " +
-           " or CHARINDEX('" + Session["username"] + ",',D.KcUsername) > 0)";
+           " inner join [qp_crm_KuFang] as [D] on [A].[DcCkId] = [D].id where 1=1 and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0 " +
+           " or CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',D.KcUsername) > 0)";
             string SqlCmd = SqlStr + SqlCreate;
 
             string AllSqlCmd = "select sum(A.Shuliang) as AllShuliang from [qp_crm_DiaoBo] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " +
           " inner join [qp_crm_KuFang] as [C] on [A].[DrCkId] = [C].id " + " inner join [qp_crm_KuFang] as [D] on [A].[DcCkId] = [D].id where 1=1 and" +
-          " (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0 " +
-          " or CHARINDEX('" + Session["username"] + ",',D.KcUsername) > 0) " + SqlCreate + "";
+          " (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0 " +
+          " or CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',D.KcUsername) > 0) " + SqlCreate + "";
             //合计统计
             SqlDataReader rd = List.GetList(AllSqlCmd);
             if (rd != null && rd.Read())
@@ -153,8 +153,8 @@ namespace mivetia.KCGL.DiaoBo
 
             string OldSql = "select count(A.id) from [qp_crm_DiaoBo] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " +
          " inner join [qp_crm_KuFang] as [C] on [A].[DrCkId] = [C].id " + " inner join [qp_crm_KuFang] as [D] on [A].[DcCkId] = [D].id where 1=1 and" +
-          " (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0 " +
-          " or CHARINDEX('" + Session["username"] + ",',D.KcUsername) > 0)";
+          " (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0 " +
+          " or CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',D.KcUsername) > 0)";
 
             string SqlCount = OldSql + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(SqlCount) + "";

@@ -82,7 +82,7 @@ namespace mivetia.KCGL.DiaoBo
                 }
                 else
                 {
-                    sql2 = "insert into qp_crm_DiaoBo (CpId,Shuliang,Riqi,DrCkId,DcCkId,Beizhu,Zhuangtai,DrUser,DrName,DcUser,DcName,Username,Realname) values ('"+CpId.Text.Replace("'", "''")+"','"+List.GetFormatStr(Shuliang.Text)+"','"+Riqi.Text.Replace("'", "''")+"','"+List.GetFormatStr(DrCkId.SelectedValue)+"','"+List.GetFormatStr(DcCkId.SelectedValue)+"','"+List.GetFormatStr(Beizhu.Text)+"','1','0','','0','','"+Session["username"]+"','"+Session["realname"]+"')";
+                    sql2 = "insert into qp_crm_DiaoBo (CpId,Shuliang,Riqi,DrCkId,DcCkId,Beizhu,Zhuangtai,DrUser,DrName,DcUser,DcName,Username,Realname) values ('"+CpId.Text.Replace("'", "''")+"','"+List.GetFormatStr(Shuliang.Text)+"','"+Riqi.Text.Replace("'", "''")+"','"+List.GetFormatStr(DrCkId.SelectedValue)+"','"+List.GetFormatStr(DcCkId.SelectedValue)+"','"+List.GetFormatStr(Beizhu.Text)+"','1','0','','0','','"+List.GetFormatStr(Convert.ToString(Session["username"]))+"','"+List.GetFormatStr(Convert.ToString(Session["realname"]))+"')";
 
                     List.ExeSql(sql2);
 

@@ -47,7 +47,7 @@ namespace mivetia.KCGL.DiaoBo
                         ViewState["DcCkId"] = drr["DcCkId"].ToString();
 
                         string sqla;
-                        sqla = "select id from qp_crm_KuFang  where id='" + drr["DrCkId"].ToString() + "' and CHARINDEX('" + Session["username"] + ",',KcUsername) > 0";
+                        sqla = "select id from qp_crm_KuFang  where id='" + drr["DrCkId"].ToString() + "' and CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0";
                         SqlDataReader drra = List.GetList(sqla);
                         if (drra.Read())
                         {
@@ -77,7 +77,7 @@ namespace mivetia.KCGL.DiaoBo
                         }
                         drra.Close();
                         string sqlb;
-                        sqlb = "select id from qp_crm_KuFang  where id='" + drr["DcCkId"].ToString() + "' and CHARINDEX('" + Session["username"] + ",',KcUsername) > 0";
+                        sqlb = "select id from qp_crm_KuFang  where id='" + drr["DcCkId"].ToString() + "' and CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0";
                         SqlDataReader drrb = List.GetList(sqlb);
                         if (drrb.Read())
                         {
@@ -132,7 +132,7 @@ namespace mivetia.KCGL.DiaoBo
             {
                 return;
             }
-            string str = "Update qp_crm_DiaoBo  Set  DcUser='" + Session["username"] + "',DcName='" + Session["realname"] + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
+            string str = "Update qp_crm_DiaoBo  Set  DcUser='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',DcName='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 
             Response.Write("<script language=javascript>alert('调出库管确认成功！');window.location.href='DiaoBo_zhixing.aspx?id=" + List.GetFormatStr(Request.QueryString["id"]) + "'</script>");
@@ -144,7 +144,7 @@ namespace mivetia.KCGL.DiaoBo
             {
                 return;
             }
-            string str = "Update qp_crm_DiaoBo  Set  DrUser='" + Session["username"] + "',DrName='" + Session["realname"] + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
+            string str = "Update qp_crm_DiaoBo  Set  DrUser='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',DrName='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 
             Response.Write("<script language=javascript>alert('调入库管确认成功！');window.location.href='DiaoBo_zhixing.aspx?id=" + List.GetFormatStr(Request.QueryString["id"]) + "'</script>");

@@ -58,7 +58,7 @@ namespace mivetia.KCGL.Kucun
 
 		public void DataBindToGridview(string Sqlsort,string SqlCreate)
 		{
-			string sqlout = "select A.*,B.Mingcheng as CpName,C.Name as CkName from [qp_crm_KuFangLB] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id and CHARINDEX('"+Session["username"]+",',C.KcUsername) > 0 where 1=1";
+			string sqlout = "select A.*,B.Mingcheng as CpName,C.Name as CkName from [qp_crm_KuFangLB] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id and CHARINDEX('"+List.GetFormatStr(Convert.ToString(Session["username"]))+",',C.KcUsername) > 0 where 1=1";
 			string sqlin=sqlout+SqlCreate;
 			string Sqlstr="";
 

@@ -50,7 +50,7 @@ namespace mivetia.KCGL.Pandian
             {
                 if (!this.Page.IsPostBack)
                 {
-                    string srSql = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                    string srSql = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                     list.Bind_DropDownList_kong(CkId, srSql, "id", "Name"); 
 
                     BindAttribute();
@@ -100,7 +100,7 @@ namespace mivetia.KCGL.Pandian
         {
             string SqlStrCmd;
             SqlStrCmd = "select A.*,C.Name as CkName from [qp_crm_Pandian] as [A]  inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id  where 1=1 " +
-                " and (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0)";
+                " and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0)";
             string SqlStr = SqlStrCmd + SqlCreate;
             string SortLie = Sqlsort;
             string MySqlStr = "";
@@ -111,7 +111,7 @@ namespace mivetia.KCGL.Pandian
 
             string sCount;
             sCount = "select count(A.id) from [qp_crm_Pandian] as [A]  inner join [qp_crm_KuFang] as [C] on [A].[CkId] = [C].id  where 1=1 " +
-                " and (CHARINDEX('" + Session["username"] + ",',C.KcUsername) > 0)";
+                " and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',C.KcUsername) > 0)";
 
             string Count = sCount + SqlCreate;
             this.CountsLabel.Text = "" + List.GetCount(Count) + "";

@@ -35,7 +35,7 @@ namespace mivetia.KCGL.Pandian
                     BindAttribute();//文本框属性设置
                     #region 绑定下拉列表
 
-                    strSql = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"]+ ",',KcUsername) > 0)";
+                    strSql = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"]))+ ",',KcUsername) > 0)";
                     list.Bind_DropDownList_kong(CkId, strSql, "id", "Name");
 
                     #endregion
@@ -66,12 +66,12 @@ namespace mivetia.KCGL.Pandian
                 return;
             }
             string strSql;
-            strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(strSql);
 
            
 
-            strSql = "select top 1 id  from qp_crm_Pandian where CkId='" + CkId.SelectedValue.Replace("'", "''") + "' and Zhuangtai=1 and username='" + Session["username"] + "' order by id desc";
+            strSql = "select top 1 id  from qp_crm_Pandian where CkId='" + CkId.SelectedValue.Replace("'", "''") + "' and Zhuangtai=1 and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' order by id desc";
             SqlDataReader sdr = List.GetList(strSql);
             string newId = null;
             if (sdr.Read())
@@ -95,7 +95,7 @@ namespace mivetia.KCGL.Pandian
         {
             string strSql;
 
-            strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["username"] + "','" + Session["realname"] + "')";
+            strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(strSql);
 
             List.InsertLog("新增库存盘点", "库存盘点");

@@ -31,7 +31,7 @@ namespace mivetia.KCGL.Pandian
                 if (!this.Page.IsPostBack)
                 {
                     BindAttribute();
-                    string srSql = "select * from qp_crm_KuFang where (CHARINDEX('" + Session["username"] + ",',KcUsername) > 0)";
+                    string srSql = "select * from qp_crm_KuFang where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                     list.Bind_DropDownList_kong(CkId, srSql, "id", "Name");                 
 
                     String sql;

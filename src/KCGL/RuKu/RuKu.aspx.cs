@@ -108,7 +108,7 @@ namespace mivetia.KCGL.RuKu
                     ViewState["linkcss4"] = "btn4on";
                 }
 
-                strSql = "select * from qp_crm_KuFang where (CHARINDEX('," + Session["username"] + ",',KcUsername) > 0)";
+                strSql = "select * from qp_crm_KuFang where (CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',KcUsername) > 0)";
                 list.Bind_DropDownList_kong(CkId, strSql, "id", "Name");
 
                 BindAttribute();
@@ -145,12 +145,12 @@ namespace mivetia.KCGL.RuKu
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
             string strSql;
-            strSql = "select A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName,B.Name as CkName from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('," + Session["username"] + ",',B.KcUsername) > 0)";
+            strSql = "select A.*,C.ZhuJi as GysName,C.id as GysId,D.Zhuti as CgName,B.Name as CkName from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',B.KcUsername) > 0)";
             strSql += SqlCreate;
             GridView1.DataSource = List.GetGrid_Pages_not("" + strSql + " " + Sqlsort + "");
             GridView1.DataBind();
             string s;
-            s = "select count(A.id) from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('," + Session["username"] + ",',B.KcUsername) > 0)";
+            s = "select count(A.id) from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',B.KcUsername) > 0)";
             s += SqlCreate;
 
             CountsLabel.Text = "" + List.GetCount(s) + "";

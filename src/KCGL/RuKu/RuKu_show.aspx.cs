@@ -29,7 +29,7 @@ namespace mivetia.KCGL.RuKu
             }
             if (!(Page.IsPostBack))
             {
-                string strTable = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('" + Session["username"] + ",',B.KcUsername) > 0) and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                string strTable = "select A.* from [qp_crm_RuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id   inner join [qp_crm_CaiGou] as [D] on [A].[CgId] = [D].id  inner join [qp_crm_GongyinShang] as [C] on [D].[GysId] = [C].id  where 1=1 and  C.IfDel=0  and (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',B.KcUsername) > 0) and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                 SqlDataReader dr = List.GetList(strTable);
                 if (dr != null)
                     if (dr.Read())

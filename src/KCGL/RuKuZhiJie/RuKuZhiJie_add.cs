@@ -44,7 +44,7 @@ namespace mivetia.KCGL.RuKuZhiJie
 				if(!Page.IsPostBack)
 				{
 					BindAttribute();
-					string sql = "select * from qp_crm_KuFang where (CHARINDEX('"+Session["username"]+",',KcUsername) > 0)";
+					string sql = "select * from qp_crm_KuFang where (CHARINDEX('"+List.GetFormatStr(Convert.ToString(Session["username"]))+",',KcUsername) > 0)";
 					list.Bind_DropDownList_kong(CkId,sql,"id","Name");
 					Riqi.Text = DateTime.Now.ToShortDateString();
 					
@@ -65,11 +65,11 @@ namespace mivetia.KCGL.RuKuZhiJie
 
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			string sql="insert into qp_crm_RuKuZhiJie (Biaoti,Leixing,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('"+this.List.GetFormatStr(Biaoti.Text)+"','"+Leixing.SelectedValue.Replace("'","''")+"','"+Riqi.Text.Replace("'","''")+"','"+CkId.SelectedValue.Replace("'","''")+"','1','"+this.List.GetFormatStr(Beizhu.Text)+"','"+Session["username"]+"','"+Session["realname"]+"')";
+			string sql="insert into qp_crm_RuKuZhiJie (Biaoti,Leixing,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('"+this.List.GetFormatStr(Biaoti.Text)+"','"+Leixing.SelectedValue.Replace("'","''")+"','"+Riqi.Text.Replace("'","''")+"','"+CkId.SelectedValue.Replace("'","''")+"','1','"+this.List.GetFormatStr(Beizhu.Text)+"','"+List.GetFormatStr(Convert.ToString(Session["username"]))+"','"+List.GetFormatStr(Convert.ToString(Session["realname"]))+"')";
 			List.ExeSql(sql);
 			
 			///查询出新增的订单
-			string sqln="select top 1 id  from qp_crm_RuKuZhiJie where CkId='"+CkId.SelectedValue.Replace("'","''")+"' and Zhuangtai=1 and username='"+Session["username"]+"' order by id desc";
+			string sqln="select top 1 id  from qp_crm_RuKuZhiJie where CkId='"+CkId.SelectedValue.Replace("'","''")+"' and Zhuangtai=1 and username='"+List.GetFormatStr(Convert.ToString(Session["username"]))+"' order by id desc";
 			SqlDataReader sdrn=List.GetList(sqln);
 			if(sdrn.Read())
 			{
@@ -88,7 +88,7 @@ namespace mivetia.KCGL.RuKuZhiJie
 
 		protected void Button3_Click(object sender, System.EventArgs e)
 		{
-			string sql="insert into qp_crm_RuKuZhiJie (Biaoti,Leixing,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('"+this.List.GetFormatStr(Biaoti.Text)+"','"+Leixing.SelectedValue.Replace("'","''")+"','"+Riqi.Text.Replace("'","''")+"','"+CkId.SelectedValue.Replace("'","''")+"','1','"+this.List.GetFormatStr(Beizhu.Text)+"','"+Session["username"]+"','"+Session["realname"]+"')";
+			string sql="insert into qp_crm_RuKuZhiJie (Biaoti,Leixing,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('"+this.List.GetFormatStr(Biaoti.Text)+"','"+Leixing.SelectedValue.Replace("'","''")+"','"+Riqi.Text.Replace("'","''")+"','"+CkId.SelectedValue.Replace("'","''")+"','1','"+this.List.GetFormatStr(Beizhu.Text)+"','"+List.GetFormatStr(Convert.ToString(Session["username"]))+"','"+List.GetFormatStr(Convert.ToString(Session["realname"]))+"')";
 			List.ExeSql(sql);
 			this.List.InsertLog("新增直接入库："+Biaoti.Text+"","直接入库");
 			Response.Write("<script language=javascript>alert('提交成功！');window.location.href='RuKuZhiJie.aspx'</script>");

@@ -61,7 +61,7 @@ namespace mivetia.KHFW.Kongzhitai
                                               "'" + Zhuangtai.SelectedValue + "','" + Leixing.SelectedValue + "'," +
                                                   "'" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(CyUser.Text) + "'," +
                                                   "'" + List.GetFormatStr(CyName.Text) + "'," +
-                                                  "'" + Session["Username"] + "','" + Session["Realname"] + "'," +
+                                                  "'" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "'," +
                                                   "'" + System.DateTime.Now.ToShortDateString() + "')";
             List.ExeSql(SqlStr);
 

@@ -76,8 +76,8 @@ namespace mivetia.KHFW.Kongzhitai
                         "'','" + List.GetFormatStr(Fankui.Text) + "'," +
                         "'" + List.GetFormatStr(Huifang.Text) + "'," +
                         "'" + List.GetFormatStr(Beizhu.Text) + "'," +
-                        "'" + Session["Username"] + "'," +
-                        "'" + Session["Realname"] + "')";
+                        "'" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "'," +
+                        "'" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "')";
             List.ExeSql(SqlStr);
             List.InsertLog("新增投诉处理[" + Zhuti.Text + "]", "投诉处理");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='khlist_ts.aspx?id=" + HttpUtility.UrlEncode(Request.QueryString["id"].ToString()) + "'</script>");

@@ -51,7 +51,7 @@ namespace mivetia.KHFW.QA
                         + "('" + List.GetFormatStr(Wenti.Text) + "','" +List.GetFormatStrbjq(Content.Value) + "'," +
                                          "'" + List.GetFormatStr(Neirong.Text) + "','" + Feilei.SelectedValue + "','0'," +
                                          "'" + Zhuangtai.SelectedValue + "'," +
-                                          "'" + Session["username"] + "','" + Session["realname"] + "','" +
+                                          "'" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "','" +
                                          DateTime.Now.ToString() + "')";
             List.ExeSql(SqlStr);
             List.InsertLog("新增QA库", "QA库");

@@ -100,13 +100,13 @@ namespace mivetia.KHGZ.BaoJia
             {
                 Sqlsort = "";
             }
-            string sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.CpId,A.Shijian,A.Baojia,B.Mingcheng as CpName,C.ZhuJiJc as KhName from [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Zhuti,A.KhId,A.CpId,A.Shijian,A.Baojia,B.Mingcheng as CpName,C.ZhuJiJc as KhName from [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string sqlCreate = sql + SqlCreate;
             string sqltj = "" + sqlCreate + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(sqltj);
             GridView1.DataBind();
 
-            string sqlCounts = "select count(A.id) from  [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string sqlCounts = "select count(A.id) from  [qp_crm_BaoJia] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string sqlCountsCreate = sqlCounts + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(sqlCountsCreate) + "";
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);

@@ -59,7 +59,7 @@ namespace mivetia.KHGZ.DuiShou
         protected void Button1_Click(object sender, EventArgs e)
         {
             string curSql;
-            curSql = "insert into qp_crm_DuiShou (Mingcheng,KhId,Baojia,Nengli,Chanpin,Youshi,Lieshi,Celue,Beizhu,Username,Realname,NowTimes) values ('" + List.GetFormatStr(Mingcheng.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Baojia.Text) + "','" + List.GetFormatStr(Nengli.SelectedValue) + "','" + List.GetFormatStr(Chanpin.Text) + "','" + List.GetFormatStr(Youshi.Text) + "','" + List.GetFormatStr(Lieshi.Text) + "','" + List.GetFormatStr(Celue.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "')";
+            curSql = "insert into qp_crm_DuiShou (Mingcheng,KhId,Baojia,Nengli,Chanpin,Youshi,Lieshi,Celue,Beizhu,Username,Realname,NowTimes) values ('" + List.GetFormatStr(Mingcheng.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Baojia.Text) + "','" + List.GetFormatStr(Nengli.SelectedValue) + "','" + List.GetFormatStr(Chanpin.Text) + "','" + List.GetFormatStr(Youshi.Text) + "','" + List.GetFormatStr(Lieshi.Text) + "','" + List.GetFormatStr(Celue.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "')";
             List.ExeSql(curSql);
             List.InsertLog("新增竞争对手[" + Mingcheng.Text + "]","竞争对手");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='DuiShou.aspx'</script>");

@@ -134,14 +134,14 @@ namespace mivetia.KHGZ.DuiShou
                 Sqlsort = "";
             }
             //筛选出限制条件
-            string Sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Mingcheng,A.KhId,A.Baojia,A.Nengli,B.Name as NengliName,C.ZhuJiJc as KhName from [qp_crm_DuiShou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Nengli] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string Sql = "select A.Username as AUsername,A.Realname as ARealname,A.id,A.Mingcheng,A.KhId,A.Baojia,A.Nengli,B.Name as NengliName,C.ZhuJiJc as KhName from [qp_crm_DuiShou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Nengli] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string SqlSelect = Sql + SqlCreate;
             //筛选出当前显示的记录
             string SqlQuery = "" + " " + SqlSelect + " " + Sqlsort + "";//SQL具体的查询句子
             GridView1.DataSource = List.GetGrid_Pages_not(SqlQuery);
             GridView1.DataBind();
             //获得总记录条数
-            string Sqlcountall = "select count(A.id) from [qp_crm_DuiShou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Nengli] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string Sqlcountall = "select count(A.id) from [qp_crm_DuiShou] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Nengli] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Sqlcountall_1 = Sqlcountall + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(Sqlcountall_1) + "";
             AllPageLabel.Text = Convert.ToString(GridView1.PageCount);

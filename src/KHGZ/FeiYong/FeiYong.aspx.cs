@@ -122,9 +122,9 @@ namespace mivetia.KHGZ.FeiYong
         /// </summary>
         public void DataBindToGridview(string Sqlsort, string SqlCreate)
         {
-            string SqlText = "select A.*,B.Name as LeibieName,C.ZhuJiJc as KhName from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string SqlText = "select A.*,B.Name as LeibieName,C.ZhuJiJc as KhName from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string strSql = SqlText + SqlCreate;
-            string allMon = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "' " + SqlCreate + " ";
+            string allMon = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' " + SqlCreate + " ";
              
             // The total covers every filtered row, not only the current page.
             System.Data.SqlClient.SqlDataReader Dr = List.GetList(allMon);
@@ -155,7 +155,7 @@ namespace mivetia.KHGZ.FeiYong
             GridView1.DataSource = List.GetGrid_Pages_not(strNewSql);
             GridView1.DataBind();
 
-            string SqlCount = "select count(A.id) from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Session["username"] + "'";
+            string SqlCount = "select count(A.id) from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string countsql = SqlCount + SqlCreate;            
             CountsLabel.Text = "" + List.GetCount(countsql) + "";
 

@@ -50,7 +50,7 @@ namespace mivetia.KHGZ.RenWu
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string myStrSql = "insert into qp_crm_RenWu (Zhuti,KhId,Lxr,Shijian,Zhuangtai,Leixing,Miaoshu,CyUser,CyName,Username,Realname,SetTimes) values ('" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Lxr.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Zhuangtai.SelectedValue) + "','" + List.GetFormatStr(Leixing.SelectedValue) + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(CyUser.Text) + "','" + List.GetFormatStr(CyName.Text) + "','" + Session["Username"] + "','" + Session["Realname"] + "','" + System.DateTime.Now.ToShortDateString() + "')";
+            string myStrSql = "insert into qp_crm_RenWu (Zhuti,KhId,Lxr,Shijian,Zhuangtai,Leixing,Miaoshu,CyUser,CyName,Username,Realname,SetTimes) values ('" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Lxr.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Zhuangtai.SelectedValue) + "','" + List.GetFormatStr(Leixing.SelectedValue) + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(CyUser.Text) + "','" + List.GetFormatStr(CyName.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "')";
             List.ExeSql(myStrSql);
             if (CheckBox2.Checked == true)
             {

@@ -37,7 +37,7 @@ namespace mivetia.KHGZ.RenWu
                     List.QuanXianVis(DelData, "bbbb1e", Session["perstr"].ToString());
                     #region 显示数据
 
-                    strSql = "select * from qp_crm_RenWu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + Session["username"] + "'";
+                    strSql = "select * from qp_crm_RenWu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
                     sdr = List.GetList(strSql);
                     if (sdr != null && sdr.Read())
                     {
@@ -77,7 +77,7 @@ namespace mivetia.KHGZ.RenWu
             {
                 return;
             }
-            strSql = "  Delete from qp_crm_RenWu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + Session["username"] + "'";
+            strSql = "  Delete from qp_crm_RenWu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             List.ExeSql(strSql);
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='RenWu.aspx'</script>");
 

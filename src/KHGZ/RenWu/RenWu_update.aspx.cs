@@ -26,7 +26,7 @@ namespace mivetia.KHGZ.RenWu
             {
                 BindDroList();
                 BindAttribute();
-                string ssql = "select * from qp_crm_RenWu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + Session["username"] + "'";
+                string ssql = "select * from qp_crm_RenWu where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
                 SqlDataReader reader = List.GetList(ssql);
                 if (reader != null && reader.Read())
                 {

@@ -44,7 +44,7 @@ namespace mivetia.ShiChang.GuangGao
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string strOrder = @"insert into qp_crm_GuangGao  (Username,Realname,Nowtimes,Zhuti,Meiti,LeiXing,ShiJianbiao,Neirong,Feiyong,Daili,Jieqiaren,Lianxi,Beizhu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(Meiti.Text) + "','" + List.GetFormatStr(LeiXing.SelectedValue) + "','" + List.GetFormatStr(ShiJianbiao.Text) + "','" + List.GetFormatStr(Neirong.Text) + "','" + List.GetFormatStr(Feiyong.Text) + "','" + List.GetFormatStr(Daili.Text) + "','" + List.GetFormatStr(Jieqiaren.Text) + "','" + List.GetFormatStr(Lianxi.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
+            string strOrder = @"insert into qp_crm_GuangGao  (Username,Realname,Nowtimes,Zhuti,Meiti,LeiXing,ShiJianbiao,Neirong,Feiyong,Daili,Jieqiaren,Lianxi,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(Meiti.Text) + "','" + List.GetFormatStr(LeiXing.SelectedValue) + "','" + List.GetFormatStr(ShiJianbiao.Text) + "','" + List.GetFormatStr(Neirong.Text) + "','" + List.GetFormatStr(Feiyong.Text) + "','" + List.GetFormatStr(Daili.Text) + "','" + List.GetFormatStr(Jieqiaren.Text) + "','" + List.GetFormatStr(Lianxi.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(strOrder);
 
             List.InsertLog("新增广告发布[" + Zhuti.Text + "]", "广告发布");

@@ -76,7 +76,7 @@ namespace mivetia.ShiChang.LiPin
             {
                 dr.Close();
             }
-            string sql = "insert into qp_crm_LiPinLy  (Username,Realname,Nowtimes,YinShuaID,LingYong,Shijian,Shuliang,Yongyu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(YinShuaID.SelectedValue) + "','" + List.GetFormatStr(LingYong.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Yongyu.Text) + "')";
+            string sql = "insert into qp_crm_LiPinLy  (Username,Realname,Nowtimes,YinShuaID,LingYong,Shijian,Shuliang,Yongyu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(YinShuaID.SelectedValue) + "','" + List.GetFormatStr(LingYong.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Yongyu.Text) + "')";
             List.ExeSql(sql);
             string sql2 = "Update qp_crm_LiPin  Set KuCun=KuCun-'" + List.GetFormatStr(Shuliang.Text) + "' where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             List.ExeSql(sql2);

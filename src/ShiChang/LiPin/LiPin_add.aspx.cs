@@ -48,7 +48,7 @@ namespace mivetia.ShiChang.LiPin
         {
             string Sql;
             Sql = "insert into qp_crm_LiPin  (Username,Realname,Nowtimes,Mingcheng,DanJia,ShuLiang,Kucun,Zongjia,Miaoshu,ChangShang,JieQiaRen,LianXi) values ('"
-                + Session["Username"] + "','" + Session["Realname"] + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Mingcheng.Text) + "','" + List.GetFormatStr(DanJia.Text) + "','" + List.GetFormatStr(ShuLiang.Text) + "','"
+                + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(Mingcheng.Text) + "','" + List.GetFormatStr(DanJia.Text) + "','" + List.GetFormatStr(ShuLiang.Text) + "','"
                 + List.GetFormatStr(ShuLiang.Text) + "','" + List.GetFormatStr(Zongjia.Text) + "','" + List.GetFormatStr(Miaoshu.Text) + "','" + List.GetFormatStr(ChangShang.Text) + "','" + List.GetFormatStr(JieQiaRen.Text) + "','" + List.GetFormatStr(LianXi.Text) + "')";
             List.ExeSql(Sql);
             List.InsertLog("新增礼品[" + Mingcheng.Text + "]", "礼品管理");

@@ -103,7 +103,7 @@ namespace mivetia.ShiChang.ScHuodong
             "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Jihua.Text) +
             "','" + List.GetFormatStr(QingKuan.Text) + "','" + List.GetFormatStr(Zongjie.Text) +
             "','" + List.GetFormatStr(PingGu.Text) + "','" + List.GetFormatStr(Beizhu.Text) +
-            "','" + Session["username"] + "','" + Session["realname"] + "','" + DateTime.Now.ToString() + "')";
+            "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "','" + DateTime.Now.ToString() + "')";
             List.ExeSql(strss);
             List.InsertLog("新增市场活动[" + Zhuti.Text + "]", "市场活动");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ScHuodong.aspx'</script>");

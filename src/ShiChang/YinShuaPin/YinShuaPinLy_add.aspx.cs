@@ -88,7 +88,7 @@ namespace mivetia.ShiChang.YinShuaPin
                 dr.Close();
             }
 
-            SqlInsert = "insert into qp_crm_YinShuaPinLy  (Username,Realname,Nowtimes,YinShuaID,LingYong,Shijian,Shuliang,Yongyu) values ('" + Session["Username"] + "','" + Session["Realname"] + "','" + System.DateTime.Now.ToShortDateString() + "','" +
+            SqlInsert = "insert into qp_crm_YinShuaPinLy  (Username,Realname,Nowtimes,YinShuaID,LingYong,Shijian,Shuliang,Yongyu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" +
                 "" + List.GetFormatStr(YinShuaID.SelectedValue) + "','" + List.GetFormatStr(LingYong.Text) + "','" +
                 "" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" +
                 "" + List.GetFormatStr(Yongyu.Text) + "')";
