@@ -51,11 +51,12 @@ def label(page, name):
     return html.unescape(re.search(r'id="%s"[^>]*>(.*?)</span>' % name, page, re.S).group(1))
 
 
-def add_customer(browser, name, female=False, **more):
-    """Fills the add form (reached through the list's 新增) and submits it; returns the new customer's id."""
+def add_customer(browser, name, female=False, tele=None, **more):
+    """Fills the add form (reached through the list's 新增, or by searching the list for a phone number tele that
+    no customer has) and submits it; returns the new customer's id."""
     page = browser.open("/Customer/Customer.aspx")
-    page = browser.post("AddData")
-    assert browser.url.endswith("/Customer/Customer_add.aspx")
+    page = browser.post("SearchData", tele=tele) if tele else browser.post("AddData")
+    assert browser.url.endswith("/Customer/Customer_add.aspx" + ("?tele=" + tele if tele else ""))
     if female:  # 女 posts back and loads the 病情 list of her own type
         page = browser.postback("RadioButton2", sex="RadioButton2")
     fields = dict(Name=name, ZhongLei=option(page, "ZhongLei"), HangYe=option(page, "HangYe"), DengJi=option(page, "DengJi"),
@@ -102,6 +103,25 @@ def test_customer_add_search_show_update_and_delete(admin):
     assert name + "改" in admin.post("SearchData", Name=name)
 
 
+def test_list_filter_holds_when_sorted_and_searched_phone_is_offered_to_a_new_customer(admin):
+    name, tele = unique("筛选"), unique("139")[:11]
+    kid = add_customer(admin, name + "甲", tele=tele, Dianhua="13700000001")
+    assert label(admin.open("/Customer/Customer_show.aspx?id=" + kid), "Dianhua") == "13700000001"
+    add_customer(admin, name + "乙")
+    admin.open("/Customer/Customer_update.aspx?id=" + kid)
+    assert alerts(admin.post("Button1", ztf="RadioButton4", Texttingfu="2024-04-01")) == ["提交成功！"]
+    admin.open("/Customer/Customer.aspx")
+    for page in (admin.post("SearchData", Name=name, bishu="RadioButton8"), admin.postback("GridView1", "Sort$Name")):
+        assert name + "甲" in page and name + "乙" not in page
+
+
+def test_a_user_whose_name_holds_an_apostrophe_adds_and_lists_his_customers(admin):
+    b = add_user(admin, unique("o'k"), "系统管理员")
+    name = unique("撇号客户")
+    add_customer(b, name)
+    assert name in b.open("/Customer/Customer.aspx") and "登陆超时" not in b.open("/CGGL/Jiankong/CaiGou.aspx")
+
+
 def test_customer_attachment_is_uploaded_and_listed_on_the_detail_page(admin):
     admin.open("/Customer/Customer.aspx")
     admin.post("AddData")
@@ -134,6 +154,10 @@ def test_recycle_bin_restores_and_deletes_for_good(admin):
     page = admin.post("SearchData", Name=names[0])
     page = admin.post("UpdateData", **{row_field(page, names[0]): "on"})
     assert "没有数据" in page
+    page = admin.post("SearchData", Name=names[1])
+    expired = Browser()  # the same page, posted after the session ended
+    expired.url, expired.text = admin.url, page
+    assert alerts(expired.post("DelData", **{row_field(page, names[1]): "on"})) == ["登陆超时！"]
     page = admin.post("SearchData", Name=names[1])
     page = admin.post("DelData", **{row_field(page, names[1]): "on"})
     assert "没有数据" in page

@@ -194,6 +194,10 @@ def test_loss_checked_added_updated_revoked_deleted(admin, env):
 
     admin.open("/KCGL/BaoShun/BaoShun.aspx")
     admin.post("SearchData", CkId=ck)
+    listing = admin.url, admin.text
+    command(admin, "BaoShun_update.aspx?id=%s'" % bid, "CheXiao")
+    assert stock(admin, ck, cp) == 50
+    admin.url, admin.text = listing  # the revoke posted again
     command(admin, "BaoShun_update.aspx?id=%s'" % bid, "CheXiao")
     assert stock(admin, ck, cp) == 50
     assert "撤消" in admin.open("/KCGL/BaoShun/BaoShun_show.aspx?id=" + bid)
@@ -206,6 +210,7 @@ def test_loss_checked_added_updated_revoked_deleted(admin, env):
 def test_overflow_added_updated_revoked_deleted(admin, env):
     ck, cp = env["ck1"], env["cp1"]
     set_stock(admin, ck, [cp], 20)
+    set_stock(admin, env["ck2"], [cp], 0)
     admin.open(menu_link(admin, "BaoYi/BaoYi.aspx"))
     admin.post("AddData")
     assert admin.url.endswith("/KCGL/BaoYi/BaoYi_add.aspx")
@@ -219,11 +224,14 @@ def test_overflow_added_updated_revoked_deleted(admin, env):
     admin.post("Button1", Shuliang="7")
     assert alerts(admin.text) == ["提交成功！"] and stock(admin, ck, cp) == 27
     assert "7.00" in admin.open("/KCGL/BaoYi/BaoYi_lsz.aspx?id=" + yid)
+    admin.open("/KCGL/BaoYi/BaoYi_update.aspx?id=" + yid)
+    admin.post("Button1", CkId=env["ck2"])  # the overflow found in the other warehouse
+    assert alerts(admin.text) == ["提交成功！"] and stock(admin, ck, cp) == 20 and stock(admin, env["ck2"], cp) == 7
 
     admin.open("/KCGL/BaoYi/BaoYi.aspx")
-    admin.post("SearchData", CkId=ck)
+    admin.post("SearchData", CkId=env["ck2"])
     command(admin, "BaoYi_update.aspx?id=%s'" % yid, "CheXiao")
-    assert stock(admin, ck, cp) == 20
+    assert stock(admin, ck, cp) == 20 and stock(admin, env["ck2"], cp) == 0
     admin.open("/KCGL/BaoYi/BaoYi.aspx")
     admin.post("ShowData", **{re.search(r'name="(GridView1\$ctl\d+\$CheckSelect)"', row_of(admin.text, "BaoYi_shhow.aspx?id=%s'" % yid)).group(1): "on"})
     assert admin.url.endswith("/BaoYi_shhow.aspx?id=" + yid) and "撤消" in admin.text
@@ -256,16 +264,24 @@ def test_transfer_confirmed_by_both_keepers_executed_and_revoked(admin, env):
     assert alerts(admin.text) == ["调入库管确认成功！"]
     admin.open("/KCGL/DiaoBo/DiaoBo_zhixing.aspx?id=" + did)
     assert "调出库管确认(已确认)" in admin.text and "调入库管确认(已确认)" in admin.text
+    ready = admin.url, admin.text
     admin.postback("LinkButton3")
     assert alerts(admin.text) == ["执行调拨成功！"]
+    assert stock(admin, ck1, cp) == 25 and stock(admin, ck2, cp) == 15
+    admin.url, admin.text = ready  # the execution posted again
+    assert alerts(admin.postback("LinkButton3")) == ["该调拨已执行！"]
     assert stock(admin, ck1, cp) == 25 and stock(admin, ck2, cp) == 15
     page = admin.open("/KCGL/DiaoBo/DiaoBo_lsz.aspx?id=" + did)
     assert "已执行" in page and "补货" in page and "一号库" + env["s"] in page
 
     admin.open("/KCGL/DiaoBo/DiaoBo.aspx")
     admin.post("SearchData", DcCkId=ck1, DrCkId=ck2)
+    listing = admin.url, admin.text
     command(admin, "DiaoBo_show.aspx?id=%s'" % did, "CheXiao")
     assert "已撤消" in row_of(admin.text, "DiaoBo_show.aspx?id=%s'" % did)
+    assert stock(admin, ck1, cp) == 40 and stock(admin, ck2, cp) == 0
+    admin.url, admin.text = listing
+    command(admin, "DiaoBo_show.aspx?id=%s'" % did, "CheXiao")
     assert stock(admin, ck1, cp) == 40 and stock(admin, ck2, cp) == 0
 
 
@@ -425,8 +441,12 @@ def test_purchase_receipt_executed_by_the_keeper_and_revoked(admin, env):
 
     admin.open("/KCGL/RuKu/RuKu.aspx?Zhuangtai=2")
     admin.post("SearchData", Biaoti="到货" + s)
+    listing = admin.url, admin.text
     command(admin, ">到货%s</a>" % s, "CheXiao")
     assert ">到货%s</a>" % s not in admin.text and stock(admin, ck, env["cp1"]) == 10
+    admin.url, admin.text = listing
+    command(admin, ">到货%s</a>" % s, "CheXiao")
+    assert stock(admin, ck, env["cp1"]) == 10
     assert "已撤消" in admin.open("/KCGL/RuKu/RuKu_show.aspx?id=" + rid)
 
 
@@ -456,8 +476,11 @@ def test_sales_issue_executed_by_the_keeper_only_with_the_stock(admin, env):
 
     set_stock(admin, ck, [env["cp1"]], 20)
     admin.open("/KCGL/ChuKu/ChuKu_zhixing.aspx?id=%s&Zhuangtai=" % cid)
+    ready = admin.url, admin.text
     admin.post("Button1")
     assert alerts(admin.text) == ["提交成功！"] and "ChuKu.aspx?Zhuangtai=" in admin.text
     assert stock(admin, ck, env["cp1"]) == 12
+    admin.url, admin.text = ready
+    assert alerts(admin.post("Button1")) == ["提交失败！"] and stock(admin, ck, env["cp1"]) == 12
     assert "已出库" in admin.open("/KCGL/ChuKu/ChuKu_lsz.aspx?id=" + cid)
     assert "已出库" in admin.open("/KCGL/ChuKu/ChuKu_show.aspx?id=" + cid)
