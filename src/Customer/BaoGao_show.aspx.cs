@@ -55,7 +55,6 @@ namespace mivetia.Customer
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) return;
             string sSql = "insert into qp_crm_BaoGaoLy " +
                 " (KeyId,Content,Username,Realname,NowTimes) " +
                 " values " +

@@ -65,10 +65,6 @@ namespace mivetia.Customer
         /// </summary>
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sql = "insert into qp_crm_GuanHuai   (KhId,Lxr,Zhuti,Shijian,Neirong,Zhixingren,Leixing,Fankui,Beizhu,Username,Realname,SetTimes) values ('" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Lxr.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + List.GetFormatStr(Shijian.Text) + "','" + List.GetFormatStr(Neirong.Text) + "','" + List.GetFormatStr(Zhixingren.Text) + "','" + List.GetFormatStr(Leixing.SelectedValue) + "','" + List.GetFormatStr(Fankui.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "')";
             List.ExeSql(sql);
 

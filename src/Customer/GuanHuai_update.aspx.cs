@@ -79,10 +79,6 @@ namespace mivetia.Customer
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sSql = "Update qp_crm_GuanHuai   Set KhId='" + List.GetFormatStr(KhId.Text) + "',Lxr='" + List.GetFormatStr(Lxr.Text) + "',Zhuti='" + List.GetFormatStr(Zhuti.Text) + "',Shijian='" + List.GetFormatStr(Shijian.Text) + "',Neirong='" + List.GetFormatStr(Neirong.Text) + "',Zhixingren='" + List.GetFormatStr(Zhixingren.Text) + "',Leixing='" + Leixing.SelectedValue + "',Fankui='" + List.GetFormatStr(Fankui.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(sSql);
             List.InsertLog("修改客户关怀[" + Zhuti.Text + "]", "客户关怀");

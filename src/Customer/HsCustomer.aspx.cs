@@ -125,10 +125,6 @@ namespace mivetia.Customer
         ///</summary>
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string Id = CheckCbxDel();
             string sql = " delete from qp_crm_Customer where  ID in (" + Id + ")";
             List.ExeSql(sql);

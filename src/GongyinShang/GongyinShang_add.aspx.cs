@@ -44,8 +44,6 @@ namespace mivetia.GongyinShang
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-                return;
             string sql = "insert into qp_crm_GongyinShang  (ZhuJi,Mingcheng,Fenlei,Dengji,JianJie,GuoJia,Dianhua,Shengfen,Chuanzheng,Chengshi,Wangzhi,YouBian,Dizhi,Remark,IfDel) values ('" + List.GetFormatStr(ZhuJi.Text) + "','" + List.GetFormatStr(Mingcheng.Text) + "','" + Fenlei.SelectedValue + "','" + Dengji.SelectedValue + "','" + List.GetFormatStr(JianJie.Text) + "','" + List.GetFormatStr(GuoJia.Text) + "','" + List.GetFormatStr(Dianhua.Text) + "','" + List.GetFormatStr(Shengfen.Text) + "','" + List.GetFormatStr(Chuanzheng.Text) + "','" + List.GetFormatStr(Chengshi.Text) + "','" + List.GetFormatStr(Wangzhi.Text) + "','" + List.GetFormatStr(YouBian.Text) + "','" + List.GetFormatStr(Dizhi.Text) + "','" + List.GetFormatStr(Remark.Text) + "','0')";
             List.ExeSql(sql);
             List.InsertLog("新增供应商管理[" + ZhuJi.Text + "]", "供应商管理");

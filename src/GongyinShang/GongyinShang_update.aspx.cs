@@ -71,7 +71,6 @@ namespace mivetia.GongyinShang
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) return;
             string sql_update = "Update qp_crm_GongyinShang   Set ZhuJi='"+List.GetFormatStr(ZhuJi.Text)+"',Mingcheng='"+List.GetFormatStr(Mingcheng.Text)+"',Fenlei='"+Fenlei.SelectedValue+"',Dengji='"+Dengji.SelectedValue+"',JianJie='"+List.GetFormatStr(JianJie.Text)+"',GuoJia='"+List.GetFormatStr(GuoJia.Text)+"',Dianhua='"+List.GetFormatStr(Dianhua.Text)+"',Shengfen='"+List.GetFormatStr(Shengfen.Text)+"',Chuanzheng='"+List.GetFormatStr(Chuanzheng.Text)+"',Chengshi='"+List.GetFormatStr(Chengshi.Text)+"',Wangzhi='"+List.GetFormatStr(Wangzhi.Text)+"',YouBian='"+List.GetFormatStr(YouBian.Text)+"',Dizhi='"+List.GetFormatStr(Dizhi.Text)+"',Remark='"+List.GetFormatStr(Remark.Text)+"' where id='"+int.Parse(Request.QueryString["id"])+"'";
             List.ExeSql(sql_update);
             List.InsertLog("修改供应商管理["+ZhuJi.Text+"]","供应商管理");

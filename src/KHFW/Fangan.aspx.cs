@@ -45,10 +45,6 @@ namespace mivetia.KHFW
         #region 点击保存
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string str = "Update qp_crm_Fangan  Set Content='" + List.GetChecked(Content) + "'";
             List.ExeSql(str);
             //保存操作数据

@@ -402,7 +402,7 @@ namespace mivetia.PublicPage
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null || !CustomerAllowed())
+            if (!CustomerAllowed())
             {
                 return;
             }

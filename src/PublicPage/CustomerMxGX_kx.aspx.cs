@@ -427,10 +427,6 @@ namespace mivetia.PublicPage
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string strSql = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (CHARINDEX(','+'" + Session["username"].ToString().Replace("'", "''") + "'+',',','+SharingUserKx+',')   >   0  and Sharing=2)";
             List.ExeSql(strSql);
             List.InsertLog("删除我的客户[" + Name.Text + "]", "我的客户");

@@ -69,10 +69,6 @@ namespace mivetia.CGGL.CaiGou
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sql01 = "insert into qp_crm_Fapiao (Username,Realname,NowTimes,CgId,Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(Neirong.Text) + "','" + Leixing.SelectedValue + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(Haoma.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(Qici.Text) + "','" + List.GetFormatStr(JingShouren.Text) + "','" + Huikuan.SelectedValue + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(sql01);
             string sql02 = "Update qp_crm_FuKuanJL   Set  Fapiao='2' where id='" + int.Parse(Request.QueryString["id"]) + "'";

@@ -75,10 +75,6 @@ namespace mivetia.CGGL.CaiGou
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
 
             string webUrl = "  Delete from qp_crm_CaiGouJF  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
             List.ExeSql(webUrl);

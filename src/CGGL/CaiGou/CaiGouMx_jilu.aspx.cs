@@ -59,10 +59,6 @@ namespace mivetia.CGGL.CaiGou
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
 
             string Cstr = "insert into qp_crm_CaiGouJF (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(this.CgId.Text) + "','" + List.GetFormatStr(this.CpId.Text) + "','" + List.GetFormatStr(this.ShijianJh.Text) + "','" + List.GetFormatStr(this.Shuliang.Text) + "','" + List.GetFormatStr(this.Jieshouren.Text) + "','" + List.GetFormatStr(this.Beizhu.Text) + "')";
             List.ExeSql(Cstr);

@@ -83,8 +83,6 @@ namespace mivetia.CGGL.CaiGou
         protected void DelData_Click(object sender, EventArgs e)
         {
             //删除数据
-            if (Session["username"] == null)
-                return;
             string sqlstr = "  Delete from qp_crm_CaiGouMx  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
             List.ExeSql(sqlstr);
             List.InsertLog("删除交付计划[" + CpName.Text + "]", "采购订单");//调用插入系统日志方法

@@ -64,9 +64,6 @@ namespace mivetia.CGGL.CaiGou {
             Response.Redirect("FuKuanJL_update.aspx?id="+List.GetFormatStr(Request.QueryString["id"])+"");   
         }
         protected void DelData_Click(object sender, EventArgs e) {
-            if (Session["username"] == null) {
-                return;
-            }
             string SqlUpdate = "  Delete from qp_crm_FuKuanJL  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
             List.ExeSql(SqlUpdate);
             List.InsertLog("删除付款记录[" + CgName.Text + "]", "采购订单");

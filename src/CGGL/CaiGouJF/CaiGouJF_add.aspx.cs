@@ -56,10 +56,6 @@ namespace mivetia.CGGL.CaiGouJF
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string presql;
             presql = "insert into qp_crm_CaiGouJF (Username,Realname,NowTimes,CgId,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(ShijianJh.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Jieshouren.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(presql);

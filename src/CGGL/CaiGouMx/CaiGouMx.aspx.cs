@@ -296,10 +296,6 @@ namespace mivetia.CGGL.CaiGouMx
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string deid = CheckCbxDel();
 
             string deSqlStr = "" +

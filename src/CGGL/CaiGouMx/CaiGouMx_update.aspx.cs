@@ -82,10 +82,6 @@ namespace mivetia.CGGL.CaiGouMx
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string presql;
             presql = "Update qp_crm_CaiGouMx   Set JfJL='" + List.GetFormatStr(JfJL.SelectedValue) + "',CgId='" + List.GetFormatStr(CgId.Text) + "',CpId='" + List.GetFormatStr(CpId.Text) + "',ShijianJh='" + List.GetFormatStr(ShijianJh.Text) + "',Danjia='" + List.GetFormatStr(Danjia.Text) + "',Shuliang='" + List.GetFormatStr(Shuliang.Text) + "',Zhekou='" + List.GetFormatStr(Zhekou.Text) + "',Zongjia='" + List.GetFormatStr(Zongjia.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(presql);

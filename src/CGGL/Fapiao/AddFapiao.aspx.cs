@@ -68,12 +68,6 @@ namespace mivetia.CGGL.Fapiao
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
-                Response.End();
-                return;
-            }
             string Sql = "insert into qp_crm_Fapiao (Username,Realname,NowTimes,CgId,Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(CgId.Text) + "','" + List.GetFormatStr(Neirong.Text) + "','" + List.GetFormatStr(Leixing.SelectedValue) + "','" + List.GetFormatStr(Jine.Text) + "','" + List.GetFormatStr(Haoma.Text) + "','" + List.GetFormatStr(Riqi.Text) + "','" + List.GetFormatStr(Qici.Text) + "','" + List.GetFormatStr(JingShouren.Text) + "','" + List.GetFormatStr(Huikuan.SelectedValue) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
             List.ExeSql(Sql);
 

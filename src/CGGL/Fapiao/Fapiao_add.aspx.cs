@@ -41,10 +41,6 @@ namespace mivetia.CGGL.Fapiao
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) //用户未登录
-            {
-                return;
-            }
             //插入
             string sql = "insert into qp_crm_Fapiao (Username,Realname,NowTimes,CgId,"
                 + "Neirong,Leixing,Jine,Haoma,Riqi,Qici,JingShouren,Huikuan,Beizhu) values ('"

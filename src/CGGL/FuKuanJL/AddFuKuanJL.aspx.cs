@@ -64,10 +64,6 @@ namespace mivetia.CGGL.FuKuanJL
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
 
             string Cstr = "insert into qp_crm_FuKuanJL (Username,Realname,NowTimes,CgId,HuikuanRq,Qici,Jine,WbBeizhu,Fapiao,Fangshi,Fenlei,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(this.CgId.Text) + "','" + List.GetFormatStr(this.HuikuanRq.Text) + "','" + this.Qici.SelectedValue + "','" + List.GetFormatStr(this.Jine.Text) + "','" + List.GetFormatStr(this.WbBeizhu.Text) + "','" + this.Fapiao.SelectedValue + "','" + this.Fangshi.SelectedValue + "','" + this.Fenlei.SelectedValue + "','" + List.GetFormatStr(this.Beizhu.Text) + "')";
             List.ExeSql(Cstr);

@@ -52,14 +52,12 @@ namespace mivetia.Caiwu.BaoXiao
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) return;
            string strsql = "Update qp_crm_FeiYong   Set Zhuangtai='2',SpUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',SpRealname='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(strsql);
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='BaoXiao.aspx?Zhuangtai=0'</script>");
         }
         protected void Button4_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) return;
             string strsql = "Update qp_crm_FeiYong   Set Zhuangtai='3',SpUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',SpRealname='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(strsql);
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='BaoXiao.aspx?Zhuangtai=0'</script>");

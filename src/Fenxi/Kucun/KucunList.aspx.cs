@@ -281,10 +281,6 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string strSort = "";
             // Each click flips one shared direction. The first click is descending, and the
             // direction carries over when another column is clicked.
@@ -309,10 +305,6 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void PagerButtonClick(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             try
             {
                 // CommandName is a 1-based page, so subtract one. Text that is not a number throws
@@ -334,10 +326,6 @@ namespace mivetia.Fenxi.Kucun
         /// <param name="e"></param>
         protected void Button1_Click1(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             try
             {
                 int iPage;

@@ -54,10 +54,6 @@ namespace mivetia.HTDD.Chuku
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
 
             string sql_update = "Update qp_crm_ChuKuMx  Set  CpId='" + List.GetFormatStr(CpId.Text) + "',ShuLiang='" + List.GetFormatStr(ShuLiang.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(sql_update);

@@ -98,10 +98,6 @@ namespace mivetia.HTDD.Chuku
         }
 	    protected void Button1_Click(object sender, EventArgs e)
 	    {
-		    if (Session["username"] == null)
-		    {
-			    return;
-		    }
 		    string sql = "Update qp_crm_ChuKu  Set  HtDd='" + List.GetFormatStr(HtDd.Text) + "',Biaoti='" + List.GetFormatStr(Biaoti.Text) + "',Riqi='" + List.GetFormatStr(Riqi.Text) + "',CkId='" + List.GetFormatStr(CkId.SelectedValue) + "'" +
 				    ",Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
 		    List.ExeSql(sql);

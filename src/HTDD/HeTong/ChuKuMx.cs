@@ -81,7 +81,7 @@ namespace mivetia.HTDD.HeTong
         }
         protected void GridView1_RowCommand(object sender, System.Web.UI.WebControls.GridViewCommandEventArgs e)
         {
-            if (e.CommandName == "ShanChu" && Session["username"] != null)
+            if (e.CommandName == "ShanChu")
             {
 
                 int id = Convert.ToInt32(e.CommandArgument);

@@ -95,7 +95,6 @@ namespace mivetia.HTDD.HeTong
 
         protected void Button3_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null) return;
             string Sql = "insert into qp_crm_ChuKu (Biaoti,HtDd,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('"
                     + List.GetFormatStr(Biaoti.Text) + "','"
                     + List.GetFormatStr(Request.QueryString["id"]) + "','"

@@ -104,10 +104,6 @@ namespace mivetia.HTDD.HeTong
         #region 处理GridView1控件的GridView1_RowCommand事件
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             if (e.CommandName == "ShanChu")
             {
                 int num = Convert.ToInt32(e.CommandArgument); //当前行ID
@@ -120,10 +116,6 @@ namespace mivetia.HTDD.HeTong
         //保存设备出库单
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sql;
             sql = "Update qp_crm_ChuKu  Set  HtDd='" + List.GetFormatStr(HtDd.Text) + "'";
             sql += ",Biaoti='" + List.GetFormatStr(Biaoti.Text) + "'";

@@ -70,10 +70,6 @@ namespace mivetia.HTDD.HeTong
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sql = "  Delete from qp_crm_HuiKuanJH  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
             List.ExeSql(sql);
             List.InsertLog("删除回款计划", "合同/订单");

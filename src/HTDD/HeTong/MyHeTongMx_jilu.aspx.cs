@@ -58,10 +58,6 @@ namespace mivetia.HTDD.HeTong
 
         protected void Button1_Click(object sender, System.EventArgs e)//保存按钮
         {
-                    if (Session["username"] == null)
-                    {
-                        return;
-                    }
                     string strAdd = "insert into qp_crm_HeTongJF (Username,Realname,NowTimes,HtDd,CpId,ShijianJh,Shuliang,Jieshouren,Beizhu) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + List.GetFormatStr(HtDd.Text) + "','" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(ShijianJh.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Jieshouren.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "')";
                     List.ExeSql(strAdd);
 

@@ -67,10 +67,6 @@ namespace mivetia.HTDD.HeTong
         }
         protected void DelData_Click(object sender, System.EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string strDel = "  Delete from qp_crm_DingDanMx  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
             List.ExeSql(strDel);
             List.InsertLog("删除交付计划[" + CpName.Text + "]", "合同/订单");

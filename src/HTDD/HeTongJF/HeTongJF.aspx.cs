@@ -343,10 +343,6 @@ namespace mivetia.HTDD.HeTongJF
         protected void DelData_Click(object sender, EventArgs e)
         {
             string f;
-            if (Session["username"] == null)
-            {
-                return;
-            }
             f = CheckCbxDel();
             string userName = Convert.ToString(Session["username"]).Replace("'", "''");
 

@@ -45,10 +45,6 @@ namespace mivetia.HTDD.HeTongMX
         //增加
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             String sqlinsert;
             sqlinsert = "insert into qp_crm_DingDanMx (Username,Realname,NowTimes,HtDd,CpId,ShijianJh,ShijianSj,Danjia,Shuliang,Zhekou,Zongjia,Chuku,Beizhu,JfJL) values ('" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "','" + System.DateTime.Now.ToShortDateString() + "','" + HtDd.Text.Replace("'", "''") + "','" + List.GetFormatStr(CpId.Text) + "','" + List.GetFormatStr(ShijianJh.Text) + "','','" + List.GetFormatStr(Danjia.Text) + "','" + List.GetFormatStr(Shuliang.Text) + "','" + List.GetFormatStr(Zhekou.Text) + "','" + List.GetFormatStr(Zongjia.Text) + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + JfJL.SelectedValue.Replace("'", "''") + "')";
             List.ExeSql(sqlinsert);

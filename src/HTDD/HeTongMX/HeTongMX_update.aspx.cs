@@ -84,8 +84,6 @@ namespace mivetia.HTDD.HeTongMX
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-                return;
             string sqlstr = "Update qp_crm_DingDanMx   Set JfJL='" + List.GetFormatStr(JfJL.SelectedValue) + "',HtDd='" + List.GetFormatStr(HtDd.Text) + "',CpId='" + List.GetFormatStr(CpId.Text) + "',ShijianJh='" + List.GetFormatStr(ShijianJh.Text) + "',Danjia='" + List.GetFormatStr(Danjia.Text) + "',Shuliang='" + List.GetFormatStr(Shuliang.Text) + "',Zhekou='" + List.GetFormatStr(Zhekou.Text) + "',Zongjia='" + List.GetFormatStr(Zongjia.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(sqlstr);
             List.InsertLog("修改交付计划[" + CpName.Text + "]", "合同/订单");//调用插入系统日志方法

@@ -402,10 +402,6 @@ namespace mivetia.HTDD.HuiKuanJL
         /// <param name="e"></param>
         protected void DelData_Click(object sender, EventArgs e)   //删除记录
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             // 首先获得所有待删除的 ID
             string strID = CheckCbxDel();
             // 用查询的 ID 进行数据删除

@@ -82,10 +82,6 @@ namespace mivetia.HTDD.HuiKuanJL
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string Sql = "Update qp_crm_HuiKuanJL   Set HtDd='" + List.GetFormatStr(HtDd.Text)
                                                 + "',HuikuanRq='" + List.GetFormatStr(HuikuanRq.Text)
                                                 + "',Qici='" + Qici.SelectedValue

@@ -142,7 +142,7 @@ namespace mivetia.KCGL.ChuKu
             {
                 string sql = "select A.CkId from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id  where (CHARINDEX('" + List.GetFormatStr(Convert.ToString(Session["username"])) + ",',B.KcUsername) > 0) and A.Zhuangtai='1' and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                 SqlDataReader dr = List.GetList(sql);
-                if (Session["username"] != null && dr != null && dr.Read())
+                if (dr != null && dr.Read())
                 {
                     //更新库存
 

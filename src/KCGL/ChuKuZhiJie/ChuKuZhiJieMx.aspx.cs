@@ -107,7 +107,7 @@ namespace mivetia.KCGL.ChuKuZhiJie
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
 
-            if (e.CommandName == "ShanChu" && Session["username"] != null)
+            if (e.CommandName == "ShanChu")
             {
                 int id = System.Convert.ToInt32(e.CommandArgument);
                 string strSql;

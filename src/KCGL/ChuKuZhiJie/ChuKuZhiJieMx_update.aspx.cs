@@ -60,10 +60,6 @@ namespace mivetia.KCGL.ChuKuZhiJie
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string curSql;
             curSql = "Update qp_crm_ChuKuZhiJieMx  Set  CpId='" + List.GetFormatStr(CpId.Text) + "',ShuLiang='" + List.GetFormatStr(ShuLiang.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(curSql);

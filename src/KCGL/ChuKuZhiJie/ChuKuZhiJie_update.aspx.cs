@@ -116,10 +116,6 @@ namespace mivetia.KCGL.ChuKuZhiJie
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             if (e.CommandName == "ShanChu")
             {
                 int KeyId = Convert.ToInt32(e.CommandArgument);
@@ -130,10 +126,6 @@ namespace mivetia.KCGL.ChuKuZhiJie
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
 
             string strSql;
             strSql = "Update qp_crm_ChuKuZhiJie  Set " +

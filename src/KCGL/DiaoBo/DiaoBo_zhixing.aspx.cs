@@ -128,10 +128,6 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string str = "Update qp_crm_DiaoBo  Set  DcUser='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',DcName='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 
@@ -140,10 +136,6 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton2_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string str = "Update qp_crm_DiaoBo  Set  DrUser='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "',DrName='" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(str);
 

@@ -61,10 +61,6 @@ namespace mivetia.KCGL.Pandian
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string strSql;
             strSql = "insert into qp_crm_Pandian (Biaoti,Riqi,CkId,Zhuangtai,Beizhu,Username,Realname) values ('" + List.GetFormatStr(Biaoti.Text) + "','" + Riqi.Text.Replace("'", "''") + "','" + CkId.SelectedValue.Replace("'", "''") + "','1','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["realname"])) + "')";
             List.ExeSql(strSql);

@@ -52,10 +52,6 @@ namespace mivetia.KCGL.RuKuZhiJie
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string ConSql = "Update qp_crm_RuKuZhiJieMx  "+"Set  CpId='" + List.GetFormatStr(CpId.Text.ToString()) + "',ShuLiang='" + List.GetFormatStr(ShuLiang.Text.ToString()) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text.ToString()) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(ConSql);
             List.InsertLog("修改直接入库明细" + "[" + CpName.Text + "]" , "直接入库");

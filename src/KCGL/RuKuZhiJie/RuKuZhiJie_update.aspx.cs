@@ -117,10 +117,6 @@ namespace mivetia.KCGL.RuKuZhiJie
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string sql = "Update qp_crm_RuKuZhiJie  Set  Leixing='" + Leixing.SelectedValue.Replace("'", "''") + "',Biaoti='" + List.GetFormatStr(Biaoti.Text) + "',Riqi='" + List.GetFormatStr(Riqi.Text) + "',CkId='" + CkId.SelectedValue.Replace("'", "''") + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
 
             List.ExeSql(sql);

@@ -59,10 +59,6 @@ namespace mivetia.KHFW.KeFu
         #region 点击提交
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             string str = "insert into qp_crm_KeFu (KhId,Zhuti,Fenlei,Fangshi,KaishiSj,JieshuSj,LianXiRen,Zhuangtai,Zhixingren,Fuwu,Fankui,Beizhu,Username,Realname) values ('" + List.GetFormatStr(KhId.Text) + "','" + List.GetFormatStr(Zhuti.Text) + "','" + Fenlei.SelectedValue + "','" + Fangshi.SelectedValue + "','" + List.GetFormatStr(KaishiSj.Text) + "','" + List.GetFormatStr(JieshuSj.Text) + "','" + List.GetFormatStr(LianXiRen.Text) + "','" + Zhuangtai.SelectedValue + "','" + List.GetFormatStr(Zhixingren.Text) + "','" + List.GetFormatStr(Fuwu.Text) + "','" + List.GetFormatStr(Fankui.Text) + "','" + List.GetFormatStr(Beizhu.Text) + "','" + List.GetFormatStr(Convert.ToString(Session["Username"])) + "','" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "')";
             List.ExeSql(str);
             //保存操作数据

@@ -55,10 +55,6 @@ namespace mivetia.KHFW.Kongzhitai
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             String SqlStr = "insert into qp_crm_TouSu " +
                         "(KhId,Zhuti,Jiedai,Fenlei,Miaoshu," +
                         "Shijian,Toushuren,Chengdu,Guocheng,Jieguo," +

@@ -56,10 +56,6 @@ namespace mivetia.KHFW.TouSu
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (Session["username"] == null)
-            {
-                return;
-            }
             // JieshuSj is always inserted empty. A RadioButtonList with nothing chosen gives an
             // empty SelectedValue, which is stored as ''. Session keys are case-insensitive, so
             // "Username" reads the same entry as "username".

@@ -73,10 +73,6 @@ namespace mivetia.KHGZ.RenWu
         protected void DelData_Click(object sender, EventArgs e)
         {
             string strSql;
-            if (Session["username"] == null)
-            {
-                return;
-            }
             strSql = "  Delete from qp_crm_RenWu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             List.ExeSql(strSql);
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='RenWu.aspx'</script>");
