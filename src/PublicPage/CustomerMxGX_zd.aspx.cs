@@ -59,6 +59,7 @@ namespace mivetia.PublicPage
                     }
                     else
                     {
+                        if (myReader != null) myReader.Close();
                         Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                         return;
                     }
