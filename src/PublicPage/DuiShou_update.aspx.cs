@@ -49,7 +49,10 @@ namespace mivetia.PublicPage
                     KhId.Text = dr["KhId"].ToString();	//客户ID
                     Mingcheng.Text = dr["Mingcheng"].ToString();	//名称
                     Baojia.Text = dr["Baojia"].ToString();	//竞争对手报价
-                    Nengli.SelectedValue = dr["Nengli"].ToString();	//竞争对手能力
+                    if (Nengli.Items.FindByValue(dr["Nengli"].ToString()) != null)
+                    {
+                        Nengli.SelectedValue = dr["Nengli"].ToString();	//竞争对手能力
+                    }
                     Chanpin.Text = dr["Chanpin"].ToString();	//产品比较
                     Youshi.Text = dr["Youshi"].ToString();	//有利组织优势
                     Lieshi.Text = dr["Lieshi"].ToString();	//不利于组织的方面
