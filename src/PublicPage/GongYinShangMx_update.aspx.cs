@@ -38,10 +38,12 @@ namespace mivetia.PublicPage
                         Mingcheng.Text = sdr["Mingcheng"].ToString();
 
                         //公司类型
-                        Fenlei.SelectedValue = sdr["Fenlei"].ToString();
+                        if (Fenlei.Items.FindByValue(sdr["Fenlei"].ToString()) != null)
+                            Fenlei.SelectedValue = sdr["Fenlei"].ToString();
 
                         //公司等级
-                        Dengji.SelectedValue = sdr["Dengji"].ToString();
+                        if (Dengji.Items.FindByValue(sdr["Dengji"].ToString()) != null)
+                            Dengji.SelectedValue = sdr["Dengji"].ToString();
 
                         //公司简介
                         JianJie.Text = sdr["JianJie"].ToString();
