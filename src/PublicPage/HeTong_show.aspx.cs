@@ -120,6 +120,19 @@ namespace mivetia.PublicPage
 
         protected void DelData_Click(object sender, EventArgs e)
         {
+            string username = Session["username"].ToString().Replace("'", "''");
+            string chkSql = "select A.id from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id  where A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (C.Username='" + username + "' or ((CHARINDEX(',"+username+",',','+C.SharingUserZd+',')   >   0  and Sharing=2)) or (CHARINDEX(',"+username+",',','+C.SharingUserKx+',')   >   0  and Sharing=2))";
+            SqlDataReader dr = List.GetList(chkSql);
+            bool owned = dr != null && dr.Read();
+            if (dr != null)
+            {
+                dr.Close();
+            }
+            if (!owned)
+            {
+                Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
+                return;
+            }
             string strSql = "  Delete from qp_crm_HeTong  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";           
             List.ExeSql(strSql);
             List.InsertLog("删除合同/订单[" + Zhuti.Text + "]", "合同/订单");
