@@ -49,7 +49,7 @@ namespace mivetia.ShiChang.GuangGao
                         if (dr.Read())
                         {
                             Zhuti.Text = dr["Zhuti"].ToString(); 
-                            LeiXing.SelectedValue = dr["LeiXing"].ToString(); 
+                            if (LeiXing.Items.FindByValue(dr["LeiXing"].ToString()) != null) LeiXing.SelectedValue = dr["LeiXing"].ToString(); 
                             Meiti.Text = dr["Meiti"].ToString(); 
                             ShiJianbiao.Text = dr["ShiJianbiao"].ToString(); 
                             Neirong.Text = dr["Neirong"].ToString(); 
