@@ -46,7 +46,7 @@ namespace mivetia.SystemManage
                     newTreeNode1.Value = DataRead["ID"].ToString();
                     int SubsetsID = int.Parse(DataRead["ID"].ToString());
                     newTreeNode1.ImageUrl = "/images/menu/Menu49.gif";
-                    newTreeNode1.Text = " <a href='ChangPinMain_list.aspx?typeid=" + SubsetsID + "' target=nextrform >" + DataRead["Name"].ToString() + "</a>";
+                    newTreeNode1.Text = " <a href='ChangPinMain_list.aspx?typeid=" + SubsetsID + "' target=nextrform >" + HttpUtility.HtmlEncode(DataRead["Name"].ToString()) + "</a>";
                     newTreeNode1.SelectAction = TreeNodeSelectAction.None;
                     newTreeNode1.Expanded = false;
                     Nds.Add(newTreeNode1);
@@ -58,7 +58,7 @@ namespace mivetia.SystemManage
                     newTreeNode1.Value = DataRead["ID"].ToString();
                     int SubsetsID = int.Parse(DataRead["ID"].ToString());
                     newTreeNode1.ImageUrl = "/images/menu/Menu49.gif";
-                    newTreeNode1.Text = " <a href='ChangPinMain_list.aspx?typeid=" + SubsetsID + "'target=nextrform >" + DataRead["Name"].ToString() + "</a>";
+                    newTreeNode1.Text = " <a href='ChangPinMain_list.aspx?typeid=" + SubsetsID + "'target=nextrform >" + HttpUtility.HtmlEncode(DataRead["Name"].ToString()) + "</a>";
                     newTreeNode1.SelectAction = TreeNodeSelectAction.None;
                     newTreeNode1.Expanded = false;
                     Nds.Add(newTreeNode1);
