@@ -68,7 +68,7 @@ namespace mivetia.SystemManage
                 SqlStr = "Update qp_crm_DataFile  Set  Name='" + List.GetFormatStr(Name.Text) + "',suos ='" + List.GetFormatStr(DropQuyu.SelectedValue) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'  ";
                 List.ExeSql(SqlStr);
                 List.InsertLog("修改" + this.ViewState["FileName"] + "", "数据字典");
-                Response.Write("<script language=javascript>alert('提交成功！');window.location.href='DataFile2.aspx?type=" + Request.QueryString["type"].ToString() + "'</script>");
+                Response.Write("<script language=javascript>alert('提交成功！');window.location.href='DataFile2.aspx?type=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["type"].ToString())) + "'</script>");
 
             }
             else
