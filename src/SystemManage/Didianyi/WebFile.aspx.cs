@@ -23,7 +23,8 @@ namespace mivetia.SystemManage.Didianyi
                 DataView odv = List.GetGrid_Pages_not(strsql);
                 this.GridView1.DataSource = odv;
                 this.GridView1.DataBind();
-                this.GridView1.PageSize = odv.Count;
+                if (odv.Count > 0)
+                    this.GridView1.PageSize = odv.Count;
             }
         }
         /// <summary>
@@ -59,7 +60,7 @@ namespace mivetia.SystemManage.Didianyi
         protected void Button2_Click(object sender, EventArgs e)
         {
             string strInfo = this.CheckCbxUpdate();
-            if (!strInfo.Equals(""))
+            if (!strInfo.Equals("") && !strInfo.Contains(","))
             {
                 Response.Redirect("WebFormupdate.aspx?id=" + strInfo + ""); //向子页面传值
             }
