@@ -30,6 +30,7 @@ namespace mivetia.SystemManage.Didianyi
                     TextBox1.Text = sdr["Names"].ToString();
 
                 }
+                sdr.Close();
             }
         }
 
