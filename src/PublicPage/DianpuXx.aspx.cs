@@ -13,6 +13,7 @@ namespace mivetia.PublicPage
     public partial class DianpuXx : System.Web.UI.Page
     {
         string id = "";
+        string Realname = "";
         ixvetro.Public.Db List = new ixvetro.Public.Db();
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -24,14 +25,14 @@ namespace mivetia.PublicPage
             }
             try
             {
-                string Realname = "";
+                Realname = "";
                 if (Session["Realname"].ToString().Equals("管理员"))
                 {
                     //如果用户名是管理员那么sql 语句为查询所有
                 }
                 else
                 {
-                    Realname = "and Realname='" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "' ";
+                    Realname = "and A.Realname='" + List.GetFormatStr(Convert.ToString(Session["Realname"])) + "' ";
                 }
 
                  id = Request.QueryString["id"].ToString();
@@ -77,7 +78,7 @@ namespace mivetia.PublicPage
 
         //更改sql语句
         private string sqlCretom() {
-            string sql = "";
+            string sql = Realname;
             if (!"".Equals(TextBox1.Text)) {
                 sql += "and A.KaishiRi>='"+TextBox1.Text.Replace("'", "''")+"' ";            
             }

@@ -127,7 +127,7 @@ namespace mivetia.SystemManage
                    + List.GetFormatStr(BeiZhu.Text) + "')";
                 List.ExeSql(sql);
             }
-            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ChangPinMain_list.aspx?typeid=" + typeid.Text + "'</script>");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ChangPinMain_list.aspx?typeid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(typeid.Text)) + "'</script>");
             List.InsertLog("新增" + List.GetFormatStr(Mingcheng.Text) + "", "产品基本信息");
         }
         /// <summary>

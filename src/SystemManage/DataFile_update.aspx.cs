@@ -48,7 +48,7 @@ namespace mivetia.SystemManage
             List.ExeSql(SqlStr);
             List.InsertLog("修改" + this.ViewState["FileName"] + "", "数据字典");
 
-            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='DataFile.aspx?type=" + Request.QueryString["type"].ToString() + "'</script>");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location.href='DataFile.aspx?type=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["type"].ToString())) + "'</script>");
             
         }
         protected void Button2_Click(object sender, EventArgs e)

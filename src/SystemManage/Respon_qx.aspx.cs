@@ -32,6 +32,7 @@ namespace mivetia.SystemManage
                     DataBindToGridview();
                     string sql = "select * from qp_crm_Respon  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
                     SqlDataReader dr = List.GetList(sql);
+                    this.ViewState["PerSessionStr"] = string.Empty;
                     if (dr != null && dr.Read())
                     {
                         Name.Text = dr["name"].ToString();

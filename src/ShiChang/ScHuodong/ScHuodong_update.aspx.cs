@@ -56,7 +56,7 @@ namespace mivetia.ShiChang.ScHuodong
                     if (dr.Read())
                     {
                         Zhuti.Text = dr["Zhuti"].ToString();
-                        LeiXing.SelectedValue = dr["LeiXing"].ToString();
+                        if (LeiXing.Items.FindByValue(dr["LeiXing"].ToString()) != null) LeiXing.SelectedValue = dr["LeiXing"].ToString();
                         Fuzeren.Text = dr["Fuzeren"].ToString();
                         Feiyong.Text = dr["Feiyong"].ToString();
                         Didian.Text = dr["Didian"].ToString();

@@ -79,15 +79,26 @@ namespace mivetia.ShiChang.YinShuaPin
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-
+            string oldYinShuaID = "";
+            SqlDataReader OldReader = List.GetList("select YinShuaID from qp_crm_YinShuaPinLy where id=@id", "@id", int.Parse(Request.QueryString["id"]));
+            if (OldReader != null && OldReader.Read())
+            {
+                oldYinShuaID = OldReader["YinShuaID"].ToString();
+            }
+            if (OldReader != null)
+            {
+                OldReader.Close();
+            }
+            //换了印刷品时，原印刷品收回原领用数量，新印刷品不计原领用数量
+            string Guihuan = oldYinShuaID == YinShuaID.SelectedValue ? Shuliangs.Text : "0";
             string kucun = "select Kucun from qp_crm_YinShuaPin where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             SqlDataReader SqlReader = List.GetList(kucun);
             if (SqlReader != null && SqlReader.Read())
             {
-                if (decimal.Parse(SqlReader["Kucun"].ToString()) + decimal.Parse(Shuliangs.Text) - decimal.Parse(Shuliang.Text) < 0)
+                if (decimal.Parse(SqlReader["Kucun"].ToString()) + decimal.Parse(Guihuan) - decimal.Parse(Shuliang.Text) < 0)
                 {
                     decimal Shuliang1;
-                    Shuliang1 = decimal.Parse(SqlReader["Kucun"].ToString()) + decimal.Parse(Shuliangs.Text);
+                    Shuliang1 = decimal.Parse(SqlReader["Kucun"].ToString()) + decimal.Parse(Guihuan);
                     SqlReader.Close();
                     Response.Write("<script language=javascript>alert('提交失败，领用数量(" + Shuliang.Text + ")>原有库存(" + Shuliang1 + ")!');</script>");
                     return;
@@ -111,6 +122,11 @@ namespace mivetia.ShiChang.YinShuaPin
             decimal oldShuliang, newShuliang;
             decimal.TryParse(Shuliangs.Text, out oldShuliang);
             decimal.TryParse(Shuliang.Text, out newShuliang);
+            if (oldYinShuaID != "" && oldYinShuaID != YinShuaID.SelectedValue)
+            {
+                List.ExeSql("Update qp_crm_YinShuaPin  Set KuCun=KuCun+@Shuliang where id=@id", "@Shuliang", oldShuliang, "@id", int.Parse(oldYinShuaID));
+                oldShuliang = 0;
+            }
             string SqlStr1 = "Update qp_crm_YinShuaPin  Set KuCun=KuCun+(" + oldShuliang + ")-(" + newShuliang + ") where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             List.ExeSql(SqlStr1);
             List.InsertLog("新增印刷品领用记录[" + YinShuaID.SelectedItem.Text + "]", "印刷品领用记录");
