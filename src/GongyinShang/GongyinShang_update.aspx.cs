@@ -34,8 +34,10 @@ namespace mivetia.GongyinShang
                         
                         ZhuJi.Text = dr["ZhuJi"].ToString();
                         Mingcheng.Text = dr["Mingcheng"].ToString();
-                        Fenlei.SelectedValue = dr["Fenlei"].ToString();
-                        Dengji.SelectedValue = dr["Dengji"].ToString();
+                        if (Fenlei.Items.FindByValue(dr["Fenlei"].ToString()) != null)
+                            Fenlei.SelectedValue = dr["Fenlei"].ToString();
+                        if (Dengji.Items.FindByValue(dr["Dengji"].ToString()) != null)
+                            Dengji.SelectedValue = dr["Dengji"].ToString();
                         JianJie.Text = dr["JianJie"].ToString();
                         GuoJia.Text = dr["GuoJia"].ToString();
                         Dianhua.Text = dr["Dianhua"].ToString();

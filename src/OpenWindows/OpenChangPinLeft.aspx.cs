@@ -56,7 +56,7 @@ namespace mivetia.OpenWindows
                     tn.Value = sdr["ID"].ToString();
                     int NodeID = int.Parse(sdr["ID"].ToString());
                     tn.ImageUrl = "/images/menu/Menu49.gif";
-                    tn.Text = "" + sdr["Name"].ToString() + "";
+                    tn.Text = "" + HttpUtility.HtmlEncode(sdr["Name"].ToString()) + "";
                     tn.SelectAction = TreeNodeSelectAction.Expand;
                     tn.Expanded = false;
                     Nds.Add(tn);
@@ -87,7 +87,7 @@ namespace mivetia.OpenWindows
                     tn.Value = sdr["ID"].ToString();
                     int NodeID = int.Parse(sdr["ID"].ToString());
                     tn.ImageUrl = "/images/menu/Menu49.gif";
-                    tn.Text = "" + sdr["Name"].ToString() + "";
+                    tn.Text = "" + HttpUtility.HtmlEncode(sdr["Name"].ToString()) + "";
                     tn.SelectAction = TreeNodeSelectAction.Expand;
                     tn.Expanded = false;
                     Nds.Add(tn);
@@ -129,7 +129,7 @@ namespace mivetia.OpenWindows
                     tn.Value = sdr["ID"].ToString();
                     int NodeID = int.Parse(sdr["ID"].ToString());
                     tn.ImageUrl = "/images/menu/Menu49.gif";
-                    tn.Text = "" + sdr["Name"].ToString() + "";
+                    tn.Text = "" + HttpUtility.HtmlEncode(sdr["Name"].ToString()) + "";
                     tn.SelectAction = TreeNodeSelectAction.Expand;
                     tn.Expanded = false;
                     Nds.Add(tn);
@@ -160,7 +160,7 @@ namespace mivetia.OpenWindows
                     tn.Value = sdr["ID"].ToString();
                     int NodeID = int.Parse(sdr["ID"].ToString());
                     tn.ImageUrl = "/images/menu/Menu49.gif";
-                    tn.Text = "" + sdr["Name"].ToString() + "";
+                    tn.Text = "" + HttpUtility.HtmlEncode(sdr["Name"].ToString()) + "";
                     tn.SelectAction = TreeNodeSelectAction.Expand;
                     tn.Expanded = false;
                     Nds.Add(tn);

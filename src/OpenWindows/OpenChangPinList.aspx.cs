@@ -52,7 +52,7 @@ namespace mivetia.OpenWindows
                     newNode.Value = s["ID"].ToString();
                     int TypeID = int.Parse(s["ID"].ToString());
                     newNode.ImageUrl = "/images/menu/Menu49.gif";
-                    newNode.Text = "" + s["Name"].ToString() + "";
+                    newNode.Text = "" + HttpUtility.HtmlEncode(s["Name"].ToString()) + "";
                     newNode.SelectAction = TreeNodeSelectAction.Expand;
                     newNode.Expanded = false;
                     Nds.Add(newNode);
@@ -89,8 +89,8 @@ namespace mivetia.OpenWindows
                     newNode.Value = s["ID"].ToString();
                     int TypeID = int.Parse(s["ID"].ToString());
                     newNode.ImageUrl = "/images/menu/Menu49.gif";
-                    newNode.Text = "" + s["Name"].ToString() + "";
-                    newNode.Text = " " + s["Name"].ToString() + "";
+                    newNode.Text = "" + HttpUtility.HtmlEncode(s["Name"].ToString()) + "";
+                    newNode.Text = " " + HttpUtility.HtmlEncode(s["Name"].ToString()) + "";
                     newNode.SelectAction = TreeNodeSelectAction.Expand;
                     newNode.Expanded = false;
                     Nds.Add(newNode);

@@ -62,6 +62,7 @@ namespace mivetia.PublicPage
                     }
                     else
                     {
+                        if (reader != null) reader.Close();
                         Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                         return;
                     }

@@ -51,6 +51,7 @@ namespace mivetia.PublicPage
                 }
                 else
                 {
+                    if (sqldrlist != null) sqldrlist.Close();
                     Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                     return;
                 }

@@ -49,6 +49,7 @@ namespace mivetia.PublicPage
                     }
                     else
                     {
+                        if (dr != null) dr.Close();
                         Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                         return;
                     }

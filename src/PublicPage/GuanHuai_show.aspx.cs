@@ -34,11 +34,11 @@ namespace mivetia.PublicPage
                     {
                         KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
                         KhId.Text = dr["KhId"].ToString();
-                        Lxr.Text = dr["Lxr"].ToString();
-                        Zhuti.Text = dr["Zhuti"].ToString();
+                        Lxr.Text = HttpUtility.HtmlEncode(dr["Lxr"].ToString());
+                        Zhuti.Text = HttpUtility.HtmlEncode(dr["Zhuti"].ToString());
                         Shijian.Text = DateTime.Parse(dr["Shijian"].ToString()).ToShortDateString();
                         Neirong.Text = List.TbToLb(dr["Neirong"].ToString());
-                        Zhixingren.Text = dr["Zhixingren"].ToString();
+                        Zhixingren.Text = HttpUtility.HtmlEncode(dr["Zhixingren"].ToString());
                         Leixing.Text = List.TypeCode("qp_crm_DataFile", dr["Leixing"].ToString());
                         Fankui.Text = List.TbToLb(dr["Fankui"].ToString());
                         Beizhu.Text = List.TbToLb(dr["Beizhu"].ToString());

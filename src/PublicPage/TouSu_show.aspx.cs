@@ -51,11 +51,11 @@ namespace mivetia.PublicPage
                     KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());
                     Fenlei.Text = List.TypeCode("qp_crm_DataFile", dr["Fenlei"].ToString());
                     KhId.Text = dr["KhId"].ToString();
-                    Zhuti.Text = dr["Zhuti"].ToString();
-                    Jiedai.Text = dr["Jiedai"].ToString();
-                    Miaoshu.Text = dr["Miaoshu"].ToString();
-                    Miaoshu.Text = dr["Miaoshu"].ToString();
-                    Toushuren.Text = dr["Toushuren"].ToString();
+                    Zhuti.Text = HttpUtility.HtmlEncode(dr["Zhuti"].ToString());
+                    Jiedai.Text = HttpUtility.HtmlEncode(dr["Jiedai"].ToString());
+                    Miaoshu.Text = HttpUtility.HtmlEncode(dr["Miaoshu"].ToString());
+                    Miaoshu.Text = HttpUtility.HtmlEncode(dr["Miaoshu"].ToString());
+                    Toushuren.Text = HttpUtility.HtmlEncode(dr["Toushuren"].ToString());
                     Chengdu.Text = dr["Chengdu"].ToString().Replace("3", "非常紧急").Replace("2", "紧急").Replace("1", "普通");
                     Guocheng.Text = List.TbToLb(dr["Guocheng"].ToString());
                     Jieguo.Text = dr["Jieguo"].ToString().Replace("3", "处理完成").Replace("2", "处理中").Replace("1", "未处理");

@@ -64,7 +64,7 @@ namespace mivetia.SystemManage
 
             List.InsertLog("修改产品分类["+Name.Text+"]", "产品基本信息");
 
-            Response.Write("<script language=javascript>alert('提交成功！');window.location = 'ChangPinMain_list.aspx?typeid=" + List.GetFormatStr(Request.QueryString["typeid"]) + "';window.parent.nexthead.location = 'ChangPinMain_left.aspx'</script>");
+            Response.Write("<script language=javascript>alert('提交成功！');window.location = 'ChangPinMain_list.aspx?typeid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["typeid"])) + "';window.parent.nexthead.location = 'ChangPinMain_left.aspx'</script>");
 
         }
         protected void Button2_Click(object sender, EventArgs e)

@@ -61,6 +61,7 @@ namespace mivetia.CGGL.CaiGou
                 }
                 else
                 {
+                    if (rsd != null) rsd.Close();
                     Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                     return;
                 }

@@ -44,11 +44,11 @@ namespace mivetia.KHFW.TouSu
                         Fenlei.Text = List.TypeCode("qp_crm_DataFile", sdr["Fenlei"].ToString());
 
                         KhId.Text = sdr["KhId"].ToString();
-                        Zhuti.Text= sdr["Zhuti"].ToString();
-                        Jiedai.Text = sdr["Jiedai"].ToString(); 
-                        Miaoshu.Text= sdr["Miaoshu"].ToString();
-                        Miaoshu.Text= sdr["Miaoshu"].ToString();
-                        Toushuren.Text= sdr["Toushuren"].ToString();
+                        Zhuti.Text= HttpUtility.HtmlEncode(sdr["Zhuti"].ToString());
+                        Jiedai.Text = HttpUtility.HtmlEncode(sdr["Jiedai"].ToString()); 
+                        Miaoshu.Text= HttpUtility.HtmlEncode(sdr["Miaoshu"].ToString());
+                        Miaoshu.Text= HttpUtility.HtmlEncode(sdr["Miaoshu"].ToString());
+                        Toushuren.Text= HttpUtility.HtmlEncode(sdr["Toushuren"].ToString());
                         Chengdu.Text = sdr["Chengdu"].ToString().Replace("3", "非常紧急").Replace("2", "紧急").Replace("1", "普通");
            
                         Guocheng.Text = List.TbToLb(sdr["Guocheng"].ToString());

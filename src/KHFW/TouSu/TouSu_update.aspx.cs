@@ -99,7 +99,7 @@ namespace mivetia.KHFW.TouSu
                                      "Chengdu='" +Chengdu.SelectedValue  + "'," +
                                      "Guocheng='" + List.GetFormatStr(Guocheng.Text ) + "'," +
                                      "Jieguo='" +Jieguo.SelectedValue  + "'," +
-                                     "JieshuSj='" +DateTime.Now.ToString()  + "'," +
+                                     "JieshuSj=CASE WHEN Jieguo='3' THEN JieshuSj ELSE '" +DateTime.Now.ToString()  + "' END," +
                                      "Fankui='" +List.GetFormatStr(Fankui.Text ) + "'," +
                                      "Huifang='" +List.GetFormatStr(Huifang.Text ) + "'," +
                                      "Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' " +

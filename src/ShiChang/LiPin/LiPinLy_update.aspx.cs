@@ -81,15 +81,27 @@ namespace mivetia.ShiChang.LiPin
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
+            string oldYinShuaID = "";
+            SqlDataReader OldReader = List.GetList("select YinShuaID from qp_crm_LiPinLy where id=@id", "@id", int.Parse(Request.QueryString["id"]));
+            if (OldReader != null && OldReader.Read())
+            {
+                oldYinShuaID = OldReader["YinShuaID"].ToString();
+            }
+            if (OldReader != null)
+            {
+                OldReader.Close();
+            }
+            //换了礼品时，原礼品收回原领用数量，新礼品不计原领用数量
+            string Guihuan = oldYinShuaID == YinShuaID.SelectedValue ? Shuliangs.Text : "0";
             string sql1 = "select Kucun from qp_crm_LiPin where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             SqlDataReader dr1 = List.GetList(sql1);
             if (dr1 != null)
             {
                 if (dr1.Read())
                 {
-                    if (decimal.Parse(dr1["Kucun"].ToString()) + decimal.Parse(Shuliangs.Text) - decimal.Parse(Shuliang.Text) < 0)
+                    if (decimal.Parse(dr1["Kucun"].ToString()) + decimal.Parse(Guihuan) - decimal.Parse(Shuliang.Text) < 0)
                     {
-                        decimal yuan = decimal.Parse(dr1["Kucun"].ToString()) + decimal.Parse(Shuliangs.Text);
+                        decimal yuan = decimal.Parse(dr1["Kucun"].ToString()) + decimal.Parse(Guihuan);
                         Response.Write("<script language=javascript>alert('提交失败，领用数量(" + Shuliang.Text + ")>原有库存(" + yuan + ")!');</script>");
                         return;
                     }
@@ -101,7 +113,11 @@ namespace mivetia.ShiChang.LiPin
             }
             string sql = "Update qp_crm_LiPinLy   Set YinShuaID='" + List.GetFormatStr(YinShuaID.SelectedValue) + "',LingYong='" + List.GetFormatStr(LingYong.Text) + "',Shijian='" + List.GetFormatStr(Shijian.Text) + "',Shuliang='" + List.GetFormatStr(Shuliang.Text) + "',Yongyu='" + List.GetFormatStr(Yongyu.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
             List.ExeSql(sql);
-            string sql2 = "Update qp_crm_LiPin  Set KuCun=KuCun+'" + List.GetFormatStr(Shuliangs.Text) + "'-'" + List.GetFormatStr(Shuliang.Text) + "' where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
+            if (oldYinShuaID != "" && oldYinShuaID != YinShuaID.SelectedValue)
+            {
+                List.ExeSql("Update qp_crm_LiPin  Set KuCun=KuCun+@Shuliang where id=@id", "@Shuliang", decimal.Parse(Shuliangs.Text), "@id", int.Parse(oldYinShuaID));
+            }
+            string sql2 = "Update qp_crm_LiPin  Set KuCun=KuCun+'" + List.GetFormatStr(Guihuan) + "'-'" + List.GetFormatStr(Shuliang.Text) + "' where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             List.ExeSql(sql2);
             List.InsertLog("新增礼品领用记录[" + YinShuaID.SelectedItem.Text + "]", "礼品领用记录");
             Response.Write("<script language=javascript>alert('提交成功！');window.location.href='LiPinLy.aspx'</script>");
