@@ -141,6 +141,14 @@ def test_complaint_resolved_shows_its_resolved_time_and_time_taken(admin, kh):
     shown = text_of(admin.text)
     assert "已更换" in shown and "未完成" not in shown
     assert re.search(r"用时： (\d+天)?\d+小时\d+分\d+秒", shown)
+    resolved = re.search(r"解决时间： (\S+ \S+)", shown).group(1)
+    time.sleep(1.1)  # saved again later, the resolved time stays
+    admin.open("/KHFW/TouSu/TouSu.aspx")
+    admin.post("UpdateData", **tick(admin.post("SearchData", Zhuti="噪音" + s), "噪音" + s))
+    assert alerts(admin.post("Button1", Beizhu="回访满意")) == ["提交成功！"]
+    admin.open("/KHFW/TouSu/TouSu.aspx")
+    admin.post("ShowData", **tick(admin.post("SearchData", Zhuti="噪音" + s), "噪音" + s))
+    assert "回访满意" in admin.text and "解决时间： %s" % resolved in text_of(admin.text)
 
 
 def test_complaint_delete_with_nothing_ticked_deletes_nothing(admin, kh):
@@ -265,6 +273,17 @@ def test_printed_matter_issue_takes_from_its_stock_and_may_not_overdraw(admin):
     admin.open("/ShiChang/YinShuaPin/YinShuaPin.aspx")
     page = admin.post("SearchData", Mingcheng="画册" + s)
     assert "<td>100.00</td><td>60.00</td>" in row_of(page, "画册" + s)
+
+    admin.open("/ShiChang/YinShuaPin/YinShuaPin_add.aspx")
+    assert alerts(admin.post("Button1", Mingcheng="海报" + s, Yinliang="50", Zongjia="100")) == ["提交成功！"]
+    admin.open("/ShiChang/YinShuaPin/YinShuaPinLy.aspx")
+    admin.post("UpdateData", **tick(admin.post("SearchData", YinShuaID=item), "画册" + s))
+    other = option(admin.text, "YinShuaID", "海报" + s)
+    assert alerts(admin.post("Button1", YinShuaID=other, Shuliang="60")) == ["提交失败，领用数量(60)>原有库存(50.00)!"]
+    assert alerts(admin.post("Button1", YinShuaID=other, Shuliang="10")) == ["提交成功！"]
+    admin.open("/ShiChang/YinShuaPin/YinShuaPin.aspx")
+    assert "<td>100.00</td><td>100.00</td>" in row_of(admin.post("SearchData", Mingcheng="画册" + s), "画册" + s)
+    assert "<td>50.00</td><td>40.00</td>" in row_of(admin.post("SearchData", Mingcheng="海报" + s), "海报" + s)
 
 
 def test_gift_added_issued_and_its_stock_kept(admin):
