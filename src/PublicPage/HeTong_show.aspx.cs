@@ -40,8 +40,7 @@ namespace mivetia.PublicPage
                 List.QuanXianVis(AddCKJL, "cccc7b", Session["perstr"].ToString()); 
             
 
-                string username = Session["username"].ToString().Replace("'", "''");
-                string strSql = "select A.*,D.Name as Didians from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id  where A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (C.Username='" + username + "' or ((CHARINDEX(',"+username+",',','+C.SharingUserZd+',')   >   0  and Sharing=2)) or (CHARINDEX(',"+username+",',','+C.SharingUserKx+',')   >   0  and Sharing=2))";
+                string strSql = OwnContractSql("A.*,D.Name as Didians");
                 
                 SqlDataReader dr = List.GetList(strSql);
                 if (dr != null && dr.Read())
@@ -119,11 +118,16 @@ namespace mivetia.PublicPage
             Response.Redirect("HeTong_update.aspx?id=" + List.GetFormatStr(Request.QueryString["id"]) + "");
         }
 
-        protected void DelData_Click(object sender, EventArgs e)
+        //本人的或共享给本人的这份合同
+        private string OwnContractSql(string columns)
         {
             string username = Session["username"].ToString().Replace("'", "''");
-            string chkSql = "select A.id from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id  where A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (C.Username='" + username + "' or ((CHARINDEX(',"+username+",',','+C.SharingUserZd+',')   >   0  and Sharing=2)) or (CHARINDEX(',"+username+",',','+C.SharingUserKx+',')   >   0  and Sharing=2))";
-            SqlDataReader dr = List.GetList(chkSql);
+            return "select " + columns + " from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id  where A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (C.Username='" + username + "' or ((CHARINDEX(',"+username+",',','+C.SharingUserZd+',')   >   0  and Sharing=2)) or (CHARINDEX(',"+username+",',','+C.SharingUserKx+',')   >   0  and Sharing=2))";
+        }
+
+        protected void DelData_Click(object sender, EventArgs e)
+        {
+            SqlDataReader dr = List.GetList(OwnContractSql("A.id"));
             bool owned = dr != null && dr.Read();
             if (dr != null)
             {

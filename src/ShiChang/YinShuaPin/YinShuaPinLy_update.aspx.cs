@@ -120,12 +120,11 @@ namespace mivetia.ShiChang.YinShuaPin
             List.ExeSql(SqlStr);
 
             decimal oldShuliang, newShuliang;
-            decimal.TryParse(Shuliangs.Text, out oldShuliang);
+            decimal.TryParse(Guihuan, out oldShuliang);
             decimal.TryParse(Shuliang.Text, out newShuliang);
             if (oldYinShuaID != "" && oldYinShuaID != YinShuaID.SelectedValue)
             {
-                List.ExeSql("Update qp_crm_YinShuaPin  Set KuCun=KuCun+@Shuliang where id=@id", "@Shuliang", oldShuliang, "@id", int.Parse(oldYinShuaID));
-                oldShuliang = 0;
+                List.ExeSql("Update qp_crm_YinShuaPin  Set KuCun=KuCun+@Shuliang where id=@id", "@Shuliang", decimal.Parse(Shuliangs.Text), "@id", int.Parse(oldYinShuaID));
             }
             string SqlStr1 = "Update qp_crm_YinShuaPin  Set KuCun=KuCun+(" + oldShuliang + ")-(" + newShuliang + ") where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
             List.ExeSql(SqlStr1);
