@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HetongList.2.aspx.cs" Inherits="mivetia.Fenxi.Hetong.HetongList" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HetongList.aspx.cs" Inherits="mivetia.Fenxi.Hetong.HetongList" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">

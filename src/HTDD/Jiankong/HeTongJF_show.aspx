@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HuiKuanJH_show.2.aspx.cs" Inherits="mivetia.HTDD.Jiankong.HeTongJF_show" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HeTongJF_show.aspx.cs" Inherits="mivetia.HTDD.Jiankong.HeTongJF_show" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
