@@ -49,7 +49,7 @@ namespace mivetia.PublicPage
                         Name.Text = objread["Name"].ToString();
                         ZhuJiJc.Text = objread["ZhuJiJc"].ToString();
                         JiaZhiPg.Text = objread["JiaZhiPg"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
-                        XinYongDj.Text = objread["XinYongDj"].ToString().ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
+                        XinYongDj.Text = objread["XinYongDj"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
                         ZhongLei.Text = List.TypeCode("qp_crm_DataFile", objread["ZhongLei"].ToString());
                         HangYe.Text = List.TypeCode("qp_crm_DataFile", objread["HangYe"].ToString());
                         DengJi.Text = List.TypeCode("qp_crm_DataFile", objread["DengJi"].ToString());

@@ -32,7 +32,7 @@ namespace mivetia.PublicPage
                         Name.Text = myReader["Name"].ToString();
                         ZhuJiJc.Text = myReader["ZhuJiJc"].ToString();
                         JiaZhiPg.Text = myReader["JiaZhiPg"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
-                        XinYongDj.Text = myReader["XinYongDj"].ToString().ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
+                        XinYongDj.Text = myReader["XinYongDj"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
                         ZhongLei.Text = List.TypeCode("qp_crm_DataFile", myReader["ZhongLei"].ToString());
                         HangYe.Text = List.TypeCode("qp_crm_DataFile", myReader["HangYe"].ToString());
                         DengJi.Text = List.TypeCode("qp_crm_DataFile", myReader["DengJi"].ToString());

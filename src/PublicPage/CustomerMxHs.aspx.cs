@@ -30,7 +30,7 @@ namespace mivetia.PublicPage
                     Name.Text = dr["Name"].ToString();
                     ZhuJiJc.Text = dr["ZhuJiJc"].ToString();
                     JiaZhiPg.Text = dr["JiaZhiPg"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
-                    XinYongDj.Text = dr["XinYongDj"].ToString().ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
+                    XinYongDj.Text = dr["XinYongDj"].ToString().Replace("1", "高").Replace("2", "中").Replace("3", "低");
 
                     ZhongLei.Text = List.TypeCode("qp_crm_DataFile", dr["ZhongLei"].ToString());
                     HangYe.Text = List.TypeCode("qp_crm_DataFile", dr["HangYe"].ToString());

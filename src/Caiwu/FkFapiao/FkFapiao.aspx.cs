@@ -136,7 +136,7 @@ namespace mivetia.Caiwu.FkFapiao
                 reader.Close();
             }
             this.AllPageLabel.Text = Convert.ToString(this.GridView1.PageCount);
-            this.CurrentlyPageLabel.Text = Convert.ToString((int) (this.GridView1.PageIndex + 1));
+            this.CurrentlyPageLabel.Text = Convert.ToString(this.GridView1.PageIndex + 1);
             this.btnFirst.CommandName = "1";
             this.btnPrev.CommandName = (this.GridView1.PageIndex == 0) ? "1" : this.GridView1.PageIndex.ToString();
             this.btnNext.CommandName = (this.GridView1.PageCount == 1) ? this.GridView1.PageCount.ToString() : ((this.GridView1.PageIndex + 2)).ToString();

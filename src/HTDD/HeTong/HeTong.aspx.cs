@@ -150,7 +150,7 @@ namespace mivetia.HTDD.HeTong
                     }
                     else
                     {
-                        AllMoney.Text = string.Format("{0:N}", (object)_dr["AllShuliang"]);
+                        AllMoney.Text = string.Format("{0:N}", _dr["AllShuliang"]);
                     }
                     if (_dr["Allgeshu"] != null && !_dr["Allgeshu"].ToString().Equals(""))
                     {
