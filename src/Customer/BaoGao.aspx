@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BaoGao_add.aspx.cs" Inherits="mivetia.Customer.BaoGao" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BaoGao.aspx.cs" Inherits="mivetia.Customer.BaoGao" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BaoGao_addpage.cs" Inherits="mivetia.Customer.BaoGao_add" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BaoGao_add.aspx.cs" Inherits="mivetia.Customer.BaoGao_add" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
