@@ -121,7 +121,7 @@ namespace mivetia.PublicPage
         //本人的或共享给本人的这份合同
         private string OwnContractSql(string columns)
         {
-            string username = Session["username"].ToString().Replace("'", "''");
+            string username = List.GetFormatStr(Session["username"].ToString());
             return "select " + columns + " from [qp_crm_HeTong] as [A]  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id inner join [qp_crm_KuFang] as [D] on [A].[Didian] = [D].id  where A.IfDel=0  and  A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (C.Username='" + username + "' or ((CHARINDEX(',"+username+",',','+C.SharingUserZd+',')   >   0  and Sharing=2)) or (CHARINDEX(',"+username+",',','+C.SharingUserKx+',')   >   0  and Sharing=2))";
         }
 

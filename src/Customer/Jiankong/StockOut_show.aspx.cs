@@ -34,7 +34,7 @@ namespace mivetia.Customer.Jiankong
             {
                 if (!Page.IsPostBack)
                 {
-                    string sSql = "select * from qp_crm_BaoGao  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')+',') > 0";
+                    string sSql = "select * from qp_crm_BaoGao  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0";
                     System.Data.SqlClient.SqlDataReader dr = List.GetList(sSql);
                     if (dr != null && dr.Read())
                     {
@@ -72,7 +72,7 @@ namespace mivetia.Customer.Jiankong
         public void DataBindToGridview()
         {
             Label1.Text = null;
-            string strSql = "select * from qp_crm_BaoGaoLy where KeyId='" + List.GetFormatStr(Request.QueryString["id"]) + "' and exists (select b.id from qp_crm_BaoGao b where b.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(','+b.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')+',') > 0) order by id desc";
+            string strSql = "select * from qp_crm_BaoGaoLy where KeyId='" + List.GetFormatStr(Request.QueryString["id"]) + "' and exists (select b.id from qp_crm_BaoGao b where b.id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and CHARINDEX(','+b.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0) order by id desc";
             System.Data.SqlClient.SqlDataReader list1 = List.GetList(strSql);
             while (list1.Read())
             {

@@ -158,7 +158,7 @@ namespace mivetia.Fenxi.Caigou
                 while (reader.Read())
                 {
                     // Builds a list of quoted user names, each followed by a comma.
-                    username += "'" + reader["username"].ToString().Replace("'", "''") + "',";
+                    username += "'" + List.GetFormatStr(reader["username"].ToString()) + "',";
                     s += "" + reader["realname"] + ",";
 
                 }
@@ -184,7 +184,7 @@ namespace mivetia.Fenxi.Caigou
                 reader = List.GetList(checksql);
                 while (reader.Read())
                 {
-                    username += "'" + reader["username"].ToString().Replace("'", "''") + "',";
+                    username += "'" + List.GetFormatStr(reader["username"].ToString()) + "',";
                     s += "" + reader["realname"] + ",";
                 }
                 reader.Close();

@@ -130,7 +130,7 @@ namespace mivetia.Fenxi.Caigou
                 SqlDataReader Rs = List.GetList(RencaiId);
                 while (Rs.Read())
                 {
-                    nameList = nameList + "'" + Rs["username"].ToString().Replace("'", "''") + "',";
+                    nameList = nameList + "'" + List.GetFormatStr(Rs["username"].ToString()) + "',";
                     Cpt = Cpt + "" + Rs["realname"] + ",";
                 }
                 Rs.Close();
@@ -157,7 +157,7 @@ namespace mivetia.Fenxi.Caigou
                 SqlDataReader Rs = List.GetList(RencaiId);
                 while (Rs.Read())
                 {
-                    nameList = nameList + "'" + Rs["username"].ToString().Replace("'", "''") + "',";
+                    nameList = nameList + "'" + List.GetFormatStr(Rs["username"].ToString()) + "',";
                     Cpt = Cpt + "" + Rs["realname"] + ",";
                 }
                 Rs.Close();

@@ -103,7 +103,7 @@ namespace mivetia.Fenxi.Customer
                 SqlDataReader drr = List.GetList(strSq);
                 while (drr.Read())
                 {
-                    users += "'" + drr["username"].ToString().Replace("'", "''") + "',";
+                    users += "'" + List.GetFormatStr(drr["username"].ToString()) + "',";
                     use += "" + drr["realname"] + ",";
                 }
                 drr.Close();
@@ -124,7 +124,7 @@ namespace mivetia.Fenxi.Customer
                 SqlDataReader drr = List.GetList(strSq);
                 while (drr.Read())
                 {
-                    users += "'" + drr["username"].ToString().Replace("'", "''") + "',";
+                    users += "'" + List.GetFormatStr(drr["username"].ToString()) + "',";
                     use += "" + drr["realname"] + ",";
                 }
                 drr.Close();

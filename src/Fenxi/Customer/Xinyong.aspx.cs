@@ -29,7 +29,7 @@ namespace mivetia.Fenxi.Customer
                 {
                     try
                     {
-                        string rsscountfrom = "select count(id) from qp_crm_Customer where IfDel=0  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0";
+                        string rsscountfrom = "select count(id) from qp_crm_Customer where IfDel=0  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0";
                         string bcount = "" + List.GetCount(rsscountfrom) + "";
                         if (bcount == "0")
                         {
@@ -42,7 +42,7 @@ namespace mivetia.Fenxi.Customer
                             SqlDataReader dr = List.GetList(sql);
                             while (dr.Read())
                             {
-                                string rsscountfrom2 = "select count(id) from qp_crm_Customer where IfDel=0 and XinYongDj='" + dr["id"].ToString() + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0";
+                                string rsscountfrom2 = "select count(id) from qp_crm_Customer where IfDel=0 and XinYongDj='" + dr["id"].ToString() + "' and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0";
                                 string bcount2 = "" + List.GetCount(rsscountfrom2) + "";
                                 b++;
                                 if (bcount2 != "0")
@@ -63,7 +63,7 @@ namespace mivetia.Fenxi.Customer
 
 
 
-                            string rsscountfrom1 = "select count(id) from qp_crm_Customer where IfDel=0 and XinYongDj='0'  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0";
+                            string rsscountfrom1 = "select count(id) from qp_crm_Customer where IfDel=0 and XinYongDj='0'  and CHARINDEX(','+Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0";
                             string bcount1 = "" + List.GetCount(rsscountfrom1) + "";
                             if (bcount1 != "0")
                             {

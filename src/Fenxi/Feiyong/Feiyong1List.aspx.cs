@@ -34,7 +34,7 @@ namespace mivetia.Fenxi.Feiyong
                         DateTime d = DateTime.Parse("" + Request.QueryString["EYear"].ToString() + "-" + Request.QueryString["EMonth"].ToString() + "-01");
                         d = d.AddMonths(1);
                         ViewState["Endtime"] = "" + d.AddDays(-1) + "";
-                        string Sql11 = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0 and ((Shijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Shijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Shijian,'" + ViewState["Endtime"] + "')=0)";
+                        string Sql11 = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0 and ((Shijian between '" + ViewState["Starttime"] + "'and  '" + ViewState["Endtime"] + "') or datediff(dd,Shijian,'" + ViewState["Starttime"] + "')=0 or datediff(dd,Shijian,'" + ViewState["Endtime"] + "')=0)";
                         SqlDataReader drbb = List.GetList(Sql11);
                         if (drbb.Read())
                         {
@@ -65,7 +65,7 @@ namespace mivetia.Fenxi.Feiyong
                             while (drdayshowyy.Read())
                             {
 
-                                string Sql1 = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0 and Year(Shijian)='" + drdayshowyy["ProYear"] + "' and  Month(Shijian)='" + drdayshowyy["ProMonth"] + "' ";
+                                string Sql1 = "select sum(A.jine) as AllShuliang from [qp_crm_FeiYong] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Leibie] = [B].id  inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0 and Year(Shijian)='" + drdayshowyy["ProYear"] + "' and  Month(Shijian)='" + drdayshowyy["ProMonth"] + "' ";
                                 SqlDataReader drb = List.GetList(Sql1);
                                 if (drb.Read())
                                 {

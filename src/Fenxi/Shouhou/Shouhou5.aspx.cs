@@ -32,7 +32,7 @@ namespace mivetia.Fenxi.Shouhou
         public void DataBindToGridview(string Sqlsort)
         {
 
-            string sql = " select top 10 A.id,A.ZhuJiJc,A.Name,A.SetTimes,A.Realname,A.Username, (select count(id) from  [qp_crm_TouSu] where [KhId] = [A].id) as allPoint  from [qp_crm_Customer] as [A]  where (select count(id) from  [qp_crm_TouSu] where [KhId] = [A].id)!='0' and A.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')+',') > 0 order by allPoint desc";
+            string sql = " select top 10 A.id,A.ZhuJiJc,A.Name,A.SetTimes,A.Realname,A.Username, (select count(id) from  [qp_crm_TouSu] where [KhId] = [A].id) as allPoint  from [qp_crm_Customer] as [A]  where (select count(id) from  [qp_crm_TouSu] where [KhId] = [A].id)!='0' and A.IfDel=0 and CHARINDEX(','+A.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')+',') > 0 order by allPoint desc";
 
             GridView1.DataSource = List.GetGrid_Pages_not(sql);
             GridView1.DataBind();

@@ -22,7 +22,7 @@ namespace mivetia.Fenxi.Shouhou
             {
                 try
                 {
-                    string sqlcount = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0";
+                    string sqlcount = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0";
                     string count1 = "" + List.GetCount(sqlcount) + "";
                     if (count1 == "0")
                     {
@@ -35,7 +35,7 @@ namespace mivetia.Fenxi.Shouhou
                         SqlDataReader sel = List.GetList(datass);
                         while (sel.Read())
                         {
-                            string sqlcount1 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0 and A.Fenlei='" + sel["id"] + "'";
+                            string sqlcount1 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0 and A.Fenlei='" + sel["id"] + "'";
                             string count = "" + List.GetCount(sqlcount1) + "";
                             l = l + 1;
                             if (count != "0")
@@ -55,7 +55,7 @@ namespace mivetia.Fenxi.Shouhou
 
                         }
                         sel.Close();
-                        string sqlcount3 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + Session["username"].ToString().Replace("'", "''") + "')+',') > 0 and A.Fenlei='0'";
+                        string sqlcount3 = "select count(A.id) from  [qp_crm_TouSu] as [A] inner join [qp_crm_DataFile] as [B] on [A].[Fenlei] = [B].id inner join [qp_crm_Customer] as [C] on [A].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername='" + List.GetFormatStr(Session["username"].ToString()) + "')+',') > 0 and A.Fenlei='0'";
                         string count3 = "" + List.GetCount(sqlcount3) + "";
                         if (count3 != "0")
                         {

@@ -138,7 +138,7 @@ namespace mivetia.HTDD.HeTongJF
             {
                 Sqlsort = "";
             }
-            string userName = Convert.ToString(Session["username"]).Replace("'", "''");
+            string userName = List.GetFormatStr(Convert.ToString(Session["username"]));
 
             //查询语句
             string otherConditions = "select A.Username as AUsername,A.Realname as ARealname,A.*,"
@@ -344,7 +344,7 @@ namespace mivetia.HTDD.HeTongJF
         {
             string f;
             f = CheckCbxDel();
-            string userName = Convert.ToString(Session["username"]).Replace("'", "''");
+            string userName = List.GetFormatStr(Convert.ToString(Session["username"]));
 
             string SqlProductType = "  Delete from qp_crm_HeTongJF "
                                   + " where ID in (" + f + ")"

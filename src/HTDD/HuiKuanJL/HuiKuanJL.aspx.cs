@@ -138,15 +138,15 @@ namespace mivetia.HTDD.HuiKuanJL
             {
                 Sqlsort = "";
             }
-            string SqlTxt = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Convert.ToString(Session["username"]).Replace("'", "''") + "'";
+            string SqlTxt = "select A.Username as AUsername,A.Realname as ARealname,A.*,C.ZhuJiJc as KhName,C.id as KhId,D.Zhuti as HtDdName from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string Sql = SqlTxt + SqlCreate;
             String TitleOrder = "" + Sql + " " + Sqlsort + "";
             GridView1.DataSource = List.GetGrid_Pages_not(TitleOrder);
             GridView1.DataBind();
-            string SqlCountsTxt = "select count(A.id) from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Convert.ToString(Session["username"]).Replace("'", "''") + "'";
+            string SqlCountsTxt = "select count(A.id) from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "'";
             string SqlCounts = SqlCountsTxt + SqlCreate;
             CountsLabel.Text = "" + List.GetCount(SqlCounts) + "";
-            string SqlAllShuliangTxt = "select sum(A.Jine) as AllShuliang from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + Convert.ToString(Session["username"]).Replace("'", "''") + "' ";
+            string SqlAllShuliangTxt = "select sum(A.Jine) as AllShuliang from [qp_crm_HuiKuanJL] as [A]  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id  inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "' ";
             string SqlAllShuliang = SqlAllShuliangTxt + SqlCreate + " ";
             SqlDataReader _HeProPeo = List.GetList(SqlAllShuliang);
 
@@ -405,7 +405,7 @@ namespace mivetia.HTDD.HuiKuanJL
             // 首先获得所有待删除的 ID
             string strID = CheckCbxDel();
             // 用查询的 ID 进行数据删除
-            string SqlTxt = "  Delete from qp_crm_HuiKuanJL  where ID in (" + strID + ") and HtDd in (select [D].id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.Username='" + Convert.ToString(Session["username"]).Replace("'", "''") + "')";
+            string SqlTxt = "  Delete from qp_crm_HuiKuanJL  where ID in (" + strID + ") and HtDd in (select [D].id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
             List.ExeSql(SqlTxt);
             List.InsertLog("删除回款记录", "回款记录");
             DataBindToGridview(SortText.Value, CreateMidSql());
