@@ -116,10 +116,15 @@ def test_list_filter_holds_when_sorted_and_searched_phone_is_offered_to_a_new_cu
 
 
 def test_a_user_whose_name_holds_an_apostrophe_adds_and_lists_his_customers(admin):
-    b = add_user(admin, unique("o'k"), "系统管理员")
+    user = unique("o'k")
+    b = add_user(admin, user, "系统管理员")
     name = unique("撇号客户")
     add_customer(b, name)
     assert name in b.open("/Customer/Customer.aspx") and "登陆超时" not in b.open("/CGGL/Jiankong/CaiGou.aspx")
+    ck = unique("撇号库")  # a warehouse he keeps is among the issue list's warehouses
+    admin.open("/KCGL/KuFang/KuFang_add.aspx")
+    admin.post("Button1", Name=ck, KcUsername="," + user + ",", KcRealname="R" + user, DropShengfen=option(admin.text, "DropShengfen", "北京"))
+    assert alerts(admin.text) == ["提交成功！"] and ">%s</option>" % ck in b.open("/KCGL/ChuKu/ChuKu.aspx")
 
 
 def test_customer_attachment_is_uploaded_and_listed_on_the_detail_page(admin):

@@ -70,7 +70,7 @@ namespace mivetia.KCGL.ChuKu
                 for (int i = 1; i <= 4; i++)
                     ViewState["linkcss" + i] = (zt == "" ? 1 : int.Parse(zt) + 1) == i ? "btn4on" : "btn4off";
 
-                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", "," + List.GetFormatStr(Convert.ToString(Session["username"])) + ",");
+                list.Bind_DropDownList_kong(CkId, "select * from qp_crm_KuFang where (CHARINDEX(@kcuser,KcUsername) > 0)", "id", "Name", "@kcuser", "," + Convert.ToString(Session["username"]) + ",");
                 BindAttribute();
                 DataBindToGridview();
                 List.QuanXianVis(GridView1, "ffff3", Session["perstr"].ToString());
