@@ -72,10 +72,6 @@ namespace mivetia.CGGL.Fapiao
 		{   
 			string strInsert="Update qp_crm_Fapiao   Set CgId='"+List.GetFormatStr(CgId.Text)+"',Neirong='"+List.GetFormatStr(Neirong.Text)+"',Leixing='"+List.GetFormatStr(Leixing.SelectedValue)+"',Jine='"+List.GetFormatStr(Jine.Text)+"',Haoma='"+List.GetFormatStr(Haoma.Text)+"',Riqi='"+List.GetFormatStr(Riqi.Text)+"',Qici='"+List.GetFormatStr(Qici.SelectedValue)+"',JingShouren='"+List.GetFormatStr(JingShouren.Text)+"',Huikuan='"+List.GetFormatStr(Huikuan.SelectedValue)+"',Beizhu='"+List.GetFormatStr(Beizhu.Text)+"'  where id='"+int.Parse(Request.QueryString["id"])+"'";
 
-			if(Session["username"]==null)
-			{
-				return;
-			}
 			List.ExeSql(strInsert);
 			List.InsertLog("修改付款发票","付款发票");
 			Response.Write("<script language=javascript>alert('提交成功！');window.location.href='Fapiao.aspx'</script>");

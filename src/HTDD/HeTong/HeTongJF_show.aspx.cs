@@ -59,10 +59,6 @@ namespace mivetia.HTDD.HeTong
         }
         protected void DelData_Click(object sender, EventArgs e)
         {
-	        if(Session["username"]==null)
-	        {
-		        return;
-	        }
 	        string sql="  Delete from qp_crm_HeTongJF  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
 	         List.ExeSql(sql);
 	         List.InsertLog("删除交付记录["+CpName.Text+"]","合同/订单");
