@@ -65,15 +65,9 @@ namespace mivetia.Fenxi.Hetong
             if (myview != null && myview.Count > 0)
             {
                 GridView1.PageSize = myview.Count;
-                GridView1.DataSource = myview;
-
-                GridView1.DataBind();
             }
-            else
-            {
-                GridView1.DataSource = myview;
-                GridView1.DataBind();
-            }
+            GridView1.DataSource = myview;
+            GridView1.DataBind();
 
         }
 

@@ -59,14 +59,9 @@ namespace mivetia.Fenxi.Hetong
             if ((null != dv && dv.Count > 0))
             {
                 GridView1.PageSize = dv.Count;
-                GridView1.DataSource = dv;
-                GridView1.DataBind();
             }
-            else
-            {
-                GridView1.DataSource = dv;
-                GridView1.DataBind();
-            }
+            GridView1.DataSource = dv;
+            GridView1.DataBind();
         }
         public string CreateMidSql()
         {
