@@ -89,7 +89,6 @@ namespace mivetia.OpenWindows
                     newNode.Value = s["ID"].ToString();
                     int TypeID = int.Parse(s["ID"].ToString());
                     newNode.ImageUrl = "/images/menu/Menu49.gif";
-                    newNode.Text = "" + HttpUtility.HtmlEncode(s["Name"].ToString()) + "";
                     newNode.Text = " " + HttpUtility.HtmlEncode(s["Name"].ToString()) + "";
                     newNode.SelectAction = TreeNodeSelectAction.Expand;
                     newNode.Expanded = false;

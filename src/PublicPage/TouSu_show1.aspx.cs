@@ -34,7 +34,6 @@ namespace mivetia.PublicPage
                     Zhuti.Text = HttpUtility.HtmlEncode(dr["Zhuti"].ToString());
                     Jiedai.Text = HttpUtility.HtmlEncode(dr["Jiedai"].ToString());
                     Miaoshu.Text = HttpUtility.HtmlEncode(dr["Miaoshu"].ToString());
-                    Miaoshu.Text = HttpUtility.HtmlEncode(dr["Miaoshu"].ToString());
                     Toushuren.Text = HttpUtility.HtmlEncode(dr["Toushuren"].ToString());
                     Chengdu.Text = dr["Chengdu"].ToString().Replace("3", "非常紧急").Replace("2", "紧急").Replace("1", "普通");
                     Guocheng.Text = List.TbToLb(dr["Guocheng"].ToString());

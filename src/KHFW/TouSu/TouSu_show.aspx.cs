@@ -47,7 +47,6 @@ namespace mivetia.KHFW.TouSu
                         Zhuti.Text= HttpUtility.HtmlEncode(sdr["Zhuti"].ToString());
                         Jiedai.Text = HttpUtility.HtmlEncode(sdr["Jiedai"].ToString()); 
                         Miaoshu.Text= HttpUtility.HtmlEncode(sdr["Miaoshu"].ToString());
-                        Miaoshu.Text= HttpUtility.HtmlEncode(sdr["Miaoshu"].ToString());
                         Toushuren.Text= HttpUtility.HtmlEncode(sdr["Toushuren"].ToString());
                         Chengdu.Text = sdr["Chengdu"].ToString().Replace("3", "非常紧急").Replace("2", "紧急").Replace("1", "普通");
            
