@@ -81,16 +81,7 @@ namespace mivetia.ShiChang.LiPin
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string oldYinShuaID = "";
-            SqlDataReader OldReader = List.GetList("select YinShuaID from qp_crm_LiPinLy where id=@id", "@id", int.Parse(Request.QueryString["id"]));
-            if (OldReader != null && OldReader.Read())
-            {
-                oldYinShuaID = OldReader["YinShuaID"].ToString();
-            }
-            if (OldReader != null)
-            {
-                OldReader.Close();
-            }
+            string oldYinShuaID = List.TypeCodecrm("YinShuaID", "qp_crm_LiPinLy", Request.QueryString["id"]);
             //换了礼品时，原礼品收回原领用数量，新礼品不计原领用数量
             string Guihuan = oldYinShuaID == YinShuaID.SelectedValue ? Shuliangs.Text : "0";
             string sql1 = "select Kucun from qp_crm_LiPin where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";

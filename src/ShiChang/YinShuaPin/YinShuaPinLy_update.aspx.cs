@@ -79,16 +79,7 @@ namespace mivetia.ShiChang.YinShuaPin
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            string oldYinShuaID = "";
-            SqlDataReader OldReader = List.GetList("select YinShuaID from qp_crm_YinShuaPinLy where id=@id", "@id", int.Parse(Request.QueryString["id"]));
-            if (OldReader != null && OldReader.Read())
-            {
-                oldYinShuaID = OldReader["YinShuaID"].ToString();
-            }
-            if (OldReader != null)
-            {
-                OldReader.Close();
-            }
+            string oldYinShuaID = List.TypeCodecrm("YinShuaID", "qp_crm_YinShuaPinLy", Request.QueryString["id"]);
             //换了印刷品时，原印刷品收回原领用数量，新印刷品不计原领用数量
             string Guihuan = oldYinShuaID == YinShuaID.SelectedValue ? Shuliangs.Text : "0";
             string kucun = "select Kucun from qp_crm_YinShuaPin where id='" + List.GetFormatStr(YinShuaID.SelectedValue) + "'";
