@@ -50,14 +50,7 @@ namespace mivetia.PublicPage
                     AddJsb.Attributes["onclick"] = "javascript:return AddJsb(" + jsId + ");";
                     DelData.Attributes.Add("onclick", "javascript:return zx();");
 
-                    string usersql = "";
-                    if (Session["Realname"].ToString().Equals("管理员"))
-                    {
-                    }
-                    else
-                    {
-                        usersql = "and Realname='" + List.GetFormatStr(Session["Realname"].ToString()) + "' ";
-                    }
+                    string usersql = OwnerSql();
 
                     
 
@@ -253,20 +246,19 @@ namespace mivetia.PublicPage
              GridView12.DataBind();
         }
 
+        //管理员看全部客户，其他人只看自己的
+        private string OwnerSql()
+        {
+            if (Session["Realname"].ToString().Equals("管理员"))
+            {
+                return "";
+            }
+            return "and Realname='" + List.GetFormatStr(Session["Realname"].ToString()) + "' ";
+        }
+
         private bool CustomerAllowed()
         {
-            string usersql = "";
-            if (!Session["Realname"].ToString().Equals("管理员"))
-            {
-                usersql = "and Realname='" + List.GetFormatStr(Session["Realname"].ToString()) + "' ";
-            }
-            SqlDataReader dr = List.GetList("select id from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  IfDel=0 " + usersql);
-            bool ok = dr != null && dr.Read();
-            if (dr != null)
-            {
-                dr.Close();
-            }
-            return ok;
+            return List.GetCount("select count(id) from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  IfDel=0 " + OwnerSql()) > 0;
         }
         #endregion
 

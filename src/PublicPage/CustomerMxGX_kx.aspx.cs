@@ -41,7 +41,7 @@ namespace mivetia.PublicPage
                     AddJsb.Attributes["onclick"] = "javascript:return AddJsb(" + jsId + ");";
                     DelData.Attributes.Add("onclick", "javascript:return zx();");
 
-                    string strSql = "select * from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  IfDel=0 and (CHARINDEX(',"+ List.GetFormatStr(Session["username"].ToString()) + ",',','+SharingUserKx+',')   >   0  and Sharing=2)";
+                    string strSql = "select * from qp_crm_Customer where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and  IfDel=0" + SharedToMeSql();
                     SqlDataReader objread = List.GetList(strSql);
                     if (objread != null && objread.Read())
                     {
@@ -425,9 +425,15 @@ namespace mivetia.PublicPage
         {
             Response.Redirect("CustomerMxGX_kx_update.aspx?id=" + List.GetFormatStr(Request.QueryString["id"]) + "");
         }
+        //共享给本人的客户
+        private string SharedToMeSql()
+        {
+            return " and (CHARINDEX(',"+ List.GetFormatStr(Session["username"].ToString()) + ",',','+SharingUserKx+',')   >   0  and Sharing=2)";
+        }
+
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string strSql = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and (CHARINDEX(','+'" + List.GetFormatStr(Session["username"].ToString()) + "'+',',','+SharingUserKx+',')   >   0  and Sharing=2)";
+            string strSql = "  Delete from qp_crm_Customer  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'" + SharedToMeSql();
             List.ExeSql(strSql);
             List.InsertLog("删除我的客户[" + Name.Text + "]", "我的客户");
             Response.Write("<script language=javascript>alert('删除成功！');window.opener.location.reload();window.close();</script>");

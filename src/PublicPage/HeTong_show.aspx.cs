@@ -127,13 +127,7 @@ namespace mivetia.PublicPage
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            SqlDataReader dr = List.GetList(OwnContractSql("A.id"));
-            bool owned = dr != null && dr.Read();
-            if (dr != null)
-            {
-                dr.Close();
-            }
-            if (!owned)
+            if (List.GetCount(OwnContractSql("count(A.id)")) == 0)
             {
                 Response.Write("<script language=javascript>alert('未找到相关数据！');window.close()</script>");
                 return;
