@@ -149,13 +149,7 @@ namespace mivetia.KCGL.DiaoBo
 
         protected void LinkButton3_Click(object sender, EventArgs e)
         {
-            SqlDataReader drz = List.GetList("select Zhuangtai from qp_crm_DiaoBo where id='" + int.Parse(Request.QueryString["id"]) + "'");
-            bool yiZhixing = drz != null && drz.Read() && drz["Zhuangtai"].ToString() == "2";
-            if (drz != null)
-            {
-                drz.Close();
-            }
-            if (yiZhixing)
+            if (List.GetCount("select count(id) from qp_crm_DiaoBo where id=@id and Zhuangtai=2", "@id", int.Parse(Request.QueryString["id"])) > 0)
             {
                 Response.Write("<script language=javascript>alert('该调拨已执行！');window.location.href='DiaoBo.aspx'</script>");
                 return;
