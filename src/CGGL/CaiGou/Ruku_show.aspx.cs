@@ -80,9 +80,15 @@ namespace mivetia.CGGL.CaiGou
                 DataBindToGridview("order by id desc");
             }
         }
+        //本人采购单的入库单
+        private string OwnRuKuIds()
+        {
+            return "(select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
+        }
+
         public void DataBindToGridview(string Sqlsort)
         {
-            string Sql = "select A.*,B.Mingcheng from [qp_crm_RuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Keyid in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
+            string Sql = "select A.*,B.Mingcheng from [qp_crm_RuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Keyid in " + OwnRuKuIds();
             GridView1.DataSource = List.GetGrid_Pages_not(Sql);
             GridView1.DataBind();
         }
@@ -104,7 +110,7 @@ namespace mivetia.CGGL.CaiGou
 
         protected void DelData_Click(object sender, EventArgs e)
         {
-            string sql = "  Delete from qp_crm_RuKu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Zhuangtai<>'2' and id in (select R.id from [qp_crm_RuKu] as [R] inner join [qp_crm_CaiGou] as [D] on [R].[CgId] = [D].id where D.Username='" + List.GetFormatStr(Convert.ToString(Session["username"])) + "')";
+            string sql = "  Delete from qp_crm_RuKu  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "' and Zhuangtai<>'2' and id in " + OwnRuKuIds();
             List.ExeSql(sql);
             List.InsertLog("删除采购入库", "采购订单");
             Response.Write("<script language=javascript>alert('删除成功！');window.close()</script>"); 
