@@ -7,4 +7,6 @@ bash scripts/build.sh
 trap 'bash scripts/web.sh stop; bash scripts/db.sh stop' EXIT
 bash scripts/db.sh start
 bash scripts/web.sh start
-python3 -m pytest -q -p no:cacheprovider tests
+PY=python3
+python3 -c "import pytest" 2>/dev/null || PY=/usr/bin/python3  # else Debian's python3-pytest
+$PY -m pytest -q -p no:cacheprovider tests
