@@ -391,6 +391,36 @@ def test_monitoring_lists_and_contract_page_show_the_monitored_users_contracts(a
     assert "<td>%s</td>" % contract["zhuti"] in admin.text and "return choose(%s," % contract["id"] in admin.text
 
 
+def test_another_user_neither_reads_nor_changes_admins_contract_line_contract_and_delivery_note(admin, env, contract):
+    user = "ot" + unique()
+    admin.open("/SystemManage/username_Add.aspx")
+    admin.post("Button1", Username=user, Password="pw", Realname="R" + user, BuMenId="1", Zhiweiid="1",
+               JueseId=option(admin.text, "JueseId", "系统管理员"))
+    assert alerts(admin.text) == ["提交成功！"]
+    other = login(user, "pw")  # every permission, no customer of his own, monitors nobody
+    admin.open("/HTDD/HeTongMX/HeTongMX_add.aspx")
+    admin.post("Button1", HtDd=contract["id"], HtDdName="x", CpId=env["cp"], CpName="x", ShijianJh="2024-10-02",
+               Danjia="3", Shuliang="7", Zongjia="21")
+    mx = re.search(r'HeTongMX_show\.aspx\?id=(\d+)', row_of(admin.open("/HTDD/Jiankong/HeTongST.aspx?id=" + contract["id"]), "21.00")).group(1)
+    assert 'id="Shuliang"></span>' in other.open("/HTDD/Jiankong/HeTongMX_show.aspx?id=" + mx)
+
+    other.open("/PublicPage/HeTong_update.aspx?id=" + contract["id"])
+    assert contract["zhuti"] not in other.text
+    other.post("Button6", Zhuti="改别人的", Zhuangtai="1", DropDidian=env["ck"])
+    assert contract["zhuti"] in admin.open("/PublicPage/HeTong_show.aspx?id=" + contract["id"])
+
+    biaoti = "别人出库" + unique()
+    admin.open("/HTDD/HeTong/Chuku_add.aspx?id=" + contract["id"])
+    admin.post("Button3", Biaoti=biaoti, CkId=env["ck"], Riqi="2024-09-02")
+    ckd = re.search(r"Chuku_update\.aspx\?id=(\d+)", row_of(search(admin, "Chuku/Chuku.aspx", contract), biaoti)).group(1)
+    admin.open("/HTDD/Chuku/ChuKuMx_add.aspx?keyid=%s&CkId=%s" % (ckd, env["ck"]))
+    admin.post("Button1", CpId=env["cp"], CpName="x", ShuLiang="2")
+    page = other.open("/HTDD/Chuku/Chuku_update.aspx?id=" + ckd)
+    assert biaoti not in page and env["cpname"] not in page
+    other.post("Button1", Biaoti="改别人的", CkId=env["ck"], Riqi="2024-09-03")
+    assert biaoti in admin.open("/HTDD/Chuku/Chuku_update.aspx?id=" + ckd) and env["cpname"] in admin.text
+
+
 def test_a_user_sees_only_the_buttons_of_the_permissions_he_holds(admin):
     role, user = "回款员" + unique(), "hk" + unique()
     admin.open("/SystemManage/Respon_add.aspx")

@@ -202,6 +202,9 @@ def test_shared_customer_is_listed_in_relations_and_opens_read_only_or_writable(
     # a customer not shared with me is not shown
     other = add_customer(admin, unique("不共享"))
     assert alerts(admin.open("/PublicPage/CustomerMxGX_zd.aspx?id=" + other)) == ["未找到相关数据！"]
+    admin.open("/PublicPage/CustomerMxGX_kx_update.aspx?id=" + other)
+    admin.post("Button1", Name="改别人的")
+    assert label(admin.open("/PublicPage/CustomerMx.aspx?id=" + other), "Name").startswith("不共享")
 
 
 def test_contacts_added_from_the_detail_page_listed_shown_updated_and_deleted(admin):

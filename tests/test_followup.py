@@ -87,6 +87,17 @@ def env():
     return {"b": b, "s": s, "kh": kh, "cp": cp}
 
 
+@pytest.fixture(scope="module")
+def other(env):
+    """Another user, holding every permission, who owns none of admin's customers."""
+    b, user = env["b"], "o" + env["s"]
+    b.open("/SystemManage/username_Add.aspx")
+    b.post("Button1", Username=user, Password="pw", Realname="R" + user, BuMenId="1", Zhiweiid="1",
+           JueseId=option(b.text, "JueseId", "系统管理员"))
+    assert alerts(b.text) == ["提交成功！"]
+    return login(user, "pw")
+
+
 def test_todo_added_on_the_calendar_shown_updated_and_deleted(env):
     b, s = env["b"], env["s"]
     assert 'id="Calendar1"' in menu(b, "待办事宜")  # the calendar of the users admin watches (himself)
@@ -131,7 +142,7 @@ def test_contact_record_added_for_the_chosen_customer_shown_updated_deleted(env)
     assert cells(b.post("DelData", **{box(page, "再访" + s): "on"}), "再访" + s) is None
 
 
-def test_opportunity_added_filtered_by_state_updated_deleted(env):
+def test_opportunity_added_filtered_by_state_updated_deleted(env, other):
     b, s = env["b"], env["s"]
     b.open("/KHGZ/JiHui/JiHui_add.aspx?id=" + env["kh"])
     b.post("Button1", Zhuti="机会" + s, Laiyuan=option(b.text, "Laiyuan"), QdRiqi="2030-01-15", Jine="5000",
@@ -150,6 +161,7 @@ def test_opportunity_added_filtered_by_state_updated_deleted(env):
     page = b.post("SearchData", Zhuti="机会" + s, Zhuangtai="2")
     page = b.post("ShowData", **{box(page, "机会" + s): "on"})
     assert "要一百台" in page and ">成功<" in page and "5000.00" in page
+    assert "要一百台" not in other.open(b.url)  # not his customer's
     menu(b, "销售机会")
     page = b.post("SearchData", Zhuti="机会" + s)
     assert cells(b.post("DelData", **{box(page, "机会" + s): "on"}), "机会" + s) is None
@@ -202,7 +214,7 @@ def test_competitor_added_shown_updated_deleted(env):
     assert cells(b.post("DelData", **{box(page, "对手" + s): "on"}), "对手" + s) is None
 
 
-def test_expense_added_totalled_updated_deleted_and_amount_must_be_a_number(env):
+def test_expense_added_totalled_updated_deleted_and_amount_must_be_a_number(env, other):
     b, s = env["b"], env["s"]
     menu(b, "销售费用")
     b.post("AddData")
@@ -216,7 +228,7 @@ def test_expense_added_totalled_updated_deleted_and_amount_must_be_a_number(env)
     assert cells(page, "跟踪" + s)[3:6] == ["350.50", TODAY.isoformat(), "等待审批"]
     assert re.search(r'id="AllMoney">350\.50<', page)
     page = b.post("ShowData", **{box(page, "跟踪" + s): "on"})
-    assert "出差" + s in page
+    assert "出差" + s in page and "出差" + s not in other.open(b.url)
     menu(b, "销售费用")
     page = b.post("SearchData", KhId=env["kh"])
     b.post("UpdateData", **{box(page, "跟踪" + s): "on"})

@@ -407,6 +407,10 @@ def test_a_user_without_permissions_sees_no_buttons_and_no_other_users_order(adm
         assert "GridView1" in page and 'name="AddData"' not in page and 'name="DelData"' not in page, path
     assert alerts(b.open("/CGGL/CaiGou/CaiGouST.aspx?id=" + env["cg"])) == ["未找到相关数据！"]
     assert alerts(b.open("/CGGL/Jiankong/CaiGouST.aspx?id=" + env["cg"])) == ["未找到相关数据！"]
+    admin.open("/CGGL/CaiGou/CaiGouMx_add.aspx?id=" + env["cg"])
+    admin.post("Button1", CpId=env["cp"], CpName="x", ShijianJh="2026-12-21", Danjia="1", Shuliang="3", Zongjia="3")
+    mx = max(re.findall(r"ShowJFJH\((\d+)\)", admin.open("/CGGL/CaiGou/CaiGouST.aspx?id=" + env["cg"])), key=int)
+    assert alerts(b.open("/CGGL/CaiGou/CaiGouMx_update.aspx?id=" + mx)) == ["使用者无权限！"]
 
 
 def test_pages_refuse_a_visitor_without_session(browser):

@@ -47,9 +47,9 @@ namespace mivetia.PublicPage {
                 if (!Page.IsPostBack) {
                     BindDroList();
                     BindAttribute();
-                    string selectstr = "select * from qp_crm_HeTong  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    string selectstr = "select * from qp_crm_HeTong  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'" + OwnCustomerSql();
                     
-                    SqlDataReader READER = List.GetList(selectstr);
+                    SqlDataReader READER = List.GetList(selectstr, "@user", Convert.ToString(Session["username"]));
                     if (READER != null&&READER.Read()) {
                         Number.Text = READER["Number"].ToString();
                         KhId.Text = READER["KhId"].ToString();
@@ -147,10 +147,16 @@ namespace mivetia.PublicPage {
                                ",QianYueWF='" + List.GetFormatStr(QianYueWF.Text) + "'" +
                                ",QyShijian='" + List.GetFormatStr(QyShijian.Text) + "'" +
                                ",Beizhu='" + List.GetFormatStr(Beizhu.Text) + "'" +
-                               ",Zbnummber='" + List.GetFormatStr(TextZp.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'";
-            List.ExeSql(SqlUpdate);
+                               ",Zbnummber='" + List.GetFormatStr(TextZp.Text) + "'  where id='" + int.Parse(Request.QueryString["id"]) + "'" + OwnCustomerSql();
+            List.ExeSql(SqlUpdate, "@user", Convert.ToString(Session["username"]));
             List.InsertLog("修改合同[" + Zhuti.Text + "]", "我的合同");
             Response.Write("<script language=javascript>alert('提交成功！');window.close()</script>");
+        }
+
+        //同合同查看页：本人的或共享给本人的客户的合同
+        private string OwnCustomerSql()
+        {
+            return " and IfDel=0 and KhId in (select id from qp_crm_Customer where Username=@user or (CHARINDEX(','+@user+',',','+SharingUserZd+',') > 0 and Sharing=2) or (CHARINDEX(','+@user+',',','+SharingUserKx+',') > 0 and Sharing=2))";
         }
     }
 }

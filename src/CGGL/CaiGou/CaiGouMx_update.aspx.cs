@@ -24,6 +24,11 @@ namespace mivetia.CGGL.CaiGou
                 Response.Write("<script language=javascript>alert('登陆超时！');window.parent.location = '/main_d.aspx'</script>");
                 Response.End();
             }
+            else if (!List.StrIFInStr("eeee2d", Session["perstr"].ToString()))  //查看页的修改按钮所需的权限
+            {
+                Response.Write("<script language=javascript>alert('使用者无权限！');window.close();</script>");
+                Response.End();
+            }
             else
             {
 

@@ -31,8 +31,8 @@ namespace mivetia.HTDD.Chuku
 			        BindAttribute();
 			          string sql="select * from qp_crm_KuFang";
 		          list.Bind_DropDownList_kong(CkId,sql,"id","Name");
-			         string sql1="select * from qp_crm_ChuKu  where id='"+List.GetFormatStr(Request.QueryString["id"])+"'";
-				   SqlDataReader dr=List.GetList(sql1);
+			         string sql1="select * from qp_crm_ChuKu  where id='"+List.GetFormatStr(Request.QueryString["id"])+"'"+OwnChuKuSql();
+				   SqlDataReader dr=List.GetList(sql1, "@user", Convert.ToString(Session["username"]));
 				   if(dr!=null&&dr.Read())
 				      {
 				         Biaoti.Text=dr["Biaoti"].ToString(); 
@@ -63,8 +63,8 @@ namespace mivetia.HTDD.Chuku
 	}
     public void DataBindToGridview(string Sqlsort)
         {
-		    string sqlp="select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='"+List.GetFormatStr(Request.QueryString["id"])+"'";
-		    GridView1.DataSource = List.GetGrid_Pages_not(sqlp);
+		    string sqlp="select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='"+List.GetFormatStr(Request.QueryString["id"])+"' and Keyid in (select id from qp_crm_ChuKu where 1=1"+OwnChuKuSql()+")";
+		    GridView1.DataSource = List.GetGrid_Pages_not(sqlp, "@user", Convert.ToString(Session["username"]));
               GridView1.DataBind();
           }
 	   protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
@@ -90,8 +90,8 @@ namespace mivetia.HTDD.Chuku
             if (e.CommandName == "ShanChu")
             {
                 int id = Convert.ToInt32(e.CommandArgument);
-                string sql = "delete from qp_crm_ChuKuMx where id='" + id + "'";
-                List.ExeSql(sql);
+                string sql = "delete from qp_crm_ChuKuMx where id='" + id + "' and Keyid in (select id from qp_crm_ChuKu where 1=1" + OwnChuKuSql() + ")";
+                List.ExeSql(sql, "@user", Convert.ToString(Session["username"]));
                 DataBindToGridview("order by id desc");
             }
 
@@ -99,8 +99,8 @@ namespace mivetia.HTDD.Chuku
 	    protected void Button1_Click(object sender, EventArgs e)
 	    {
 		    string sql = "Update qp_crm_ChuKu  Set  HtDd='" + List.GetFormatStr(HtDd.Text) + "',Biaoti='" + List.GetFormatStr(Biaoti.Text) + "',Riqi='" + List.GetFormatStr(Riqi.Text) + "',CkId='" + List.GetFormatStr(CkId.SelectedValue) + "'" +
-				    ",Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'";
-		    List.ExeSql(sql);
+				    ",Beizhu='" + List.GetFormatStr(Beizhu.Text) + "' where id='" + int.Parse(Request.QueryString["id"]) + "'" + OwnChuKuSql();
+		    List.ExeSql(sql, "@user", Convert.ToString(Session["username"]));
 		    Response.Write("<script language=javascript>alert('提交成功！');window.location.href='ChuKu.aspx'</script>");
 	    }
 	    
@@ -109,5 +109,15 @@ namespace mivetia.HTDD.Chuku
         {
 	        Response.Redirect("ChuKu.aspx");
         }
+
+	    //同出库单列表：客户属于本人的出库单，admin看全部
+	    private string OwnChuKuSql()
+	    {
+		    if ("admin".Equals(Session["username"]))
+		    {
+			    return "";
+		    }
+		    return " and HtDd in (select D.id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and C.Username=@user)";
+	    }
 	}
 }

@@ -31,9 +31,10 @@ namespace mivetia.HTDD.Jiankong
                     string strsql = "select A.* from [qp_crm_ChuKu] as [A] inner join [qp_crm_KuFang] as [B] on [A].[CkId] = [B].id " +
                                     "  inner join [qp_crm_HeTong] as [D] on [A].[HtDd] = [D].id " +
                                     " inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 "+
+                                    " and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername=@user)+',') > 0" +
                                     " and A.id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
 
-                    SqlDataReader DR = List.GetList(strsql);
+                    SqlDataReader DR = List.GetList(strsql, "@user", Convert.ToString(Session["username"]));
                     if (DR != null && DR.Read())
                     {
                         Biaoti.Text = DR["Biaoti"].ToString();
@@ -55,7 +56,7 @@ namespace mivetia.HTDD.Jiankong
         public void DataBindToGridview(string Sqlsort)
         {
             string strSql = "select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id " +
-             " where Keyid='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+             " where Keyid='" + List.GetFormatStr(Convert.ToString(ViewState["id"])) + "'";
             GridView1.DataSource = List.GetGrid_Pages_not(strSql);
             GridView1.DataBind();
         }

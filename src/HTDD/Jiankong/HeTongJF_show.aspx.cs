@@ -40,8 +40,9 @@ namespace mivetia.HTDD.Jiankong
                 if (!this.Page.IsPostBack)
                 {
 
-                    string strSql = "select * from qp_crm_HeTongJF where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
-                    SqlDataReader reader = List.GetList(strSql);
+                    string strSql = "select * from qp_crm_HeTongJF where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'"
+                        + " and HtDd in (select D.id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername=@user)+',') > 0)";
+                    SqlDataReader reader = List.GetList(strSql, "@user", Convert.ToString(Session["username"]));
                     if (reader != null && reader.Read())
                     {
                         HtDdName.Text = List.TypeCodecrm("Zhuti", "qp_crm_HeTong", reader["HtDd"].ToString());

@@ -42,9 +42,10 @@ namespace mivetia.HTDD.Jiankong
             {
                 if (!Page.IsPostBack)
                 {
-                    string sql = "select * from qp_crm_DingDanMx where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
+                    string sql = "select * from qp_crm_DingDanMx where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'"
+                        + " and HtDd in (select D.id from [qp_crm_HeTong] as [D] inner join [qp_crm_Customer] as [C] on [D].[KhId] = [C].id where C.IfDel=0 and CHARINDEX(','+C.Username+',',','+(select RyUsername from qp_crm_JianKong where ZgUsername=@user)+',') > 0)";
 
-                    System.Data.SqlClient.SqlDataReader dr = List.GetList(sql);
+                    System.Data.SqlClient.SqlDataReader dr = List.GetList(sql, "@user", Convert.ToString(Session["username"]));
                     if (dr != null)
                     {
                         if (dr.Read())

@@ -25,8 +25,9 @@ namespace mivetia.KHGZ.FeiYong
             {
                 if (!Page.IsPostBack)
                 {
-                    string strsql = "select * from qp_crm_FeiYong  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
-                    SqlDataReader dr = List.GetList(strsql);
+                    string strsql = "select * from qp_crm_FeiYong  where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'" +
+                        " and KhId in (select id from qp_crm_Customer where IfDel=0 and Username=@user)";
+                    SqlDataReader dr = List.GetList(strsql, "@user", Convert.ToString(Session["username"]));
                     if (dr != null && dr.Read())
                     {
                         KhName.Text = List.TypeCode("qp_crm_Customer", dr["KhId"].ToString());

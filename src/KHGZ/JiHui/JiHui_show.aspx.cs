@@ -35,8 +35,9 @@ namespace mivetia.KHGZ.JiHui
                 if (!this.Page.IsPostBack)
                 {
 
-                    string drSql = "select * from qp_crm_JiHui where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'";
-                    SqlDataReader drData = List.GetList(drSql);
+                    string drSql = "select * from qp_crm_JiHui where id='" + List.GetFormatStr(Request.QueryString["id"]) + "'" +
+                        " and KhId in (select id from qp_crm_Customer where IfDel=0 and Username=@user)";
+                    SqlDataReader drData = List.GetList(drSql, "@user", Convert.ToString(Session["username"]));
                     if (drData != null && drData.Read())
                     {
 
