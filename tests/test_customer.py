@@ -73,6 +73,8 @@ def add_customer(browser, name, female=False, tele=None, **more):
 def test_customer_add_search_show_update_and_delete(admin):
     page = menu_page(admin, "客户资料")
     assert admin.url.endswith("/Customer/Customer.aspx") and "GridView1" in page
+    admin.open("/Customer/Customer_add.aspx")
+    assert 'name="JieDuan"' in admin.postback("DropDownList1", DropDownList1="")  # the blank 病种
     name = unique("客户")
     kid = add_customer(admin, name, female=True, Remark="老客户")
     page = admin.text

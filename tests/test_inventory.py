@@ -134,6 +134,8 @@ def test_warehouse_added_listed_updated_deleted(admin):
     assert re.search(r'<option selected="selected" value="\d+">北京</option>', admin.text)
     admin.post("Button1", Name="改库房" + s, DropShengfen=option(admin.text, "上海"))
     assert alerts(admin.text) == ["提交成功！"]
+    admin.open("/KCGL/KuFang/KuFang_update.aspx?id=" + ck)
+    assert alerts(admin.post("Button1", DropShengfen="")) == ["提交成功！"]
     admin.open("/KCGL/KuFang/KuFang.aspx")
     assert "改库房" + s in last_page(admin, "改库房" + s)
     count = int(re.search(r'id="CountsLabel">(\d+)<', admin.text).group(1))
@@ -220,6 +222,9 @@ def test_overflow_added_updated_revoked_deleted(admin, env):
     admin.open("/KCGL/BaoYi/BaoYi.aspx")
     admin.post("SearchData", CkId=ck)
     yid = re.findall(r"BaoYi_update\.aspx\?id=(\d+)", admin.text)[-1]
+    admin.open("/KCGL/BaoYi/BaoYi_update.aspx?id=" + yid)
+    admin.post("Button1", Shuliang="40")  # more than the stock and the old overflow together
+    assert alerts(admin.text) == ["提交成功！"] and stock(admin, ck, cp) == 60
     admin.open("/KCGL/BaoYi/BaoYi_update.aspx?id=" + yid)
     admin.post("Button1", Shuliang="7")
     assert alerts(admin.text) == ["提交成功！"] and stock(admin, ck, cp) == 27

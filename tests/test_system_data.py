@@ -74,8 +74,10 @@ def test_product_category_then_product_added_listed_updated_shown(admin):
     assert "分类" + s in admin.text
     admin.post("AddData")
     assert "/ChangPinMain_list_add.aspx?typeid=" + cid in admin.url and 'value="分类%s"' % s in admin.text
-    post_multipart(admin, "Button2", Mingcheng="产品" + s, BianHao="BH" + s, Danwei="台", Jiage="12.5")
+    post_multipart(admin, "Button2", Mingcheng="产品" + s, BianHao="BH" + s, Danwei="台", Jiage="12.5", JSKucun="2")
     assert alerts(admin.text) == ["提交成功！"]
+    assert "产品" + s in admin.open("/OpenWindows/OpenChangPinLeft.aspx")  # not kept in stock: in the full tree only
+    assert "产品" + s not in admin.open("/OpenWindows/OpenChangPinLeft.aspx?type=1")
 
     admin.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)
     assert "BH" + s in admin.text and "12.50" in admin.text
@@ -87,7 +89,7 @@ def test_product_category_then_product_added_listed_updated_shown(admin):
     admin.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)
     pid = re.search(r'href="ChangPinMain_list_show\.aspx\?id=(\d+)">新产品%s<' % s, admin.text).group(1)
     show = admin.open("/SystemManage/ChangPinMain_list_show.aspx?id=" + pid)
-    for text in ("新产品" + s, "分类" + s, "BH" + s, "停用", "12.50", "8.00", "台", "是", "/SystemManage/TuPian/nothing.jpg"):
+    for text in ("新产品" + s, "分类" + s, "BH" + s, "停用", "12.50", "8.00", "台", "否", "/SystemManage/TuPian/nothing.jpg"):
         assert text in show
 
     admin.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)

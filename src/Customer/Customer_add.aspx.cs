@@ -319,7 +319,7 @@ namespace mivetia.Customer
 
         protected void Button6_Click(object sender, EventArgs e)
         {
-            if (DropDownList1.SelectedValue.Equals("0"))
+            if (DropDownList1.SelectedValue.Equals("0") || DropDownList1.SelectedValue.Equals(""))
             {
                 if (RadioButton1.Checked == true)
                 {
@@ -383,7 +383,7 @@ namespace mivetia.Customer
         }
         protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (DropDownList1.SelectedValue.Equals("0"))
+            if (DropDownList1.SelectedValue.Equals("0") || DropDownList1.SelectedValue.Equals(""))
             {
                 if (RadioButton1.Checked == true)
                 {

@@ -19,7 +19,7 @@ namespace mivetia.OpenWindows
 
             SqlDataReader sdr;
 
-            if (Request.QueryString["type"] != "")
+            if (!string.IsNullOrEmpty(Request.QueryString["type"]))
             {
                 BindTree1(this.ListTreeView.Nodes, 0);
             }

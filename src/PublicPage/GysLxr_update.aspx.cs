@@ -76,7 +76,8 @@ namespace mivetia.PublicPage
                     KhId.Text = dr["KhId"].ToString();
                     XingMing.Text = dr["XingMing"].ToString();
                     XingBie.SelectedValue = dr["XingBie"].ToString();
-                    FenLei.SelectedValue = dr["FenLei"].ToString();
+                    if (FenLei.Items.FindByValue(dr["FenLei"].ToString()) != null)
+                        FenLei.SelectedValue = dr["FenLei"].ToString();
                     Yewu.Text = dr["Yewu"].ToString();
                     Chengwei.Text = dr["Chengwei"].ToString();
                     Leixing.SelectedValue = dr["Leixing"].ToString();

@@ -81,10 +81,10 @@ namespace mivetia.KCGL.BaoYi
             SqlDataReader klrd = List.GetList(sqlkufangl);
             if (klrd != null && klrd.Read())
             {
-                decimal sl = decimal.Parse(klrd["Shuliang"].ToString()) + decimal.Parse(Shuliangs.Text);
-                if (sl < decimal.Parse(Shuliang.Text))
+                decimal sl = decimal.Parse(klrd["Shuliang"].ToString()) + decimal.Parse(Shuliang.Text);
+                if (sl < decimal.Parse(Shuliangs.Text))
                 {
-                    Response.Write("<script language=javascript>alert('产品：[" + HttpUtility.JavaScriptStringEncode(CpName.Text) + "]在仓库：[" + CkId.SelectedItem.Text + "]剩余库存量为：[" + klrd["Shuliang"].ToString() + "]小于报溢量：[" + Shuliang.Text + "]不能进行报溢！');</script>");
+                    Response.Write("<script language=javascript>alert('产品：[" + HttpUtility.JavaScriptStringEncode(CpName.Text) + "]在仓库：[" + CkId.SelectedItem.Text + "]剩余库存量为：[" + klrd["Shuliang"].ToString() + "]小于原报溢量：[" + Shuliangs.Text + "]不能进行报溢！');</script>");
                 }
                 else
                 {

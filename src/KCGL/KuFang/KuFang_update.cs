@@ -77,7 +77,7 @@ namespace mivetia.KCGL.KuFang
 		}
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			string did="";
+			string did="0";
 
 			if(!DropShengfen.SelectedValue.Equals(""))
 			{
