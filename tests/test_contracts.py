@@ -407,6 +407,9 @@ def test_another_user_neither_reads_nor_changes_admins_contract_line_contract_an
     other.open("/PublicPage/HeTong_update.aspx?id=" + contract["id"])
     assert contract["zhuti"] not in other.text
     other.post("Button6", Zhuti="改别人的", Zhuangtai="1", DropDidian=env["ck"])
+    other.open("/HTDD/HeTong/MyHeTong_update.aspx?id=" + contract["id"])
+    assert contract["zhuti"] not in other.text
+    other.post("Button6", Zhuti="改别人的", Zhuangtai="1", DropDidian=env["ck"])
     assert contract["zhuti"] in admin.open("/PublicPage/HeTong_show.aspx?id=" + contract["id"])
 
     biaoti = "别人出库" + unique()

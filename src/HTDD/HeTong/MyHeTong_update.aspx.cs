@@ -29,8 +29,8 @@ namespace mivetia.HTDD.HeTong
 			  {
 			    BindDroList();
 			    BindAttribute();
-			      string sql="select * from qp_crm_HeTong  where id='"+List.GetFormatStr(Request.QueryString["id"])+"'";
-				   SqlDataReader dr=List.GetList(sql);
+			      string sql="select * from qp_crm_HeTong  where id='"+List.GetFormatStr(Request.QueryString["id"])+"'"+OwnHeTongSql();
+				   SqlDataReader dr=List.GetList(sql, "@user", Convert.ToString(Session["username"]));
 				   if(dr!=null&&dr.Read())
 				      { 
 				         Number.Text=dr["Number"].ToString();
@@ -129,11 +129,21 @@ namespace mivetia.HTDD.HeTong
 					    "Fenlei='" + List.GetFormatStr(Fenlei.SelectedValue) + "',Zhuangtai='"+ List.GetFormatStr(Zhuangtai.SelectedValue) + "',KaishiRi='"+ List.GetFormatStr(KaishiRi.Text) + "'," +
 					    "JieshuRi='" + List.GetFormatStr(JieshuRi.Text) + "',Didian='" + Didian + "',QianYueKH='" + List.GetFormatStr(QianYueKH.Text) + "'," +
 					    "QianYueWF='" + List.GetFormatStr(QianYueWF.Text) + "',QyShijian='" + List.GetFormatStr(QyShijian.Text) + "',Beizhu='" + List.GetFormatStr(Beizhu.Text) + "'" +
-					    "  where id='" + int.Parse(Request.QueryString["id"]) + "'";
+					    "  where id='" + int.Parse(Request.QueryString["id"]) + "'" + OwnHeTongSql();
 
-		    List.ExeSql(sql);
+		    List.ExeSql(sql, "@user", Convert.ToString(Session["username"]));
 		    List.InsertLog("修改合同[" + Zhuti.Text + "]", "我的合同");
 		    Response.Write("<script language=javascript>alert('提交成功！');window.location.href='HeTong.aspx'</script>");
+	    }
+
+	    //同合同列表：客户属于本人的合同，admin看全部
+	    private string OwnHeTongSql()
+	    {
+		    if ("admin".Equals(Session["username"]))
+		    {
+			    return "";
+		    }
+		    return " and IfDel=0 and KhId in (select id from qp_crm_Customer where IfDel=0 and Username=@user)";
 	    }
 	}
 }
