@@ -63,8 +63,8 @@ namespace mivetia.HTDD.Chuku
 	}
     public void DataBindToGridview(string Sqlsort)
         {
-		    string sqlp="select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='"+List.GetFormatStr(Request.QueryString["id"])+"' and Keyid in (select id from qp_crm_ChuKu where 1=1"+OwnChuKuSql()+")";
-		    GridView1.DataSource = List.GetGrid_Pages_not(sqlp, "@user", Convert.ToString(Session["username"]));
+		    string sqlp="select A.*,B.Mingcheng from [qp_crm_ChuKuMx] as [A] inner join [qp_crm_ChangPin] as [B] on [A].[CpId] = [B].id  where Keyid='"+List.GetFormatStr(Convert.ToString(ViewState["id"]))+"'";
+		    GridView1.DataSource = List.GetGrid_Pages_not(sqlp);
               GridView1.DataBind();
           }
 	   protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
