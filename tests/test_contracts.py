@@ -11,6 +11,7 @@ import uuid
 import pytest
 
 from conftest import ADMIN, Browser, alerts
+from test_customer import add_user
 
 MENU = "/meun/Hetong.aspx"
 
@@ -392,12 +393,7 @@ def test_monitoring_lists_and_contract_page_show_the_monitored_users_contracts(a
 
 
 def test_another_user_neither_reads_nor_changes_admins_contract_line_contract_and_delivery_note(admin, env, contract):
-    user = "ot" + unique()
-    admin.open("/SystemManage/username_Add.aspx")
-    admin.post("Button1", Username=user, Password="pw", Realname="R" + user, BuMenId="1", Zhiweiid="1",
-               JueseId=option(admin.text, "JueseId", "系统管理员"))
-    assert alerts(admin.text) == ["提交成功！"]
-    other = login(user, "pw")  # every permission, no customer of his own, monitors nobody
+    other = add_user(admin, "ot" + unique(), "系统管理员")  # every permission, no customer of his own, monitors nobody
     admin.open("/HTDD/HeTongMX/HeTongMX_add.aspx")
     admin.post("Button1", HtDd=contract["id"], HtDdName="x", CpId=env["cp"], CpName="x", ShijianJh="2024-10-02",
                Danjia="3", Shuliang="7", Zongjia="21")

@@ -10,6 +10,7 @@ import uuid
 import pytest
 
 from conftest import ADMIN, Browser, alerts
+from test_customer import add_user
 
 TODAY = datetime.date.today()
 
@@ -90,12 +91,7 @@ def env():
 @pytest.fixture(scope="module")
 def other(env):
     """Another user, holding every permission, who owns none of admin's customers."""
-    b, user = env["b"], "o" + env["s"]
-    b.open("/SystemManage/username_Add.aspx")
-    b.post("Button1", Username=user, Password="pw", Realname="R" + user, BuMenId="1", Zhiweiid="1",
-           JueseId=option(b.text, "JueseId", "系统管理员"))
-    assert alerts(b.text) == ["提交成功！"]
-    return login(user, "pw")
+    return add_user(env["b"], "o" + env["s"], "系统管理员")
 
 
 def test_todo_added_on_the_calendar_shown_updated_and_deleted(env):
