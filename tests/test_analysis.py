@@ -269,6 +269,10 @@ def test_contract_amounts_by_person_and_month_sum_the_users_contracts(env):
     assert "/Hetong/Hetong7List.aspx?" in b.url and row_figures(page, "分析" + s) == ["600.00", "600.00"]
     assert "分析合同乙" + s in b.open("/Fenxi/Hetong/HetongList.aspx?Key=10&Year=2025&Month=4&username=" + env["user"])
     assert figure(report(b, "Hetong/Hetong5.aspx", **month(2025, 4)), "2025年4月") == "600.00"
+    report(b, "Hetong/Rentj.aspx")  # the contract summary by person, over a range and then over one with no contract
+    assert "<td>分析%s</td><td>600.00</td>" % s in b.post("Button1", Starttime="2025-04-01", Endtime="2025-04-30")
+    page = b.post("Button1", Starttime="2099-01-01", Endtime="2099-12-31")
+    assert "分析" + s not in page and "没有数据" in page
 
 
 def test_orders_by_person_and_month_count_the_users_orders(env):

@@ -10,8 +10,9 @@ import uuid
 
 import pytest
 
-from conftest import ADMIN, Browser, alerts
+from conftest import ADMIN, BASE, Browser, alerts
 from test_customer import add_user
+from test_system_log_sms import upload
 
 MENU = "/meun/Hetong.aspx"
 
@@ -387,6 +388,11 @@ def test_monitoring_lists_and_contract_page_show_the_monitored_users_contracts(a
     assert 'id="Shuliang">9.00<' in admin.open("/HTDD/Jiankong/HeTongMX_show.aspx?id=" + mx)
     page = admin.open("/HTDD/Jiankong/HeTongST.aspx?id=" + contract["id"])
     assert contract["zhuti"] in page and "<td>18.00</td>" in page
+    admin.open(html.unescape(re.search(r'href="(/HTDD/HeTong/HeTongST_update\.aspx\?id=\d+)">修改<', page).group(1)))
+    newname = re.search(r'<option value="(HTDD/HeTong/File/\d+\.txt)">条款.txt</option>',
+                        upload(admin, "Button4", "uploadFile", "条款.txt", "交付三批".encode())).group(1)
+    with admin.opener.open(BASE + "/" + newname) as r:  # the attachment opens where its link points
+        assert r.read().decode() == "交付三批"
     admin.open("/OpenWindows/OpenHeTongJk.aspx?requeststr=HtDd,HtDdName")
     admin.post("Button4", Zhuti=contract["zhuti"])
     assert "<td>%s</td>" % contract["zhuti"] in admin.text and "return choose(%s," % contract["id"] in admin.text
