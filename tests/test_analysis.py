@@ -6,13 +6,11 @@ import datetime
 import html
 import re
 import time
-import urllib.parse
-import urllib.request
-import uuid
 
 import pytest
 
 from conftest import ADMIN, Browser, alerts
+from test_system_log_sms import upload
 
 MENU = "/meun/Fenxi.aspx"
 
@@ -56,23 +54,6 @@ def figure(text, name):
 def chart(text):
     """The chart XML the page shows as text."""
     return html.unescape(re.search(r'<pre id="chartxml">(.*?)</pre>', text, re.S).group(1))
-
-
-def post_multipart(b, button, **changes):
-    """Posts the page's multipart form (its file input left empty), as a browser does."""
-    data = b.fields()
-    data.update(changes)
-    data[button] = "x"
-    boundary = uuid.uuid4().hex
-    parts = ['--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v) for k, v in data.items()]
-    parts.append('--%s\r\nContent-Disposition: form-data; name="uploadFile"; filename=""\r\n'
-                 'Content-Type: application/octet-stream\r\n\r\n\r\n--%s--\r\n' % (boundary, boundary))
-    action = html.unescape(re.search(r'<form[^>]*action="([^"]*)"', b.text).group(1))
-    req = urllib.request.Request(urllib.parse.urljoin(b.url, action), "".join(parts).encode("utf-8"),
-                                 {"Content-Type": "multipart/form-data; boundary=" + boundary})
-    with b.opener.open(req, timeout=120) as r:
-        b.url, b.text = r.geturl(), r.read().decode("utf-8", "replace")
-    return b.text
 
 
 def month(y, m):
@@ -120,7 +101,7 @@ def env():
     lx = re.search(r"ChangPinMain_list\.aspx\?typeid=(\d+)' ?target=nextrform >分析类%s<" % s,
                    b.open("/SystemManage/ChangPinMain_left.aspx")).group(1)
     b.open("/SystemManage/ChangPinMain_list_add.aspx?typeid=" + lx)
-    post_multipart(b, "Button2", Mingcheng="分析品" + s, Danwei="个")
+    upload(b, "Button2", "uploadFile", "", b"", Mingcheng="分析品" + s, Danwei="个")
     cp = re.search(r'ChangPinMain_list_show\.aspx\?id=(\d+)">分析品%s<' % s,
                    b.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + lx)).group(1)
     return {"b": b, "s": s, "user": user, "kh": kh, "khname": "分析客户" + s, "ck": ck, "cp": cp}

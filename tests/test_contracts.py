@@ -1,12 +1,8 @@
 # Contracts and orders (合同订单): contracts with their lines (合同明细), deliveries (交付记录), payment plans
 # (回款计划), payments received (回款记录), invoices (开票记录), sales delivery notes (出库单) and the monitoring
 # pages (合同监控), worked through the pages as a user works them.
-import html
 import re
 import time
-import urllib.parse
-import urllib.request
-import uuid
 
 import pytest
 
@@ -54,23 +50,6 @@ def tick(text, needle):
     return {re.search(r'name="(GridView1\$ctl\d+\$CheckSelect)"', row_of(text, needle)).group(1): "on"}
 
 
-def post_multipart(b, button, **changes):
-    """Posts the page's multipart form (an empty file input), as a browser does."""
-    data = b.fields()
-    data.update(changes)
-    data[button] = "x"
-    boundary = uuid.uuid4().hex
-    parts = ['--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v) for k, v in data.items()]
-    parts.append('--%s\r\nContent-Disposition: form-data; name="uploadFile"; filename=""\r\n'
-                 'Content-Type: application/octet-stream\r\n\r\n\r\n--%s--\r\n' % (boundary, boundary))
-    action = html.unescape(re.search(r'<form[^>]*action="([^"]*)"', b.text).group(1))
-    req = urllib.request.Request(urllib.parse.urljoin(b.url, action), "".join(parts).encode("utf-8"),
-                                 {"Content-Type": "multipart/form-data; boundary=" + boundary})
-    with b.opener.open(req, timeout=120) as r:
-        b.url, b.text = r.geturl(), r.read().decode("utf-8", "replace")
-    return b.text
-
-
 @pytest.fixture(scope="module")
 def env():
     """A customer, a warehouse kept by admin and a product with opening stock there, made through the pages."""
@@ -90,7 +69,7 @@ def env():
     cid = re.search(r"ChangPinMain_list\.aspx\?typeid=(\d+)' ?target=nextrform >销售分类%s<" % s,
                     b.open("/SystemManage/ChangPinMain_left.aspx")).group(1)
     b.open("/SystemManage/ChangPinMain_list_add.aspx?typeid=" + cid)
-    post_multipart(b, "Button2", Mingcheng="水杯" + s, Danwei="个")
+    upload(b, "Button2", "uploadFile", "", b"", Mingcheng="水杯" + s, Danwei="个")
     assert alerts(b.text) == ["提交成功！"]
     cp = re.search(r'ChangPinMain_list_show\.aspx\?id=(\d+)">水杯%s<' % s,
                    b.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)).group(1)
@@ -388,7 +367,7 @@ def test_monitoring_lists_and_contract_page_show_the_monitored_users_contracts(a
     assert 'id="Shuliang">9.00<' in admin.open("/HTDD/Jiankong/HeTongMX_show.aspx?id=" + mx)
     page = admin.open("/HTDD/Jiankong/HeTongST.aspx?id=" + contract["id"])
     assert contract["zhuti"] in page and "<td>18.00</td>" in page
-    admin.open(html.unescape(re.search(r'href="(/HTDD/HeTong/HeTongST_update\.aspx\?id=\d+)">修改<', page).group(1)))
+    admin.open(re.search(r'href="(/HTDD/HeTong/HeTongST_update\.aspx\?id=\d+)">修改<', page).group(1))
     newname = re.search(r'<option value="(HTDD/HeTong/File/\d+\.txt)">条款.txt</option>',
                         upload(admin, "Button4", "uploadFile", "条款.txt", "交付三批".encode())).group(1)
     with admin.opener.open(BASE + "/" + newname) as r:  # the attachment opens where its link points

@@ -4,13 +4,11 @@
 import html
 import re
 import time
-import urllib.parse
-import urllib.request
-import uuid
 
 import pytest
 
 from conftest import ADMIN, Browser, alerts
+from test_system_log_sms import upload
 
 MENU = "/meun/Kucun.aspx"
 
@@ -72,23 +70,6 @@ def command(b, needle, name, **changes):
     return b.postback(target, **changes)
 
 
-def post_multipart(b, button, **changes):
-    """Posts the page's multipart form (a file input left empty), as a browser does."""
-    data = b.fields()
-    data.update(changes)
-    data[button] = "x"
-    boundary = uuid.uuid4().hex
-    parts = ['--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v) for k, v in data.items()]
-    parts.append('--%s\r\nContent-Disposition: form-data; name="uploadFile"; filename=""\r\n'
-                 'Content-Type: application/octet-stream\r\n\r\n\r\n--%s--\r\n' % (boundary, boundary))
-    action = re.search(r'<form[^>]*action="([^"]*)"', b.text).group(1).replace("&amp;", "&")
-    req = urllib.request.Request(urllib.parse.urljoin(b.url, action), "".join(parts).encode("utf-8"),
-                                 {"Content-Type": "multipart/form-data; boundary=" + boundary})
-    with b.opener.open(req, timeout=120) as r:
-        b.url, b.text = r.geturl(), r.read().decode("utf-8", "replace")
-    return b.text
-
-
 ck_name = {}
 
 
@@ -114,7 +95,7 @@ def env():
     products = []
     for name in ("螺丝" + s, "螺母" + s):
         b.open("/SystemManage/ChangPinMain_list_add.aspx?typeid=" + cid)
-        post_multipart(b, "Button2", Mingcheng=name, Danwei="个")
+        upload(b, "Button2", "uploadFile", "", b"", Mingcheng=name, Danwei="个")
         assert alerts(b.text) == ["提交成功！"]
         listing = b.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)
         products.append(re.search(r'ChangPinMain_list_show\.aspx\?id=(\d+)">%s<' % name, listing).group(1))

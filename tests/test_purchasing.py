@@ -5,12 +5,11 @@ import html
 import re
 import time
 import urllib.parse
-import urllib.request
-import uuid
 
 import pytest
 
 from conftest import ADMIN, Browser, alerts
+from test_system_log_sms import upload
 
 
 def unique():
@@ -54,24 +53,6 @@ def cell_id(text, needle, url):
     return re.search(re.escape(url) + r"[?']?[^0-9]*(\d+)", html.unescape(row_of(text, needle))).group(1)
 
 
-def upload(b, button, filename, content, **changes):
-    """Posts the page's multipart form with a file in uploadFile and button pressed."""
-    data = b.fields()
-    data.update(changes)
-    data[button] = "x"
-    k = uuid.uuid4().hex
-    body = b"".join(('--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (k, n, v)).encode()
-                    for n, v in data.items())
-    body += ('--%s\r\nContent-Disposition: form-data; name="uploadFile"; filename="%s"\r\n\r\n' % (k, filename)).encode()
-    body += content + ("\r\n--%s--\r\n" % k).encode()
-    action = html.unescape(re.search(r'<form[^>]*action="([^"]*)"', b.text).group(1))
-    req = urllib.request.Request(urllib.parse.urljoin(b.url, action), body,
-                                 {"Content-Type": "multipart/form-data; boundary=" + k})
-    with b.opener.open(req, timeout=120) as r:
-        b.url, b.text = r.geturl(), r.read().decode("utf-8", "replace")
-    return b.text
-
-
 def add_supplier(b, name):
     menu(b, "/meun/Gongying.aspx", "供应商资料")
     b.post("AddData")
@@ -86,7 +67,7 @@ def add_supplier(b, name):
 def add_order(b, s, gys):
     """A purchase order made on CaiGou_add, with an attachment; returns its id."""
     b.open("/CGGL/CaiGou/CaiGou_add.aspx")
-    upload(b, "Button4", "合同%s.txt" % s, b"contract")
+    upload(b, "Button4", "uploadFile", "合同%s.txt" % s, b"contract")
     assert "合同%s.txt" % s in b.text
     b.post("Button6", Zhuti="采购" + s, GysId=gys, GysName="x", Danhao="D" + s, Jine="1000",
            Fenlei=option(b.text, "Fenlei"))
@@ -107,7 +88,7 @@ def env():
     lx = re.search(r"ChangPinMain_list\.aspx\?typeid=(\d+)' ?target=nextrform >采购类%s<" % s,
                    b.open("/SystemManage/ChangPinMain_left.aspx")).group(1)
     b.open("/SystemManage/ChangPinMain_list_add.aspx?typeid=" + lx)
-    upload(b, "Button2", "", b"", Mingcheng="钢板" + s, Danwei="张")
+    upload(b, "Button2", "uploadFile", "", b"", Mingcheng="钢板" + s, Danwei="张")
     cp = re.search(r'ChangPinMain_list_show\.aspx\?id=(\d+)">钢板%s<' % s,
                    b.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + lx)).group(1)
     b.open("/KCGL/KuFang/KuFang_add.aspx")

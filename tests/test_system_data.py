@@ -1,11 +1,9 @@
 # System management, part B: products, lookup lists (数据字典), regions, supervision (监控设置).
 import re
 import time
-import urllib.parse
-import urllib.request
-import uuid
 
 from conftest import alerts
+from test_system_log_sms import upload
 
 SYSTEM_MENU = "/meun/System.aspx"
 
@@ -29,25 +27,6 @@ def row_box(b, text):
         if attempt == 0 and 'id="btnLast"' in b.text:
             b.postback("btnLast")
     return None
-
-
-def post_multipart(b, button, **changes):
-    """Posts the page's multipart form (a file input left empty), as a browser does."""
-    data = b.fields()
-    data.update(changes)
-    data[button] = "x"
-    boundary = uuid.uuid4().hex
-    parts = []
-    for name, value in data.items():
-        parts.append('--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, name, value))
-    parts.append('--%s\r\nContent-Disposition: form-data; name="uploadFile"; filename=""\r\n'
-                 'Content-Type: application/octet-stream\r\n\r\n\r\n--%s--\r\n' % (boundary, boundary))
-    action = re.search(r'<form[^>]*action="([^"]*)"', b.text).group(1).replace("&amp;", "&")
-    req = urllib.request.Request(urllib.parse.urljoin(b.url, action), "".join(parts).encode("utf-8"),
-                                 {"Content-Type": "multipart/form-data; boundary=" + boundary})
-    with b.opener.open(req, timeout=120) as r:
-        b.url, b.text = r.geturl(), r.read().decode("utf-8", "replace")
-    return b.text
 
 
 def test_product_category_then_product_added_listed_updated_shown(admin):
@@ -74,7 +53,7 @@ def test_product_category_then_product_added_listed_updated_shown(admin):
     assert "分类" + s in admin.text
     admin.post("AddData")
     assert "/ChangPinMain_list_add.aspx?typeid=" + cid in admin.url and 'value="分类%s"' % s in admin.text
-    post_multipart(admin, "Button2", Mingcheng="产品" + s, BianHao="BH" + s, Danwei="台", Jiage="12.5", JSKucun="2")
+    upload(admin, "Button2", "uploadFile", "", b"", Mingcheng="产品" + s, BianHao="BH" + s, Danwei="台", Jiage="12.5", JSKucun="2")
     assert alerts(admin.text) == ["提交成功！"]
     assert "产品" + s in admin.open("/OpenWindows/OpenChangPinLeft.aspx")  # not kept in stock: in the full tree only
     assert "产品" + s not in admin.open("/OpenWindows/OpenChangPinLeft.aspx?type=1")
@@ -83,7 +62,7 @@ def test_product_category_then_product_added_listed_updated_shown(admin):
     assert "BH" + s in admin.text and "12.50" in admin.text
     admin.post("UpdateData", **{row_box(admin, "BH" + s): "on"})
     assert "/ChangPinMain_list_update.aspx?id=" in admin.url and 'value="产品%s"' % s in admin.text
-    post_multipart(admin, "Button2", Mingcheng="新产品" + s, ZhuangTai="停用", CbJiage="8")
+    upload(admin, "Button2", "uploadFile", "", b"", Mingcheng="新产品" + s, ZhuangTai="停用", CbJiage="8")
     assert alerts(admin.text) == ["提交成功！"] and "ChangPinMain_list.aspx?typeid=" + cid in admin.text
 
     admin.open("/SystemManage/ChangPinMain_list.aspx?typeid=" + cid)
